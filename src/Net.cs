@@ -1,0 +1,29 @@
+using CocService;
+using System.Threading;
+using Toolkit;
+using UnityEngine;
+
+public class Net
+{
+	static CocChannel	 chn = new CocChannel();
+	static CocServiceImpl csi = new CocServiceImpl(chn);
+	private static ThreadQ _tq = new ThreadQ(1);
+	
+	public static CocServiceImpl Client()
+	{
+		chn._service = csi;
+		return csi;
+	}
+
+	public static void sigleExec(NetworkPackage p){
+		lock (_tq) {
+			_tq.AddTask (new ThreadStart (p.exec));
+		}
+	}
+
+	public static void clearSendData(){
+		lock (_tq) {
+			_tq.Clear();
+		}
+	}
+}
