@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using NDirector;
-using CocJsonData;
-using Ntity;
 using CocService;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
-using NDirector;
 using Database;
-using CocJsonData;
 using CocService;
 using Toolkit;
 

@@ -3,11 +3,7 @@ using Toolkit;
 using CocService;
 using System.IO;
 using System.Collections;
-using CocService.vo;
-using cenum;
 
-using CocService.util;
-using io.vec.util;
 
 /// <summary>
 /// Receives every server reply for the game client. Callbacks that return data first store it in
@@ -594,6 +590,12 @@ public class CocServiceImpl : CallCocServiceI
 		NPanelManager.topPanel.onNetwork ("onNewAllianceEvent", val.succ, val.msg);
 	}
 	
+	public override void onGetAlliance(NAlliance alliance, ReturnStatus val)
+	{
+		StorageStruct.my.alliance = ObjTransto.toStAlliance(alliance);
+		NPanelManager.topPanel.onNetwork ("onGetAlliance", val.succ, val.msg);
+	}
+
 	public override void onRefreshAlliance(NAlliance alliance, ReturnStatus val)
 	{
 		StorageStruct.my.alliance = ObjTransto.toStAlliance(alliance);

@@ -1,11 +1,9 @@
-using LibUniSWF;
 using System;
 using UnityEngine;
 using Toolkit;
 using pumpkin.events;
 using pumpkin.display;
 using pumpkin.swf;
-using pumpkin.geom;
 
 /// <summary>
 /// Plays unit animations by picking a SWF symbol named from facing, action and level, for example

@@ -258,7 +258,7 @@ public partial class FBattle : MonoBehaviour
 		// The world point is moved through a helper object to read it in the town's local space,
 		// which STown.putDown checks.
 		SCfg.self.emptyObj.transform.position = pos;
-		return STown.putDown((double)SCfg.self.emptyObj.transform.localPosition.x, (double)SCfg.self.emptyObj.transform.localPosition.y);
+		return STown.putDown((float)SCfg.self.emptyObj.transform.localPosition.x, (float)SCfg.self.emptyObj.transform.localPosition.y);
 	}
 	public void someOneDead(SFUnit unit)
 	{
@@ -274,9 +274,9 @@ public partial class FBattle : MonoBehaviour
 			{
 				if (!unit.isHero())
 				{
-					Vector2 byMapXy = STown.getByMapXy2((double)unit.transform.localPosition.x, (double)unit.transform.localPosition.y);
+					Vector2 byMapXy = STown.getByMapXy2((float)unit.transform.localPosition.x, (float)unit.transform.localPosition.y);
 					this.offense.runCharacters.Remove(unit);
-					STown.putDownTombStone((double)unit.transform.localPosition.x, (double)unit.transform.localPosition.y);
+					STown.putDownTombStone((float)unit.transform.localPosition.x, (float)unit.transform.localPosition.y);
 					this.returnUnit(unit);
 				}
 			}

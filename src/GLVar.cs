@@ -1,6 +1,5 @@
 using System.Collections;
 using Toolkit;
-using RS = Main.ResourceScene;
 using UnityEngine;
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using JsonFx.Json;
 using Toolkit;
 
 public class JSONSample : MonoBehaviour {

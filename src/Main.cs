@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using SWF.ClientCare;
-using SystemInfo = CWSystemInfo;
 
 
 public class Main : MonoBehaviour

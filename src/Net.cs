@@ -7,7 +7,7 @@ public class Net
 {
 	static CocChannel	 chn = new CocChannel();
 	static CocServiceImpl csi = new CocServiceImpl(chn);
-	private static ThreadQ _tq = new ThreadQ(1);
+	private static ThreadQ2 _tq = new ThreadQ2(1);
 	
 	public static CocServiceImpl Client()
 	{
@@ -17,7 +17,7 @@ public class Net
 
 	public static void sigleExec(NetworkPackage p){
 		lock (_tq) {
-			_tq.AddTask (new ThreadStart (p.exec));
+			_tq.AddTask (o => p.exec (), null);
 		}
 	}
 

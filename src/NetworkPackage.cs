@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Net.Cache;
 using System.Net.Sockets;
-using SWF.ClientCare;
-using SystemInfo = CWSystemInfo;
 
 public class NetworkPackage
 {

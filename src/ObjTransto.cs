@@ -506,8 +506,8 @@ public class ObjTransto
         obj.life = v.life;
         obj.isDefense = v.isDefend;
         obj.exp = v.exp;
-        obj.x = v.x;
-        obj.y = v.y;
+        obj.x = (float)v.x;
+        obj.y = (float)v.y;
         obj.supHHTime = v.supHHTime;
         obj.freeCount = v.freeCount;
         obj.isBuy = v.isBuy;
@@ -916,8 +916,8 @@ public class ObjTransto
         // Each attack point places one unit, so num is always 1 here. Counts are not aggregated.
         objstr.num = 1;
         objstr.lvl = nap.lvl;
-        objstr.x = nap.x;
-        objstr.y = nap.y;
+        objstr.x = (float)nap.x;
+        objstr.y = (float)nap.y;
         // Only types 1, 2 and 4 set a dataType. Any other objType keeps StAttackArmy's default.
         // Heroes get no data lookup here; hero details are attached later by the NHeros overload.
         switch (nap.objType)

@@ -1,7 +1,5 @@
-using SimpleFramework;
 using UnityEngine;
 
-using RS = Main.ResourceScene;
 
 
 public class SCfg:MonoBehaviour

@@ -1,5 +1,3 @@
-using Engine.Utility;
-using FGUI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

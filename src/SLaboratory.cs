@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using Toolkit;
 using Database;
-using Meta;
-using Praise;
 
 public class SLaboratory : SBuilding
 {

@@ -1,12 +1,10 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using PathologicalGames;
 using pumpkin.swf;
 using pumpkin.display;
 using pumpkin.events;
 using System.Collections.Generic;
-using SWFSpace;
 
 /// <summary>
 /// Common base for every unit placed on the town grid. It covers placement and drag snapping, the

@@ -1,11 +1,8 @@
-using JsonFx.Json;
-using LibUniSWF;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using Database;
 using CocService;
-using CocStruct;
 using Toolkit;
 using data;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Database;
-using Oz;
 using UnityEngine;
 
 /// <summary>

@@ -188,7 +188,7 @@ public class UICClanGod : UIPBase {
 		// invoke on this component is cancelled.
 		if (oneClanEntity.diffRefreshTime > 0) {
 			oneClanEntity.diffRefreshTime -= 1000;
-			string tmStr = Toolkit.UIDataUtil.getTimeStrMS (oneClanEntity.diffRefreshTime, false);
+			string tmStr = UIDataUtil.getTimeStrMS (oneClanEntity.diffRefreshTime, false);
 			clanGodRefreshTime.text = tmStr;
 		} else {
 			CancelInvoke ();

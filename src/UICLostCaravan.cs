@@ -41,7 +41,7 @@ public class UICLostCaravan : UIPBase {
 			initView = tra.GetComponent<UICLostCaravan> ();
 		}
 		if (initView == null) {
-			GameObject preInit = Resources.Load ("prefab/ui/Panel_LostCaravan") as GameObject;
+			GameObject preInit = UnityEngine.Resources.Load ("prefab/ui/Panel_LostCaravan") as GameObject;
 			tra = NGUITools.AddChild (parent, preInit).transform;
 			initView = tra.GetComponent<UICLostCaravan> ();
 		}

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Config;
 
 public class UICreateSpell : UIPBase
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Toolkit;
-using Config;
 //圣水抽取器
 public class UIElixirPump : UIBuiding
 {

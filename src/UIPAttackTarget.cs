@@ -1,11 +1,8 @@
 using UnityEngine;
-using Manager;
 
 using System.Collections;
 using data;
-using util;
 using Toolkit;
-using config;
 
 
 /// <summary>

@@ -665,7 +665,7 @@ public class UIPGuide : UIPBase
                     nextClick();
                     SMapUnit panelAdd = (SMapUnit)GLVar.selectedUnit;
                     NGUITools.SetLayer(twpos, 0);
-                    setArrow(((SPanelAdd)(STown.self.panelAdd)).addSprite.transform.parent.gameObject, new Vector3(0, 60, 20), true, Vector3.one);
+                    setArrow(((PanelAddScript)(STown.self.panelAdd)).addSprite.transform.parent.gameObject, new Vector3(0, 60, 20), true, Vector3.one);
                 }
                 break;
             case 5:
@@ -709,7 +709,7 @@ public class UIPGuide : UIPBase
                 {
                     SMapUnit panelAdd = (SMapUnit)GLVar.selectedUnit;
                     NGUITools.SetLayer(twpos, 0);
-                    setArrow(((SPanelAdd)(STown.self.panelAdd)).addSprite.transform.parent.gameObject, new Vector3(0, 60, 20), true, Vector3.one);
+                    setArrow(((PanelAddScript)(STown.self.panelAdd)).addSprite.transform.parent.gameObject, new Vector3(0, 60, 20), true, Vector3.one);
                 }
                 else if (GLVar.selectedUnit != null && clickBut == GLVar.selectedUnit.gameObject)
                 {
@@ -725,7 +725,7 @@ public class UIPGuide : UIPBase
                 {
                     SMapUnit panelAdd = (SMapUnit)GLVar.selectedUnit;
                     NGUITools.SetLayer(twpos, 0);
-                    setArrow(((SPanelAdd)(STown.self.panelAdd)).addSprite.transform.parent.gameObject, new Vector3(0, 60, 20), true, Vector3.one);
+                    setArrow(((PanelAddScript)(STown.self.panelAdd)).addSprite.transform.parent.gameObject, new Vector3(0, 60, 20), true, Vector3.one);
                 }
 
                 break;
@@ -742,7 +742,7 @@ public class UIPGuide : UIPBase
                 {
                     SMapUnit panelAdd = (SMapUnit)GLVar.selectedUnit;
                     NGUITools.SetLayer(twpos, 0);
-                    setArrow(((SPanelAdd)(STown.self.panelAdd)).addSprite.transform.parent.gameObject, new Vector3(0, 50, 10), true, Vector3.one);
+                    setArrow(((PanelAddScript)(STown.self.panelAdd)).addSprite.transform.parent.gameObject, new Vector3(0, 50, 10), true, Vector3.one);
                 }
                 else if (GLVar.selectedUnit != null && clickBut == GLVar.selectedUnit.gameObject)
                 {

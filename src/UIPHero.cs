@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Database;
 using Toolkit;
 using data;
-using UI;
 
 
 public class UIPHero : UIPBase

@@ -185,7 +185,7 @@ public class UIPMyAnchor : UIPBase
             topsBtnObj.SetActive(false);
             emailBtnObj.SetActive(false);
 
-            Net client = Net.Client();
+            CocServiceImpl client = Net.Client();
             client.getOrderNotifys();
             client.mailsSummary(StorageStruct.my.lastLoadingTime);
 

@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using Toolkit;
 using Database;
-using CocMsg;
 using CocService;
-using Datas;
-using Cyrivan;
 
 /// <summary>
 /// Shop screen: a category menu (first panel) and a scrolling item list (second panel) for gems,

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Database;
-using Datas;
-using Cyrivan;
 
-using CocMsg;
 
 /// <summary>
 /// Task list screen; opening it ends any running guide.

@@ -1,4 +1,3 @@
-using ObjectStates;
 
 /// <summary>
 /// Lab screen: lists troops and spells to research, shows the research in progress and lets it be

@@ -1,4 +1,3 @@
-using ObjectStates;
 
 /// <summary>
 /// Troop housing screen: shows used and total army space and a grid of owned units, then
