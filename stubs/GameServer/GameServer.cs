@@ -1,0 +1,859 @@
+// Stand-in for the game's server (not the real server): on 127.0.0.1 only, answers the gateway and
+// resource paths over HTTP and every CallCocServiceI command over TCP in the B2 protocol, written with
+// the game's own CocService classes. Replies carry defaults except where a later request reads back
+// what an earlier one sent (users, villages, troops, chats, mails, clans); all kept in memory. No game
+// rule is checked; purchases answer unpaid.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using CocService;
+using Toolkit;
+
+class Cmd
+{
+	public string name;
+	public Type[] args, reply;
+}
+
+// One player: profile and village as the client reads them back, troop and spell queues, clan, read marks.
+class User
+{
+	public NUser u = new NUser();
+	public string key;
+	public ArrayList b = new ArrayList(), o = new ArrayList(), t = new ArrayList(), d = new ArrayList(), rf = new ArrayList();
+	public HashSet<int> fresh = new HashSet<int>(), up = new HashSet<int>();
+	public Dictionary<int, int> chars = new Dictionary<int, int>(), spells = new Dictionary<int, int>(), charLvl = new Dictionary<int, int>(), spellLvl = new Dictionary<int, int>();
+	public Dictionary<int, List<int[]>> queues = new Dictionary<int, List<int[]>>();
+	public Dictionary<int, long> qStart = new Dictionary<int, long>();
+	public List<int[]> spellQ = new List<int[]>();
+	public int ally, seenChat, seenMail;
+	public long lastLogin;
+}
+
+class Chat
+{
+	public NChat c;
+	public int to, ally;
+}
+
+static class GameServer
+{
+	// Starting village: building GID, x, y (lattice corner); obstacle id, x, y. Ids: buildings 1..9, obstacles 10..12.
+	static readonly int[,] startBuildings = { { 2, 18, 18 }, { 16, 25, 18 }, { 5, 11, 18 }, { 3, 11, 25 }, { 6, 18, 25 }, { 4, 25, 25 }, { 7, 11, 11 }, { 1, 18, 11 }, { 9, 25, 11 } };
+	static readonly int[,] startObstacles = { { 1, 4, 6 }, { 2, 33, 5 }, { 3, 6, 33 } };
+	static int httpPort = 22237, tcpPort = 10007, lastId, lastSession = 1000, lastChat, lastMail, lastAlly, nextTarget;
+	static string pbs, serverName = "Local";
+	static User bot;
+	static readonly Dictionary<int, Cmd> cmds = new Dictionary<int, Cmd>();
+	static readonly Dictionary<int, User> users = new Dictionary<int, User>(), sessions = new Dictionary<int, User>();
+	static readonly Dictionary<int, NAlliance> alliances = new Dictionary<int, NAlliance>();
+	static readonly List<Chat> chats = new List<Chat>();
+	static readonly List<KeyValuePair<int, NMail>> mails = new List<KeyValuePair<int, NMail>>();
+	static readonly object gate = new object();
+
+	static int Main(string[] a)
+	{
+		for (int i = 0; i < a.Length; i += 2) {
+			string v = i + 1 < a.Length ? a[i + 1] : null;
+			switch (v == null ? null : a[i]) {
+			case "--http": httpPort = int.Parse(v); break;
+			case "--tcp": tcpPort = int.Parse(v); break;
+			case "--pbs": pbs = v; break;
+			case "--name": serverName = v; break;
+			default: pbs = null; i = a.Length; break;
+			}
+		}
+		if (pbs == null) {
+			Console.Error.WriteLine("usage: GameServer --http PORT --tcp PORT --pbs DIR [--name NAME]");
+			return 2;
+		}
+		// A request method is one whose abstract on<Name> callback ends in ReturnStatus; its replies are
+		// that callback's other parameters, in the order __onCallback_<name> reads them.
+		Type ci = typeof(CallCocServiceI);
+		foreach (MethodInfo m in ci.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
+			MethodInfo on = m.IsAbstract ? null : ci.GetMethod("on" + char.ToUpper(m.Name[0]) + m.Name.Substring(1));
+			ParameterInfo[] ps = on == null || !on.IsAbstract ? null : on.GetParameters();
+			if (ps == null || ps.Length == 0 || ps[ps.Length - 1].ParameterType != typeof(ReturnStatus)) {
+				continue;
+			}
+			cmds[JavaHash(m.Name)] = new Cmd { name = m.Name, args = m.GetParameters().Select(p => p.ParameterType).ToArray(), reply = ps.Take(ps.Length - 1).Select(p => p.ParameterType).ToArray() };
+		}
+		TcpListener h = new TcpListener(IPAddress.Loopback, httpPort), g = new TcpListener(IPAddress.Loopback, tcpPort);
+		h.Start();
+		g.Start();
+		Console.WriteLine("GameServer stand-in listening on 127.0.0.1: http " + httpPort + ", tcp " + tcpPort + ", " + cmds.Count + " commands, tables " + pbs);
+		new Thread(() => Accept(h, Http)) { IsBackground = true }.Start();
+		Accept(g, Game);
+		return 0;
+	}
+
+	static void Accept(TcpListener l, Action<NetworkStream> serve)
+	{
+		while (true) {
+			TcpClient c = l.AcceptTcpClient();
+			new Thread(() => {
+				try {
+					using (c) {
+						serve(c.GetStream());
+					}
+				} catch (Exception e) {
+					if (!(e is IOException || e is SocketException || e is ObjectDisposedException)) {
+						Console.WriteLine("error: " + e);
+					}
+				}
+			}) { IsBackground = true }.Start();
+		}
+	}
+
+	static void Http(NetworkStream s)
+	{
+		string req = ReadLine(s), line;
+		while ((line = ReadLine(s)) != null && line.Length > 0) {
+		}
+		string[] p = (req ?? string.Empty).Split(' ');
+		if (p.Length < 2) {
+			return;
+		}
+		string path = p[1].Split('?')[0], dir = "/" + tcpPort + "/";
+		byte[] body = null;
+		if (path == "/") {
+			body = Encoding.UTF8.GetBytes("127.0.0.1:" + httpPort + "|127.0.0.1:" + tcpPort + "|[{\"server_id\":1,\"name\":\"" + serverName.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\"state\":1269}]");
+		} else if (path == "/appVersion") {
+			body = Encoding.ASCII.GetBytes("0.997");
+		} else if (path.StartsWith("/notification.")) {
+			body = new byte[0];
+		} else if (path.StartsWith(dir)) {
+			string n = path.Substring(dir.Length), f = Path.Combine(pbs, n);
+			if (n.Length > 0 && n[0] != '.' && n.IndexOfAny(new[] { '/', '\\' }) < 0 && (n == "version" || n.EndsWith(".pb")) && File.Exists(f)) {
+				// The client splits the version list on CRLF only.
+				body = n == "version" ? Encoding.UTF8.GetBytes(string.Concat(File.ReadAllLines(f).Where(x => x.Trim().Length > 0).Select(x => x.Trim() + "\r\n"))) : File.ReadAllBytes(f);
+			}
+		}
+		byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + (body == null ? "404 Not Found" : "200 OK") + "\r\nContent-Length: " + (body == null ? 0 : body.Length) + "\r\nConnection: close\r\n\r\n");
+		s.Write(head, 0, head.Length);
+		if (body != null) {
+			s.Write(body, 0, body.Length);
+		}
+		Console.WriteLine("GET " + path + (body == null ? " 404" : " 200"));
+	}
+
+	static string ReadLine(Stream s)
+	{
+		StringBuilder sb = new StringBuilder();
+		for (int c; (c = s.ReadByte()) != '\n';) {
+			if (c < 0) {
+				return sb.Length > 0 ? sb.ToString() : null;
+			}
+			if (c != '\r' && sb.Length < 8192) {
+				sb.Append((char)c);
+			}
+		}
+		return sb.ToString();
+	}
+
+	// Frames in: int length, then int __uid, int cmdId, args. Frames out: int length, then int cmdId,
+	// ReturnStatus, reply objects. Requests on one connection are answered in turn.
+	static void Game(NetworkStream s)
+	{
+		B2Input inp = new B2Input(s);
+		while (true) {
+			int len;
+			try {
+				len = inp.readInt();
+			} catch (EndOfStreamException) {
+				return;
+			}
+			if (len <= 0) {
+				continue;
+			}
+			byte[] buf = new byte[len];
+			for (int n = 0, k; n < len; n += k) {
+				if ((k = s.Read(buf, n, len - n)) <= 0) {
+					return;
+				}
+			}
+			B2Input r = new B2Input(buf);
+			int sk = r.readInt(), id = r.readInt();
+			MemoryStream body = new MemoryStream(), frame = new MemoryStream();
+			Cmd cmd;
+			if (cmds.TryGetValue(id, out cmd)) {
+				object[] args = cmd.args.Select(t => Read(r, t)).ToArray();
+				ReturnStatus st = new ReturnStatus();
+				object[] rep = cmd.reply.Select(Default).ToArray();
+				B2Output bo = new B2Output(body);
+				lock (gate) {
+					Handle(cmd.name, args, sk, st, rep);
+					B2Serial.writeInt(bo, id);
+					st.writeObject(bo);
+					foreach (B2Serial x in rep) {
+						x.writeObject(bo);
+					}
+				}
+				Console.WriteLine(cmd.name + " uid " + sk);
+			} else {
+				Console.WriteLine("unknown command " + id + " uid " + sk);
+			}
+			B2Output fo = new B2Output(frame);
+			B2Serial.writeInt(fo, (int)body.Length);
+			fo.write(body.ToArray());
+			s.Write(frame.ToArray(), 0, (int)frame.Length);
+		}
+	}
+
+	static object Read(B2Input i, Type t)
+	{
+		if (t == typeof(int)) {
+			return B2Serial.readInt(i);
+		}
+		if (t == typeof(string)) {
+			return B2Serial.readString(i);
+		}
+		if (t == typeof(bool)) {
+			return B2Serial.readBool(i);
+		}
+		if (t == typeof(long)) {
+			return B2Serial.readLong(i);
+		}
+		if (t == typeof(double)) {
+			return B2Serial.readDouble(i);
+		}
+		return t.GetMethod("readInstance", new[] { typeof(B2Input) }).Invoke(null, new object[] { i });
+	}
+
+	// A new reply object with every list field empty (not null); strings keep their initialisers.
+	static object Default(Type t)
+	{
+		object o = Activator.CreateInstance(t);
+		foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+			if (f.FieldType == typeof(ArrayList)) {
+				f.SetValue(o, new ArrayList());
+			}
+		}
+		return o;
+	}
+
+	static int JavaHash(string s)
+	{
+		int h = 0;
+		foreach (char c in s) {
+			h = 31 * h + c;
+		}
+		return h;
+	}
+
+	static long Now()
+	{
+		return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+	}
+
+	static void Handle(string n, object[] a, int sk, ReturnStatus st, object[] r)
+	{
+		Func<int, int> I = k => (int)a[k];
+		User u;
+		NAlliance al;
+		sessions.TryGetValue(sk, out u);
+		switch (n) {
+		case "getUsersForUid":
+			((NUsers)r[0]).users.AddRange(users.Values.Where(x => x.key != null && x.key == (string)a[0]).Select(x => x.u).ToList());
+			return;
+		case "login":
+			u = NewUser((string)a[2], I(0), (string)a[1], I(5));
+			Fill(r, u, 0, r.Length, Session(u));
+			return;
+		case "loginUser":
+			if (!users.TryGetValue(I(0), out u) || u.key == null) {
+				st.succ = -3;
+				st.msg = "no such user";
+				return;
+			}
+			u.u.language = I(2);
+			u.u.previousLoginDate = u.lastLogin;
+			u.lastLogin = Now();
+			Fill(r, u, 0, r.Length, Session(u));
+			return;
+		case "buy":
+		case "buyDiamond":
+		case "newOrder":
+			st.succ = -2;
+			st.msg = "unpaid";
+			return;
+		}
+		if (u == null) {
+			return;
+		}
+		NUser me = u.u;
+		switch (n) {
+		case "goHome":
+			Fill(r, u, 0, r.Length, sk);
+			break;
+		case "refreshUserBase":
+			r[0] = me;
+			break;
+		case "getDiamond2":
+			((OutIntVal)r[0]).val = me.diamond;
+			break;
+		case "refreshResource":
+			((OutIntVal)r[0]).val = me.gold;
+			((OutIntVal)r[1]).val = me.elixir;
+			((OutIntVal)r[2]).val = me.diamond;
+			break;
+		case "guide":
+			me.guide = I(0);
+			break;
+		case "systemSet":
+			me.music = (bool)a[0];
+			me.soundEffect = (bool)a[1];
+			me.language = I(2);
+			break;
+		case "setName":
+			me.name = (string)a[0];
+			break;
+		case "harvestResource":
+			foreach (NResourceFactory f in u.rf) {
+				if (f.clientId == I(0)) {
+					f.lastHarvestDate = Now();
+				}
+			}
+			me.gold = I(2);
+			me.elixir = I(3);
+			me.darkElixir = I(4);
+			break;
+		case "buildBuilding":
+			u.b.Add(new NBuilding { id = I(1), bid = I(2), uid = me.id, lvl = 1, x = I(6), y = I(7) });
+			u.fresh.Add(I(1));
+			me.maxBuildId = Math.Max(me.maxBuildId, I(1));
+			break;
+		case "upgradeBuilding":
+			u.up.Add(I(1));
+			break;
+		case "buildFinish":
+		case "finishNow":
+			Finish(u, I(0));
+			break;
+		case "cancelBuilding":
+			if (u.fresh.Remove(I(0))) {
+				Remove(u.b, I(0));
+			}
+			u.up.Remove(I(0));
+			break;
+		case "moveBuilding":
+			Move(u.b, I(0), I(1), I(2));
+			break;
+		case "moveBuildings":
+			foreach (MoveItem m in ((MoveItems)a[0]).items) {
+				Move(u.b, m.client, m.x, m.y);
+			}
+			break;
+		case "buildTrap":
+			u.t.Add(new NTrap { id = I(1), trapId = I(2), uid = me.id, x = I(5), y = I(6) });
+			me.maxBuildId = Math.Max(me.maxBuildId, I(1));
+			break;
+		case "sellTrap":
+			Remove(u.t, I(0));
+			break;
+		case "moveTrap":
+			Move(u.t, I(0), I(1), I(2));
+			break;
+		case "buildDeco":
+			u.d.Add(new NDeco { id = I(1), decoId = I(2), uid = me.id, x = I(6), y = I(7) });
+			me.maxBuildId = Math.Max(me.maxBuildId, I(1));
+			break;
+		case "sellDeco":
+			Remove(u.d, I(0));
+			break;
+		case "moveDeco":
+			Move(u.d, I(0), I(1), I(2));
+			break;
+		case "buildObstacle":
+			u.o.Add(new NObstacle { id = I(0), obstacleId = I(1), uid = me.id, x = I(2), y = I(3) });
+			me.maxBuildId = Math.Max(me.maxBuildId, I(0));
+			break;
+		case "removeObstacleFinish":
+		case "removeObstacleFinishNow":
+			Remove(u.o, I(0));
+			break;
+		case "buildCharacter": {
+			BuildCharacter bc = (BuildCharacter)a[2];
+			List<int[]> q = Queue(u, I(0));
+			if (q.Count == 0) {
+				u.qStart[I(0)] = bc.beginDate > 0 ? bc.beginDate : Now();
+			}
+			foreach (BuildCharacterItem it in bc.items) {
+				q.Add(new[] { it.characterId, it.buildNum });
+			}
+			break;
+		}
+		case "buildCharacterFinish": {
+			List<int[]> q = Queue(u, I(0));
+			if (q.Count > 0) {
+				Add(u.chars, q[0][0], 1);
+				Take(q, q[0][0], 1);
+			}
+			u.qStart[I(0)] = Now();
+			break;
+		}
+		case "cancelCharacter":
+			foreach (BuildCharacterItem it in ((BuildCharacter)a[1]).items) {
+				Take(Queue(u, I(0)), it.characterId, it.buildNum);
+			}
+			break;
+		case "fastBuildCharacter":
+			foreach (int[] e in Queue(u, I(0))) {
+				Add(u.chars, e[0], e[1]);
+			}
+			Queue(u, I(0)).Clear();
+			break;
+		case "buildSpell":
+			if (u.spellQ.Count == 0) {
+				me.lastBuildSpellDate = Now();
+			}
+			u.spellQ.Add(new[] { I(0), I(2) });
+			break;
+		case "buildSpellFinish":
+			Add(u.spells, I(0), Take(u.spellQ, I(0), 1));
+			me.lastBuildSpellDate = Now();
+			break;
+		case "cancelSpell":
+			Take(u.spellQ, I(0), I(1));
+			break;
+		case "fastBuildSpell":
+			foreach (int[] e in u.spellQ) {
+				Add(u.spells, e[0], e[1]);
+			}
+			u.spellQ.Clear();
+			break;
+		case "upgradeCharacterFinish":
+			u.charLvl[I(0)] = Lvl(u.charLvl, I(0)) + 1;
+			break;
+		case "upgradeSpellFinish":
+			u.spellLvl[I(0)] = Lvl(u.spellLvl, I(0)) + 1;
+			break;
+		case "findOthers2":
+		case "findOthersForMedal":
+		case "revenge3": {
+			// Items 0..8 are the target's village, 9..12 the attacker's own troops, heroes, spells, clan troops.
+			User v = n == "findOthersForMedal" ? ByName((string)a[0]) : null;
+			if (n == "findOthers2" && (bool)a[0]) {
+				me.diamond = I(1);
+			} else if (n == "findOthers2") {
+				me.gold = I(1);
+			}
+			Fill(r, v == null || v == u ? Other(u) : v, 0, 9, 0);
+			Fill(r, u, 9, r.Length, 0);
+			break;
+		}
+		case "pve":
+			Fill(r, Village(new User(), I(0), me.serverId, me.language), 0, r.Length, 0);
+			break;
+		case "viewUser2": {
+			User v;
+			Fill(r, users.TryGetValue(I(0), out v) ? v : Other(u), 0, r.Length, 0);
+			break;
+		}
+		case "viewReport2":
+			Fill(r, Other(u), 0, r.Length, 0);
+			break;
+		case "beginAttack":
+		case "beginAttack2":
+		case "beginAttack3":
+			me.lastAttackReportId = I(0);
+			break;
+		case "beginAttack4":
+			me.lastAttackReportId = I(1);
+			break;
+		case "dropCharacter":
+			foreach (NAttackPoint p in ((NAttackPoints)a[1]).attackPoints) {
+				Add(u.chars, p.objId, -1);
+			}
+			break;
+		case "fireSpell":
+			Add(u.spells, I(1), -1);
+			break;
+		case "harvest":
+			foreach (RobResourceItem it in ((RobResource)a[1]).items) {
+				if (it.resourceType == "Gold") {
+					me.gold += it.num;
+				} else if (it.resourceType == "Elixir") {
+					me.elixir += it.num;
+				} else if (it.resourceType == "DarkElixir") {
+					me.darkElixir += it.num;
+				}
+			}
+			break;
+		case "sendGlobal":
+			Say(u, 1, 0, (string)a[0]);
+			break;
+		case "sendPrivate":
+			Say(u, 2, I(0), (string)a[1]);
+			break;
+		case "sendAllianceChats":
+			if (u.ally > 0) {
+				Say(u, 3, 0, (string)a[0]);
+			}
+			break;
+		case "sendPrivate2":
+		case "send2": {
+			User to = ByName((string)a[0]);
+			if (to == null) {
+				st.succ = -3;
+				st.msg = "no such user";
+			} else if (n == "send2") {
+				Mail(u, to.u.id, (string)a[1], (string)a[2]);
+			} else {
+				Say(u, 2, to.u.id, (string)a[1]);
+			}
+			break;
+		}
+		case "getChats":
+			Chats(r, u, c => true, 0);
+			break;
+		case "getNewChats":
+			Chats(r, u, c => c.c.topic != 3, u.seenChat);
+			break;
+		case "getNewPrivateChats":
+			Chats(r, u, c => c.c.topic == 2, u.seenChat);
+			break;
+		case "getAllianceChats":
+			Chats(r, u, c => c.c.topic == 3, 0);
+			break;
+		case "getNewAllianceChats":
+			Chats(r, u, c => c.c.topic == 3, I(0));
+			break;
+		case "send":
+			Mail(u, I(0), (string)a[1], (string)a[2]);
+			break;
+		case "sendAllianceMail":
+			if (alliances.TryGetValue(u.ally, out al)) {
+				foreach (NAllianceMember m in al.allianceMembers) {
+					Mail(u, m.userId, (string)a[0], (string)a[1]);
+				}
+			}
+			break;
+		case "getEmail":
+		case "getNewEmail": {
+			int since = n == "getNewEmail" ? u.seenMail : I(0) == 0 ? 0 : int.MaxValue;
+			foreach (KeyValuePair<int, NMail> m in mails) {
+				if (m.Key == me.id && m.Value.id > since) {
+					((NMails)r[0]).mails.Add(m.Value);
+					u.seenMail = Math.Max(u.seenMail, m.Value.id);
+				}
+			}
+			break;
+		}
+		case "viewed":
+			foreach (KeyValuePair<int, NMail> m in mails) {
+				if (m.Key == me.id && m.Value.id == I(0)) {
+					m.Value.viewed = true;
+				}
+			}
+			break;
+		case "deleteMail":
+			mails.RemoveAll(m => m.Key == me.id && m.Value.id == I(0));
+			break;
+		case "createAlliance":
+		case "createAlliance2":
+			Leave(u);
+			al = (NAlliance)Default(typeof(NAlliance));
+			al.id = ++lastAlly;
+			al.name = (string)a[0];
+			al.summary = (string)a[1];
+			al.icon = I(2);
+			al.god = n == "createAlliance2" ? I(3) : 0;
+			al.godLvl = al.god > 0 ? 1 : 0;
+			al.createUserId = me.id;
+			alliances[al.id] = al;
+			Join(u, al, 1);
+			r[0] = al;
+			break;
+		case "joinAlliance":
+		case "acceptedInvite":
+			if (alliances.TryGetValue(I(0), out al) && al.id != u.ally) {
+				Leave(u);
+				Join(u, al, 6);
+			}
+			break;
+		case "quitAlliance":
+			Leave(u);
+			break;
+		case "updateAlliance":
+			if (alliances.TryGetValue(u.ally, out al)) {
+				al.icon = I(0);
+				al.summary = (string)a[1];
+			}
+			break;
+		case "getAlliance":
+		case "refreshAlliance":
+		case "viewAlliance":
+			if (alliances.TryGetValue(n == "viewAlliance" ? I(0) : u.ally, out al)) {
+				r[0] = al;
+			}
+			break;
+		case "canJoinAlliances":
+		case "searchAlliance":
+			((NAlliances)r[0]).alliances.AddRange(alliances.Values.Where(x => x.id != u.ally && (n == "canJoinAlliances" || x.name.IndexOf((string)a[0] ?? string.Empty, StringComparison.OrdinalIgnoreCase) >= 0)).ToList());
+			break;
+		}
+	}
+
+	static int Session(User u)
+	{
+		sessions[++lastSession] = u;
+		return lastSession;
+	}
+
+	static User NewUser(string key, int serverId, string uuid, int language)
+	{
+		User v = Village(new User(), ++lastId, serverId, language);
+		v.key = key;
+		v.u.uuid = uuid ?? string.Empty;
+		v.lastLogin = Now();
+		users[v.u.id] = v;
+		return v;
+	}
+
+	// The starting village: level 1, guide done (0 = no newbie_guide row), one builder hut = one builder.
+	static User Village(User v, int id, int serverId, int language)
+	{
+		long now = Now();
+		NUser me = v.u;
+		me.id = id;
+		me.name = me.randomName = "Chief" + id;
+		me.serverId = serverId;
+		me.lvl = 1;
+		me.gold = me.elixir = 5000;
+		me.diamond = 500;
+		me.language = language;
+		me.music = me.soundEffect = true;
+		me.guide = 0;
+		me.previousLoginDate = me.lastBuildObstaclesDate = me.lastBuildSpellDate = now;
+		for (int i = 0; i < startBuildings.GetLength(0); i++) {
+			v.b.Add(new NBuilding { id = i + 1, bid = startBuildings[i, 0], uid = id, lvl = 1, x = startBuildings[i, 1], y = startBuildings[i, 2] });
+			if (startBuildings[i, 0] == 3 || startBuildings[i, 0] == 5) {
+				v.rf.Add(new NResourceFactory { clientId = i + 1, lastHarvestDate = now, lastUpgradeDate = now, upgradeCompleteDate = now });
+			}
+		}
+		for (int i = 0; i < startObstacles.GetLength(0); i++) {
+			v.o.Add(new NObstacle { id = 10 + i, obstacleId = startObstacles[i, 0], uid = id, x = startObstacles[i, 1], y = startObstacles[i, 2] });
+		}
+		me.maxBuildId = 12;
+		return v;
+	}
+
+	// Someone to attack or watch: another player in turn, else one generated village kept as a user.
+	static User Other(User u)
+	{
+		List<User> l = users.Values.Where(x => x != u && x.key != null).ToList();
+		if (l.Count > 0) {
+			return l[nextTarget++ % l.Count];
+		}
+		return bot ?? (bot = NewUser(null, u.u.serverId, string.Empty, u.u.language));
+	}
+
+	static User ByName(string name)
+	{
+		return users.Values.FirstOrDefault(x => x.u.name == name);
+	}
+
+	// Puts user v's data into the reply objects r[from..to), by type.
+	static void Fill(object[] r, User v, int from, int to, int sk)
+	{
+		NAlliance al;
+		for (int i = from; i < to; i++) {
+			switch (r[i]) {
+			case NSession x:
+				x.sessionKey = sk;
+				break;
+			case NUser x:
+				v.u.systemTime = Now();
+				r[i] = v.u;
+				break;
+			case NBuildings x:
+				x.buildings = v.b;
+				break;
+			case NResourceFactorys x:
+				x.resourceFactorys = v.rf;
+				break;
+			case NTraps x:
+				x.traps = v.t;
+				break;
+			case NObstacles x:
+				x.obstacles = v.o;
+				break;
+			case NDecos x:
+				x.decos = v.d;
+				break;
+			case NAlliance x:
+				if (alliances.TryGetValue(v.ally, out al)) {
+					r[i] = al;
+				}
+				break;
+			case NCharacters x:
+				foreach (KeyValuePair<int, int> e in v.chars.Where(e => e.Value > 0)) {
+					x.characters.Add(new NCharacter { id = e.Key, uid = v.u.id, num = e.Value, lvl = Lvl(v.charLvl, e.Key) });
+				}
+				break;
+			case NSpells x:
+				foreach (KeyValuePair<int, int> e in v.spells.Where(e => e.Value > 0)) {
+					x.spells.Add(new NSpell { id = e.Key, uid = v.u.id, num = e.Value, lvl = Lvl(v.spellLvl, e.Key) });
+				}
+				break;
+			case NCharacterLvls x:
+				foreach (KeyValuePair<int, int> e in v.charLvl) {
+					x.characterLvls.Add(new NCharacterLvl { characterId = e.Key, lvl = e.Value });
+				}
+				break;
+			case NSpellLvls x:
+				foreach (KeyValuePair<int, int> e in v.spellLvl) {
+					x.spellLvls.Add(new NSpellLvl { spellId = e.Key, lvl = e.Value });
+				}
+				break;
+			case NCharacterFactorys x:
+				foreach (KeyValuePair<int, List<int[]>> e in v.queues.Where(e => e.Value.Count > 0)) {
+					ArrayList items = new ArrayList(e.Value.Select((q, k) => new NCharacterFactoryItem { id = k + 1, characterId = q[0], num = q[1] }).ToList());
+					x.characterFactorys.Add(new NCharacterFactory { items = items, cooldown = v.qStart[e.Key], userBuildingId = e.Key });
+				}
+				break;
+			case NSpellfactorys x:
+				foreach (int[] q in v.spellQ) {
+					x.spellfactorys.Add(new NSpellfactory { spellId = q[0], num = q[1] });
+				}
+				break;
+			}
+		}
+	}
+
+	static void Finish(User u, int id)
+	{
+		NBuilding b = (NBuilding)Item(u.b, id);
+		if (b == null) {
+			return;
+		}
+		bool upgraded = u.up.Remove(id);
+		if (upgraded) {
+			b.lvl++;
+		}
+		u.fresh.Remove(id);
+		NResourceFactory f = u.rf.Cast<NResourceFactory>().FirstOrDefault(x => x.clientId == id);
+		long now = Now();
+		if (f == null && (b.bid == 3 || b.bid == 5)) {
+			u.rf.Add(new NResourceFactory { clientId = id, lastHarvestDate = now, lastUpgradeDate = now, upgradeCompleteDate = now });
+		} else if (f != null && upgraded) {
+			f.lastUpgradeDate = f.upgradeCompleteDate = now;
+		}
+	}
+
+	// Village items (NBuilding, NTrap, NDeco, NObstacle) share the fields id, x, y.
+	static object Item(ArrayList l, int id)
+	{
+		foreach (object x in l) {
+			if ((int)x.GetType().GetField("id").GetValue(x) == id) {
+				return x;
+			}
+		}
+		return null;
+	}
+
+	static void Move(ArrayList l, int id, int x, int y)
+	{
+		object o = Item(l, id);
+		if (o != null) {
+			o.GetType().GetField("x").SetValue(o, x);
+			o.GetType().GetField("y").SetValue(o, y);
+		}
+	}
+
+	static void Remove(ArrayList l, int id)
+	{
+		l.Remove(Item(l, id));
+	}
+
+	static List<int[]> Queue(User u, int barrack)
+	{
+		List<int[]> q;
+		if (!u.queues.TryGetValue(barrack, out q)) {
+			u.queues[barrack] = q = new List<int[]>();
+		}
+		return q;
+	}
+
+	// Takes up to n units of gid out of a queue of {gid, num}; returns how many were taken.
+	static int Take(List<int[]> q, int gid, int n)
+	{
+		int taken = 0;
+		foreach (int[] e in q.Where(e => e[0] == gid)) {
+			int k = Math.Min(n - taken, e[1]);
+			e[1] -= k;
+			taken += k;
+		}
+		q.RemoveAll(e => e[1] <= 0);
+		return taken;
+	}
+
+	static void Add(Dictionary<int, int> d, int k, int n)
+	{
+		int v;
+		d.TryGetValue(k, out v);
+		d[k] = Math.Max(0, v + n);
+	}
+
+	static int Lvl(Dictionary<int, int> d, int k)
+	{
+		int v;
+		return d.TryGetValue(k, out v) ? v : 1;
+	}
+
+	// Chat topics as the client files them: 1 world, 2 private, 3 clan.
+	static void Say(User u, int topic, int to, string content)
+	{
+		NChat c = new NChat { id = ++lastChat, fromUser = u.u.id, fromUserName = u.u.name, fromUserLvl = u.u.lvl, content = content ?? string.Empty, createDate = Now(), topic = topic, topic_target_id = u.ally };
+		chats.Add(new Chat { c = c, to = to, ally = u.ally });
+	}
+
+	static void Chats(object[] r, User u, Func<Chat, bool> which, int since)
+	{
+		int me = u.u.id;
+		foreach (Chat c in chats) {
+			bool seen = c.c.topic == 1 || c.c.topic == 2 && (c.to == me || c.c.fromUser == me) || c.c.topic == 3 && u.ally > 0 && c.ally == u.ally;
+			if (seen && c.c.id > since && which(c)) {
+				((NChats)r[0]).chats.Add(c.c);
+				if (c.c.topic != 3) {
+					u.seenChat = Math.Max(u.seenChat, c.c.id);
+				}
+			}
+		}
+	}
+
+	static void Mail(User from, int to, string title, string content)
+	{
+		if (users.ContainsKey(to)) {
+			mails.Add(new KeyValuePair<int, NMail>(to, new NMail { id = ++lastMail, fromUserId = from.u.id, fromUserName = from.u.name, createDate = Now(), title = title ?? string.Empty, content = content ?? string.Empty }));
+		}
+	}
+
+	static void Join(User u, NAlliance al, int post)
+	{
+		al.allianceMembers.Add(new NAllianceMember { userId = u.u.id, userName = u.u.name, userLvl = u.u.lvl, createDate = Now(), post = post });
+		al.memberCount = al.allianceMembers.Count;
+		u.ally = al.id;
+	}
+
+	static void Leave(User u)
+	{
+		NAlliance al;
+		if (alliances.TryGetValue(u.ally, out al)) {
+			al.allianceMembers.Remove(al.allianceMembers.Cast<NAllianceMember>().FirstOrDefault(m => m.userId == u.u.id));
+			al.memberCount = al.allianceMembers.Count;
+			if (al.memberCount == 0) {
+				alliances.Remove(al.id);
+			}
+		}
+		u.ally = 0;
+	}
+}
