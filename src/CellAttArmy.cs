@@ -73,7 +73,7 @@ public class CellAttArmy : UIEventListener
     /// <summary>
     /// Set uade before calling this; contView reads it and does not reload it.
     /// </summary>
-    public void initView(int vt, CallbackWithParam callBack)
+    public void initView(int vt, CallbackWithParam callBack = null)
     {
         clikeBack = callBack;
         this.vwType = vt;

@@ -56,8 +56,8 @@ public class CellShop1 : UIEventListener {
                 imgStr = "shangcheng_shop_shidld";
                 break;
 
-            // Stuff and any unlisted tag both fall back to the treasure title and icon.
-            case UIPShop.TagType.Stuff:
+            // The treasure tag and any unlisted tag both fall back to the treasure title and icon.
+            case UIPShop.TagType.Trea:
             default:
                 titLab.text = data.DTexts.getStrByTid("TID_SHOP_CATEGORY_TREASURE");
                 imgStr = "shangcheng_shop_treasure";

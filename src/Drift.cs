@@ -22,7 +22,7 @@ public class Drift : MonoBehaviour
 	/// Floating reward text. The combined type uses the gem label for num1 with the Exp colour and
 	/// sound, and the animation label for num2 with the Diamonds colour and sound.
 	/// </summary>
-	public void showDrift(Type type , string num1 , string num2)
+	public void showDrift(Type type , string num1 , string num2 = "")
 	{
 		if(type == Type.Diamonds_Exp)
 		{

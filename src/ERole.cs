@@ -360,7 +360,7 @@ public class ERole : MonoBehaviour
         }
     }
 
-    public void attack(Utl.Direction dir, float attackSpeedAdd, bool isLoop = false)
+    public void attack(Utl.Direction dir, float attackSpeedAdd = 0, bool isLoop = false)
     {
         if (movieclip == null || mc == null)
         {
@@ -375,7 +375,7 @@ public class ERole : MonoBehaviour
         playAction();
     }
 
-    public void run(Utl.Direction dir,  float speedAdd)
+    public void run(Utl.Direction dir,  float speedAdd = 0)
     {
         if (movieclip == null || mc == null)
         {

@@ -62,7 +62,7 @@ public partial class FBattle : MonoBehaviour
 	private void Start()
 	{
 	}
-	private void begain()
+	public void begain()
 	{
 		this.begain(100, StorageStruct.my);
 	}
@@ -73,7 +73,7 @@ public partial class FBattle : MonoBehaviour
 	public void begain(int characters, StUser dfUser)
 	{
 		this.isEndBattle = false;
-		this.FData.init();
+		FData.init();
 		GLVar.currMode = GLVar.Mode.fight;
 		// Taps on the map reach OnClickBackground as a RaycastHit boxed in an object.
 		SCfg.self.background.onClickCallback = new CallbackWithParam(this.OnClickBackground);
@@ -419,7 +419,7 @@ public partial class FBattle : MonoBehaviour
 	{
 		this.fData = fd;
 		this.isEndBattle = false;
-		this.FData.init();
+		FData.init();
 		this.indexDeploy = 0;
 		GLVar.currMode = GLVar.Mode.playBack;
 		// Replays take no taps; deployments come only from the report.
@@ -473,7 +473,7 @@ public partial class FBattle : MonoBehaviour
 		this.indexDeploy++;
 		this.playBackDeploy();
 	}
-	public SFCharacter deployCharacter(string name, int lvl, Vector3 v3, FOffense off, FDefense def, int unionID, bool isPlaySund = true)
+	public SFCharacter deployCharacter(string name, int lvl, Vector3 v3, FOffense off, FDefense def, int unionID = 0, bool isPlaySund = true)
 	{
 		SFCharacter sFCharacter = FPublic.deployCharacter(name, lvl, v3, off, def, unionID, null);
 		// A unit counts as attacker whenever off is set; otherwise it joins the defense, and only

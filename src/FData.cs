@@ -478,7 +478,7 @@ public  class FData{
 	}
 	
 	
-	public static void attackGetPoint(int star,int point,int exp){
+	public static void attackGetPoint(int star,int point,int exp = 0){
 		if(stopAttacking){
 			return;
 		}

@@ -140,7 +140,7 @@ public class FPublic
 	
 	
 	// 获取范围内目标,如果r小于0则返回范围内所有目标
-	public static ArrayList getUnitsInScan(SFUnit unit, float r)
+	public static ArrayList getUnitsInScan(SFUnit unit, float r = -1)
 	{
 		ArrayList dist = new ArrayList();
 		if(unit == null)
@@ -477,6 +477,19 @@ public class FPublic
 	    	return minUnit2;
 	}
 	
+	/// <summary>
+	/// The attacker nearest to a defence or trap: with canAttack only one it can hit (as
+	/// getNearestUnit), otherwise any living one.
+	/// </summary>
+	public static SFUnit getNearestUnit2(SMapUnit unit, bool canAttack)
+	{
+		if (canAttack)
+			return getNearestUnit(unit);
+		ArrayList all = getUnitsInRadius(new Vector2(unit.transform.localPosition.x, unit.transform.localPosition.y), -1, false);
+		all.Sort(new DistanceComparer2(unit.gameObject));
+		return all.Count > 0 ? (SFUnit)all[0] : null;
+	}
+
 	// 最近的目标
 	public static SFUnit getNearestUnitAll(SFUnit unit)
 	{
@@ -1042,7 +1055,7 @@ public class FPublic
 	
 	// 部署，增加某人到战场上来
 	public static SFCharacter deployCharacter(string name, int lev,
-	                                          Vector3 position, FOffense offense, FDefense defense, int unionID, 
+	                                          Vector3 position, FOffense offense, FDefense defense = null, int unionID = 0, 
 	                                          SFUnit home = null)
 	{
 		// Characters come from CharacterPool by name, so a node may carry state from an earlier

@@ -21,6 +21,7 @@ public class GLVar
 	public static EdgeObj[,] edges = new EdgeObj[40, 40];
 	public static STown.State state = STown.State.load;
 	public static long _sysTime = 0;//系统时间快照
+	public static Hashtable userAttributeMap = new Hashtable();
 
 	public static ArrayList elixirStorages = new ArrayList();
 	public static ArrayList goldStorages = new ArrayList();

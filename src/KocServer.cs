@@ -6,4 +6,5 @@ public class KocServer {
     public int id;
     public string name;
     public int state;
+    public System.Collections.ArrayList cells = new System.Collections.ArrayList();
 }

@@ -66,11 +66,11 @@ public class Panel_Edge : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Undoes add() for the same area; it only runs in def mode, so counts added in other modes are
+	/// Undoes add() for the same area; it only runs in normal (home) mode, so counts added in other modes are
 	/// never decremented here.
 	/// </summary>
 	public static void empty(Vector2 v2,int size) {
-		if(GLVar.currMode!=GLVar.Mode.def) {
+		if(GLVar.currMode!=GLVar.Mode.normal) {
 			return;
 		}
 		size+=2;

@@ -142,7 +142,7 @@ public class SBuilding : SMapUnit
             }
         }
         // 只有加载时 才能判断
-        if (IsUp && state == STown.State.loading)
+        if (IsUp && state == STown.State.load)
         {
             if (this is SGold_Storage)
             {
@@ -244,7 +244,7 @@ public class SBuilding : SMapUnit
         {
             SGold_Mine gm = (SGold_Mine)this;
             // Production is started only for finished, undamaged buildings in own-town mode.
-            if (stBuilding.cooldown == 0 && GLVar.currMode == GLVar.Mode.town && !regen)
+            if (stBuilding.cooldown == 0 && GLVar.currMode == GLVar.Mode.normal && !regen)
             {
                 GLVar.goldMines.Add(this);
 
@@ -257,7 +257,7 @@ public class SBuilding : SMapUnit
         if (this is SElixir_Pump)
         {
             SElixir_Pump ep = (SElixir_Pump)this;
-            if (stBuilding.cooldown == 0 && GLVar.currMode == GLVar.Mode.town && !regen)
+            if (stBuilding.cooldown == 0 && GLVar.currMode == GLVar.Mode.normal && !regen)
             {
                 GLVar.elixirPumps.Add(this);
 
@@ -341,7 +341,7 @@ public class SBuilding : SMapUnit
     }
     public void setSchedule()
     {
-        if (GLVar.currMode != GLVar.Mode.town)
+        if (GLVar.currMode != GLVar.Mode.normal)
         {
             return;
         }
@@ -1720,7 +1720,7 @@ public class SBuilding : SMapUnit
     public void chargeResources()
     {
 
-        if (GLVar.currMode != GLVar.Mode.town)
+        if (GLVar.currMode != GLVar.Mode.normal)
         {
             return;
         }
@@ -1812,7 +1812,7 @@ public class SBuilding : SMapUnit
         // No collection timers run while storage is full, while damaged, while under construction,
         // or outside own-town mode.
         if (panelCharge.stateType == Panel_Charge.Type.StorageFill || regen 
-            || stBuilding.cooldown  > 0 ||  GLVar.currMode != GLVar.Mode.town)
+            || stBuilding.cooldown  > 0 ||  GLVar.currMode != GLVar.Mode.normal)
         {
 
             return;

@@ -31,6 +31,7 @@ public class SCfg:MonoBehaviour
 
 
 	public static SCfg self;
+	public static string defaultText = string.Empty;
 	public static bool isReduceResource = false;
 	public TextAsset hz6k;
     public static string channel = "mi";

@@ -697,9 +697,9 @@ public abstract class SFCharacter : SFUnit
         {
             if (!(this is SFWorker))
             {
-                // In the null3 and visit modes, or when not in position to attack, this clears
+                // In the normal (home) and visit modes, or when not in position to attack, this clears
                 // arrival and stops the repeating attack loop.
-                if (isDead || state != ESprite.State.ATTACK || isArriveTarget == false || GLVar.currMode == GLVar.Mode.null3 || GLVar.currMode == GLVar.Mode.visit)
+                if (isDead || state != ESprite.State.ATTACK || isArriveTarget == false || GLVar.currMode == GLVar.Mode.normal || GLVar.currMode == GLVar.Mode.visit)
                 {
                     isArriveTarget = false;
                     CancelInvoke("attackDirec");
@@ -1233,7 +1233,7 @@ public abstract class SFCharacter : SFUnit
 
     private void canReachTarget(Pathfinding.Path p)
     {
-        if (isDead || GLVar.currMode == GLVar.Mode.null3 || GLVar.currMode == GLVar.Mode.visit)
+        if (isDead || GLVar.currMode == GLVar.Mode.normal || GLVar.currMode == GLVar.Mode.visit)
         {
             return;
         }
@@ -1284,7 +1284,7 @@ public abstract class SFCharacter : SFUnit
 
     private void cannotReachTarget(Pathfinding.Path p)
     {
-        if (isDead || GLVar.currMode == GLVar.Mode.null3 || GLVar.currMode == GLVar.Mode.visit)
+        if (isDead || GLVar.currMode == GLVar.Mode.normal || GLVar.currMode == GLVar.Mode.visit)
         {
             return;
         }

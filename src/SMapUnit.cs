@@ -378,7 +378,7 @@ public abstract class SMapUnit : SFUnit {
                     // The pump's visual fill picks one of three states from its fill ratio. For
                     // example, 40 of 100 gives 0.4, which falls in the 0.3 to 0.6 band and shows
                     // "Half".
-                    if (GLVar.currMode != GLVar.Mode.load || sElixirPump.stBuilding.cooldown > 0 || regen)
+                    if (GLVar.currMode != GLVar.Mode.normal || sElixirPump.stBuilding.cooldown > 0 || regen)
                     {
                         float v = sElixirPump.nowResources / sElixirPump.maxResources;
                         string str = string.Empty;
@@ -1385,7 +1385,7 @@ public abstract class SMapUnit : SFUnit {
             {
                 // A press on a building with a ready collection bubble collects it instead of
                 // selecting the building. The release then only clears focus.
-                if (panelCharge != null && panelCharge.stateType != Panel_Charge.Type.none && panelCharge.stateType != Panel_Charge.Type.StorageFill)
+                if (panelCharge != null && panelCharge.stateType != Panel_Charge.Type.Idle && panelCharge.stateType != Panel_Charge.Type.StorageFill)
                 {
                     SBuilding sBuilding = (SBuilding)this;
                     chargeResources = true;
@@ -2300,7 +2300,7 @@ public abstract class SMapUnit : SFUnit {
                 if (radius > 0)
                 {
                     //群攻
-                    ArrayList units = FPublic.getUnitsInScan2(target, this, radius / GLVar.ratioOfDis);
+                    ArrayList units = FPublic.getUnitsInRadius(this, target, radius / GLVar.ratioOfDis);
                     foreach (SFUnit sf in units)
                     {
                         int unitDamage = damage;
@@ -2977,7 +2977,7 @@ public abstract class SMapUnit : SFUnit {
     /// <summary>
     /// 点击执行预约
     /// </summary>
-    public void executiveAppointment(bool isNewWork)
+    public void executiveAppointment(bool isNewWork = false)
     {
         ArrayList sMapUnits = GLVar.reservationUnits;
         SortObj sort = new SortObj();

@@ -732,7 +732,7 @@ public class STown : MonoBehaviour {
         }
     }
 
-    public static void getSFWorker(Transform trans_form, SFUnit unit2, SFWorker sfw)
+    public static void getSFWorker(Transform trans_form, SFUnit unit2, SFWorker sfw = null)
     {
         // No builder figures appear during raids or replays. Without a worker, a new one is
         // spawned at the given transform and registered once in GLVar.characters.
@@ -3207,5 +3207,5 @@ public class STown : MonoBehaviour {
     }
 
     public enum Direction { Top, Bottom, Left, Right }
-    public enum State { load, add, selectLine};
+    public enum State { load, add, selectLine, normal};
 }

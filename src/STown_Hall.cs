@@ -169,7 +169,7 @@ public class STown_Hall : SBuilding {
 	//根据英雄休息状态自我更新
 	public void heroStatus(string heroName,StHero sthero){
 		// Healing timers are only scheduled in normal play mode.
-		if(GLVar.currMode!=GLVar.Mode.play) return;
+		if(GLVar.currMode!=GLVar.Mode.normal) return;
 		if(UIDataUtil.isHeroCanFight(sthero)) return;//英雄状态可用，返回
 		double HP=UIDataUtil.getHeroFullHitpoints(sthero);//英雄满血量
 

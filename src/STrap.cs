@@ -74,7 +74,7 @@ public class STrap : SMapUnit {
 		int castRadius=stTrap1.DamageRadius;
 		int damage =stTrap1.Damage;//伤害量，未计算
 		if (castRadius > 0) {//范围攻击
-			ArrayList arr = FPublic.getUnitsInScan2(target, this,castRadius/GLVar.ratioOfDis);
+			ArrayList arr = FPublic.getUnitsInRadius(this, target,castRadius/GLVar.ratioOfDis);
 			foreach (SFUnit u in arr) {
 				// An ejector flings the first unit found and stops, so it does not throw the rest
 				// and does not die here.

@@ -322,7 +322,7 @@ public class StUser
 		}
 	}
 
-	public void changeGoldWithMaxMin(int gold, int max, int min)
+	public void changeGoldWithMaxMin(int gold, int max, int min = 0)
 	{
 		int c = this.gold + gold;
 		// The result is clamped to the range from min to max. If min is greater than max, min
@@ -345,7 +345,7 @@ public class StUser
 		}
 	}
 
-	public void changeElixirWithMaxMin(int elixir, int max, int min)
+	public void changeElixirWithMaxMin(int elixir, int max, int min = 0)
 	{
 		int c = this.elixir + elixir;
 		c = (c > max) ? max : c;
@@ -582,7 +582,7 @@ public class StUser
 			// The server time is accepted only in world mode and only when it is more than one day
 			// in milliseconds, so a zero or small value never replaces it. GLVar._sysTime keeps
 			// the offset from the local clock, not the absolute time.
-			if (GLVar.currMode == GLVar.GlobalVar.world 
+			if (GLVar.currMode == GLVar.Mode.normal 
 			    && value > 24 * 60 * 60 * 1000)
 			{
 				_sysTime = value;
@@ -1133,7 +1133,7 @@ public class StUser
 	/// 添加 stc 到玩家的角色栏
 	/// </summary>
 	/// <param name="stc">角色.</param>
-	public void addStChaByGid(int gid, int num)
+	public void addStChaByGid(int gid, int num = 1)
 	{
 		StCharacter stc = getStChaByGid(gid);
 		if (null == stc) {
@@ -1279,7 +1279,7 @@ public class StUser
 	/// 添加 sts 到玩家的法术栏
 	/// </summary>
 	/// <param name="sts">法术.</param>
-	public void addStSpellByGid(int gid, int num)
+	public void addStSpellByGid(int gid, int num = 1)
 	{
 		StSpell sts = getStSpellByGid(gid);
 		if (null == sts) {

@@ -1119,7 +1119,7 @@ public class UIArmsDataEntity
 	}
 	//加速生命
 	//uide 为了连锁刷新
-	public void costDiaBuyHPView(UISubstanceDataEntity uide)
+	public void costDiaBuyHPView(UISubstanceDataEntity uide = null)
 	{
 		if(stHero == null || hero == null)
 	    {
@@ -1144,7 +1144,7 @@ public class UIArmsDataEntity
 		}
 	}
 	//添加技能使用次数
-	public void costDiaBuySkillNumView(UISubstanceDataEntity uide)
+	public void costDiaBuySkillNumView(UISubstanceDataEntity uide = null)
 	{
 		if(stHSkill == null || heroSkill == null)
 		{

@@ -17,7 +17,7 @@ public class UICEmpty : UIPBase {
 	
 	void OnClick(){}
 	
-	public static GameObject preInitEmptyView (GameObject parent, GameObject selfPre, Vector3 pos, string text_ms1, string text_ms2="")
+	public static GameObject preInitEmptyView (GameObject parent, GameObject selfPre, Vector3 pos, string text_ms1="", string text_ms2="")
 	{
 		Transform tra = parent.transform.FindChild ("Panel_Empty");
 		UICEmpty initView = null;

@@ -54,7 +54,7 @@ public class UIDataUtil
 	//游戏中数据类型枚举
 	public enum DataType
 	{
-		None = 0, Building = 1, Deco = 2, Obstacle = 3, Trap = 4, Army=5,Hero=6,HeroSkill=7,Magic=8
+		None = 0, Building = 1, Deco = 2, Obstacle = 3, Trap = 4, Army=5,Hero=6,HeroSkill=7,Magic=8,Clan=9
 	}
 	//游戏中加速类型枚举
 	public enum SpeedUpType
@@ -300,7 +300,7 @@ public class UIDataUtil
 	}
 
 	//设置图片信息（根据不同的宽高属性）
-	public static void setUIImgAutoScale(UISprite spr, string imgName, float w, float h)
+	public static void setUIImgAutoScale(UISprite spr, string imgName, float w = 0, float h = 0)
 	{
 		Utl.setSpriteFit(spr, imgName);
 		if (w > 0 && h > 0)
@@ -308,7 +308,7 @@ public class UIDataUtil
 			setSpriteScaleAuto(spr, w, h);
 		}
 	}
-	public static void setUIImgLessenBy(UISprite spr, string imgName, float w, float h)
+	public static void setUIImgLessenBy(UISprite spr, string imgName, float w = 0, float h = 0)
 	{
 		Utl.setSpriteFit(spr, imgName);
 		if (w > 0 && h > 0)
@@ -500,11 +500,11 @@ public class UIDataUtil
 	}
 
 	//转变动画信息 obj动画对象 callFun 需要执行的方法
-	public static void addScaleEffect(GameObject obj, string callFun)
+	public static void addScaleEffect(GameObject obj, string callFun = null)
 	{
 		addScaleEffect(obj, obj, callFun);
 	}
-	public static void addScaleEffect(GameObject obj, GameObject targetObj, string callFun)
+	public static void addScaleEffect(GameObject obj, GameObject targetObj, string callFun = null)
 	{
 		
 		//添加裱花动画的功能
@@ -1171,7 +1171,7 @@ public class UIDataUtil
 	/// This is both a read and a write. A nonzero val is added to the stored resource. Pass 0 to
 	/// only read the current amount after clamping to capacity.
 	/// </summary>
-	public static int getResAfterReCount(string nt, int val)
+	public static int getResAfterReCount(string nt, int val = 0)
 	{
 		int canUseRes = 0;
 		// Evaluated on every call because the cap rule depends on the payment channel.
@@ -2077,7 +2077,7 @@ public class UIDataUtil
 		return outBool;
 	}
 	//英雄技能额外添加的量
-	public static int getHDValForHeroHPSkill(bool isHP)
+	public static int getHDValForHeroHPSkill(bool isHP = false)
 	{
 		// The multiplier defaults to 1. Unparsable or non-positive event values, or any exception,
 		// also leave it at 1.

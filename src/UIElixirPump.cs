@@ -46,7 +46,7 @@ public class UIElixirPump : UIBuiding
         int s = maxP;
         //所属庄园加成
         int rate = UIDataUtil.getClanGodEffectVal(5);
-        if(rate > 0 && GLVar.currMode == GameMode.COMMUNITY){
+        if(rate > 0 && GLVar.currMode == GLVar.Mode.normal){
             // The clan bonus only applies in community mode; integer math truncates, e.g. 1000 at
             // rate 15 gives 1150.
             s = s * (100 + rate) / 100;
@@ -70,7 +70,7 @@ public class UIElixirPump : UIBuiding
             preS = s / 3600d;
             sumS = productVal;
             invokeCapacityVal();
-            if(GLVar.currMode == GameMode.COMMUNITY){
+            if(GLVar.currMode == GLVar.Mode.normal){
                 if(productVal < uide.bEntity.ResourceMax){
                     // The timer is started only once, and only in community mode while storage is
                     // not full; it is not stopped when the cap is reached.
@@ -123,7 +123,7 @@ public class UIElixirPump : UIBuiding
         int s0 = s;
         //所属庄园加成
         int rate = UIDataUtil.getClanGodEffectVal(5);
-        if(rate > 0 && GLVar.currMode == GameMode.COMMUNITY){
+        if(rate > 0 && GLVar.currMode == GLVar.Mode.normal){
             s0 = s0 * (100 + rate) / 100;
         }
         // The next-level gain is shown only when the building is below the top level; at the top
@@ -132,7 +132,7 @@ public class UIElixirPump : UIBuiding
             mNext = uide.nextLvlBent.ResourceMax - uide.bEntity.ResourceMax;
             pNext = uide.nextLvlBent.ResourcePerHour - uide.bEntity.ResourcePerHour;
 
-            if(rate > 0 && GLVar.currMode == GameMode.COMMUNITY){
+            if(rate > 0 && GLVar.currMode == GLVar.Mode.normal){
                 // The gain uses float division so the bonus fraction is kept, e.g. 100 at rate 15
                 // gives 115.
                 pNext = pNext * (100 + rate) / 100f;

@@ -47,7 +47,7 @@ public class UIGoldMine : UIBuiding
         int s = maxP;
         //所属庄园加成
         int rate = UIDataUtil.getClanGodEffectVal(5);
-        if(rate > 0 && GLVar.currMode == GameMode.COMMUNITY){
+        if(rate > 0 && GLVar.currMode == GLVar.Mode.normal){
             // The clan bonus applies only in community mode; integer division truncates.
             s = s * (100 + rate) / 100;
         }
@@ -68,7 +68,7 @@ public class UIGoldMine : UIBuiding
              preS = s / 3600d;
             sumS = goldProductVal;
             invokeCapacityVal();           
-            if(GLVar.currMode == GameMode.COMMUNITY){
+            if(GLVar.currMode == GLVar.Mode.normal){
                 // The repeating tick starts only once, only in community mode, and only while gold
                 // is below the cap.
                 if(goldProductVal < uide.bEntity.ResourceMax){
@@ -121,7 +121,7 @@ public class UIGoldMine : UIBuiding
         int s0 = s;
         //所属庄园加成
         int rate = UIDataUtil.getClanGodEffectVal(5);
-        if(rate > 0 && GLVar.currMode == GameMode.COMMUNITY){
+        if(rate > 0 && GLVar.currMode == GLVar.Mode.normal){
             s0 = s0 * (100 + rate) / 100;
         }
         // The upgrade gain is previewed only below the top level.
@@ -129,7 +129,7 @@ public class UIGoldMine : UIBuiding
             mNext = uide.nextLvlBent.ResourceMax - uide.bEntity.ResourceMax;
             pNext = uide.nextLvlBent.ResourcePerHour - uide.bEntity.ResourcePerHour;
 
-            if(rate > 0 && GLVar.currMode == GameMode.COMMUNITY){
+            if(rate > 0 && GLVar.currMode == GLVar.Mode.normal){
                 pNext = pNext * (100 + rate) / 100f;
             }
             pS = UIDataUtil.getRepleaseStr(CapacityStr, uide.bEntity.ResourceMax + "+" + mNext);

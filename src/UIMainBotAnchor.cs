@@ -160,7 +160,7 @@ public class UIMainBotAnchor : UIPBase {
 	
 	public void showBottomObj()
 	{
-		if(GLVar.currMode == PanelMode.community)
+		if(GLVar.currMode == GLVar.Mode.normal)
 		{
 			// In community mode an object with no operations does not open the bar. In other modes
 			// the bar opens even with no buttons.

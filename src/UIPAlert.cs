@@ -136,16 +136,16 @@ public class UIPAlert : UIPBase {
 		bool isOne = (btnNumVal >= 1);
 		alertBtnOkObj.SetActive(isOne);
 	}
-	public void initView(string content,CallbackWithParam sureBack,object sureObj) {
+	public void initView(string content,CallbackWithParam sureBack = null,object sureObj = null) {
 		initView(string.Empty,content,sureBack,sureObj,-1);
 	}
-	public void initView(string title,string content,CallbackWithParam sureBack,object sureObj,int costD = -1) { //costD表示花费几钻
+	public void initView(string title,string content,CallbackWithParam sureBack = null,object sureObj = null,int costD = -1) { //costD表示花费几钻
 		UIMainBotAnchor.self.hideBottomObj();
 		viewType = AlertViewType.Alert;
 		// Passes no cancel callback, so Cancel only closes.
 		initView(title,content,sureBack,sureObj,null,null,costD); //下面两个参数去调用方法的时候定义
 	}
-	public void initView(string title,string content,CallbackWithParam sureBack,object sureObj,CallbackWithParam cancelBack,object cancelObj,int costD = 0) { //costD表示花费几钻
+	public void initView(string title,string content,CallbackWithParam sureBack,object sureObj,CallbackWithParam cancelBack,object cancelObj = null,int costD = 0) { //costD表示花费几钻
 		try {
 			viewTit = title;
 			// A title or content starting with "TID_" is treated as a text id and looked up;

@@ -180,7 +180,7 @@ public class UIPAnnouncement : UIPBase
     /// <param name="contStr">Cont html.</param>
     /// <param name="exceFunOK">Exce fun ok.</param>
     /// <param name="okO">Ok o.</param>
-    public void initAnView(string contStr ,CallbackWithParam exceFunOK ,object okO)
+    public void initAnView(string contStr ,CallbackWithParam exceFunOK = null ,object okO = null)
     {
         // The short overload has no title and only an OK button.
         initAnView(string.Empty, contStr, exceFunOK, okO, false);
@@ -200,7 +200,7 @@ public class UIPAnnouncement : UIPBase
     /// <param name="exceFunOK">Exce fun ok.</param>
     /// <param name="okO">Ok o.</param>
     /// <param name="isTwoBtn">If set to <c>true</c> is two button.</param>
-    public void initAnView(V_T tp ,string titStr ,string contStr ,CallbackWithParam exceFunOK ,object okO  ,bool isTwoBtn = true)
+    public void initAnView(V_T tp ,string titStr = "" ,string contStr = "" ,CallbackWithParam exceFunOK = null ,object okO = null ,bool isTwoBtn = true)
     {
         initAnView(tp, titStr, contStr, exceFunOK, okO, null, null, isTwoBtn);
     }

@@ -888,7 +888,7 @@ public class UIPGuide : UIPBase
         }
     }
 
-    public void returnArrow(bool isReturnButton)
+    public void returnArrow(bool isReturnButton = false)
     {
         if (StorageStruct.my.newbie == 105 || StorageStruct.my.newbie == 114)
         {

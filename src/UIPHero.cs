@@ -573,7 +573,7 @@ public class UIPHero : UIPBase
         bool flag = (s_s != null);
         if (flag)
         {
-            UIPHeroAlert.self.HAType = isSkill1 ? UIPHeroAlert.ViewType.UpSkill : UIPHeroAlert.ViewType.Skill2;
+            UIPHeroAlert.self.HAType = isSkill1 ? UIPHeroAlert.ViewType.UpHeroSkill1 : UIPHeroAlert.ViewType.UpHeroSkill2;
             UIPHeroAlert.self.uade = uade;
             UIPHeroAlert.self.uade.stHSkill = s_s;
             NPanelManager.showTopPanel(UIPHeroAlert.self, true, true);

@@ -62,7 +62,7 @@ public class UISubstanceDataEntity
 			break;
 		}
 		// In normal play mode an item is never reported as new, whatever its isNew flag says.
-		if( GLVar.state == Oz.EMapMode.GameNormal ) {
+		if( GLVar.state == STown.State.normal ) {
 			isNew = false;
 		}
 		return isNew;
@@ -463,7 +463,7 @@ public class UISubstanceDataEntity
 					if( StorageStruct.my.alliance == null || StorageStruct.my.alliance.id <= 0 ) {
 						ions.Remove(9);
 					}
-					else if( GLVar.currMode == Oz.EMapMode.GameNormal )  {
+					else if( GLVar.currMode == GLVar.Mode.normal )  {
 						ions.Add(16);//宣战
 						StAllianceMember sam = StorageStruct.my.alliance.getMemberForSelf();
 						if( sam != null && sam.post == 1 ) {
@@ -475,7 +475,7 @@ public class UISubstanceDataEntity
 					}
 					break;
 				case 11:
-					if( GLVar.currMode == Oz.EMapMode.GameNormal )
+					if( GLVar.currMode == GLVar.Mode.normal )
 					{
 						if( isSelectedWall )
 						{
@@ -959,7 +959,7 @@ public class UISubstanceDataEntity
 	public int getSpeedCostDia()
 	{
 		int dVal = 0;
-		if( GLVar.currMode == Oz.EMapMode.GameNormal )
+		if( GLVar.currMode == GLVar.Mode.normal )
 		{
 			bool b = isCanSpeedBy3HD();
 			if(b)
@@ -1001,7 +1001,7 @@ public class UISubstanceDataEntity
 	{
 		long endTime = 0;
 		
-		if( GLVar.currMode == Oz.EMapMode.GameNormal )
+		if( GLVar.currMode == GLVar.Mode.normal )
 		{
 			// Reads stbEnt without a null check; each building kind keeps its speed-up end time in
 			// a different store. Outside normal mode the result is 0, which means no speed-up.

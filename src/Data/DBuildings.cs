@@ -303,7 +303,7 @@ namespace data {
 			_features.Add (FEATURE_INFO);
 
 			// 如果是在攻击或者防守的状态下，则直接返回
-			if (GLVar.currMode != LayOut.ENUM_VIEW_MODE.CITY) {
+			if (GLVar.currMode != GLVar.Mode.normal) {
 				return _features;
 			}
 			
@@ -374,7 +374,7 @@ namespace data {
 			ArrayList _features = new ArrayList ();
 
 			// 如果是在攻击或者防守的状态下，则直接返回
-			if (GLVar.currMode != LayOut.ENUM_VIEW_MODE.CITY) {
+			if (GLVar.currMode != GLVar.Mode.normal) {
 				return _features;
 			}
 			
@@ -394,7 +394,7 @@ namespace data {
 		{
 			ArrayList _features = new ArrayList ();
 			
-			if (GLVar.currMode != LayOut.ENUM_VIEW_MODE.CITY) {
+			if (GLVar.currMode != GLVar.Mode.normal) {
 				return _features;
 			}
 			
@@ -406,7 +406,7 @@ namespace data {
 		{
 			ArrayList _features = new ArrayList ();
 			
-			if (GLVar.currMode != LayOut.ENUM_VIEW_MODE.CITY) {
+			if (GLVar.currMode != GLVar.Mode.normal) {
 				return _features;
 			}
 			_features.Add(FEATURE_SELL);

@@ -14,6 +14,14 @@ namespace data
         
         private static Hashtable _mapTid = new Hashtable ();
 
+        /// <summary>
+        /// The language the texts are shown in (StorageStruct.my.language).
+        /// </summary>
+        public static int __lang
+        {
+            get { return StorageStruct.my.language; }
+        }
+
 
         
 

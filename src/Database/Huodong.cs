@@ -18,6 +18,18 @@ namespace Database
 		/// it.
 		/// </summary>
 		public const int _CID = -1364000922;
+
+		// Activity types (Type), the activity with ID 2, and the Draw value of an activity whose
+		// reward is drawn with the button.
+		public const int TP_7_INVITE_CODE_NOT_USED = 7;
+		public const int TP_8_INVITE_CODE_USED = 8;
+		public const int TP_11_TURNTABLE = 11;
+		public const int TP_12_INVITE_CODE = 12;
+		public const int TP_13_LEVEL_REWARD = 13;
+		public const int TP_14_CREATE_ORC = 14;
+		public const int TP_21_LOST_CARAVAN = 21;
+		public const int ID_2 = 2;
+		public const int DRAW_1 = 1;
 		
 		public int ID
 		{

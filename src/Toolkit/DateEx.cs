@@ -18,11 +18,12 @@ namespace Toolkit
 		}
 
 		/// <summary>
-		/// Now in Java milliseconds; with server true, moved by the server's clock offset.
+		/// Now in Java milliseconds; with server true, moved by the server clock's offset
+		/// (GLVar._sysTime, taken from the last login reply).
 		/// </summary>
 		public static long newDateLong(bool server)
 		{
-			return toJavaDate(DateTime.Now);
+			return toJavaDate(DateTime.Now) + (server ? GLVar._sysTime : 0);
 		}
 
 		public static string format(string pattern)
