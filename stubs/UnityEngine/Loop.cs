@@ -47,6 +47,8 @@ namespace UnityEngine
 		{
 			lock (sync)
 			{
+				// Every object of the old scene then compares == null, as after Destroy.
+				foreach (Component c in comps) { c.destroyed = true; c.go.destroyed = true; }
 				comps.Clear();
 				destroys.Clear();
 				invokes.Clear();

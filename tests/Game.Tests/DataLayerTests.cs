@@ -17,15 +17,54 @@ public class DataLayerTests
 	[Fact]
 	public void TableWrittenByItsWrapperIsReadBackByItsLoader()
 	{
-		Database.TownhallLevel lvl1 = new Database.TownhallLevel { ID = 1, Name = "TH1", Cannon = 2, GoldMine = 3 };
-		Database.TownhallLevel lvl2 = new Database.TownhallLevel { ID = 2, Name = "TH2", Cannon = 4 };
-		Database.TownhallLevels table = new Database.TownhallLevels { datas = new ArrayList { lvl1, lvl2 } };
-		data.SystemDataEntity.dataMap["townhall_levels"] = bytesOf(table);
-		data.DTownhallLevels.Clear();
+		Database.Building mine1 = new Database.Building { ID = 501, GID = 5, Lvl = 1, Name = "Gold_Mine", ResourceMax = 500 };
+		Database.Building mine2 = new Database.Building { ID = 502, GID = 5, Lvl = 2, Name = "Gold_Mine", ResourceMax = 1000 };
+		Database.Building hall = new Database.Building { ID = 201, GID = 2, Lvl = 1, Name = "Town_Hall" };
+		data.SystemDataEntity.dataMap["buildings"] = bytesOf(new Database.Buildings { datas = new ArrayList { mine1, mine2, hall } });
+		data.DBuildings.Clear();
 
-		Assert.Equal("TH2", data.DTownhallLevels.getById(2).Name);
-		Assert.Equal(3, data.DTownhallLevels.getNumByLvlAndName(1, "Gold_Mine"));
-		Assert.Equal(4, data.DTownhallLevels.getNumByLvlAndName(2, "Cannon"));
+		Assert.Equal(1000, data.DBuildings.getByGidLvl(5, 2).ResourceMax);
+		Assert.Equal("Town_Hall", data.DBuildings.getByGidLvl(2, 1).Name);
+		Assert.Equal(2, data.DBuildings.maxLvl(5).Lvl);
+		Assert.Null(data.DBuildings.getByGidLvl(5, 3));
+	}
+
+	class RecordingChannel : TcpChannel
+	{
+		public string method;
+		public byte[] buff;
+		public void send(string method, byte[] buff, bool isAsynchronous)
+		{
+			this.method = method;
+			this.buff = buff;
+		}
+	}
+
+	static int javaHash(string s)
+	{
+		int h = 0;
+		foreach (char c in s) {
+			h = unchecked(31 * h + c);
+		}
+		return h;
+	}
+
+	[Fact]
+	public void RequestCarriesSessionCommandIdAndArgumentsInOrder()
+	{
+		RecordingChannel chn = new RecordingChannel();
+		CallCocServiceI.__uid = 42;
+		new CocServiceImpl(chn).buildBuilding(true, 5, 2, "Gold", 100, 900, 10, 12, 3);
+
+		Assert.Equal("buildBuilding", chn.method);
+		B2Input i = new B2Input(chn.buff);
+		Assert.Equal(42, i.readInt());
+		Assert.Equal(javaHash("buildBuilding"), i.readInt());
+		Assert.True(B2Serial.readBool(i));
+		Assert.Equal(new[] { 5, 2 }, new[] { i.readInt(), i.readInt() });
+		Assert.Equal("Gold", B2Serial.readString(i));
+		Assert.Equal(new[] { 100, 900, 10, 12, 3 }, new[] { i.readInt(), i.readInt(), i.readInt(), i.readInt(), i.readInt() });
+		Assert.Throws<EndOfStreamException>(() => i.readInt());
 	}
 
 	[Fact]
