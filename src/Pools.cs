@@ -7,6 +7,13 @@ using UnityEngine;
 /// </summary>
 public class ObjectPool<T> where T : Component
 {
+	/// <summary>
+	/// The parts a unit's prefab holds as child objects and links in these fields: shadow, turf,
+	/// progress bar, arrows, range, collect bubble, prompt, ruins, training icon, animation.
+	/// </summary>
+	static readonly string[] parts = { "arrow", "shadowSprite", "turfSprite", "progressBar", "areaPanel", "panelCharge",
+		"promptPanel", "ruinsSprite", "icon", "shadow", "role", "sprite_shade" };
+
 	private string prefabPath;
 	private List<T> all = new List<T>();
 	private Stack<T> free = new Stack<T>();
@@ -27,6 +34,14 @@ public class ObjectPool<T> where T : Component
 		}
 		GameObject go = (GameObject)Object.Instantiate(Resources.Load(prefabPath, typeof(GameObject)));
 		T t = go.GetComponent<T>();
+		foreach (string name in parts) {
+			System.Reflection.FieldInfo f = typeof(T).GetField(name);
+			if (f != null && f.GetValue(t) as Object == null) {
+				GameObject part = new GameObject(name);
+				part.transform.parent = go.transform;
+				f.SetValue(t, part.AddComponent(f.FieldType));
+			}
+		}
 		all.Add(t);
 		return t;
 	}

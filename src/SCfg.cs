@@ -23,6 +23,10 @@ public class SCfg:MonoBehaviour
 
         public static string resDir = "10007";
 
+        // The entry (gateway) server asked first for the resource and game addresses.
+        public static string entryHost = "entry.example";
+        public static int entryPort = 22237;
+
         public const string SelfMMURL = "http://" + NetConfig.firstHost + ":9999/mm?";
         public const string SelfAlipayURL = "http://" + NetConfig.firstHost + ":9999/p/zfb";
     }

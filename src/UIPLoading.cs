@@ -941,7 +941,7 @@ public class UIPLoading : NAbsPanel
         try
         {
             //连接服务器获取域名和端口
-            byte[] buff = HttpClient.get("entry.example", 22237, "/", 5);
+            byte[] buff = HttpClient.get(SCfg.NetConfig.entryHost, SCfg.NetConfig.entryPort, "/", 5);
             CancelInvoke("showConnectTimeout");
             Invoke("showConnectTimeout", 15f);
             if (buff == null)

@@ -346,3 +346,18 @@ public class UIViewport : MonoBehaviour
 	public Transform bottomRight { get; set; }
 	public float fullSize = 1f;
 }
+
+/// <summary>
+/// A button linked to a method by name, as the prefabs link buttons to their panels: a click sends
+/// functionName (with the button as argument) to target.
+/// </summary>
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target { get; set; }
+	public string functionName;
+
+	void OnClick()
+	{
+		(target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+	}
+}

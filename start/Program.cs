@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// The start program: does the engine host's part. It sets the application paths and the gateway
+/// setting, builds the scene, runs frames in real time and takes typed commands on standard input,
+/// one a line, as the device's screen and fingers: wait SECONDS, click PATH, type PATH TEXT,
+/// key KEYCODE, tap X Y, screen [PATH], quit. End of input quits.
+/// </summary>
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		string repo = AppContext.BaseDirectory;
+		while (repo != null && !Directory.Exists(Path.Combine(repo, "StreamingAssets"))) {
+			repo = Path.GetDirectoryName(repo.TrimEnd('/'));
+		}
+		string gateway = null, home = Path.Combine(repo ?? ".", "run");
+		for (int i = 0; i + 1 < args.Length; i += 2) {
+			switch (args[i]) {
+			case "--tables":
+				Tables.makeAll(args[i + 1]);
+				return 0;
+			case "--gateway":
+				gateway = args[i + 1];
+				break;
+			case "--home":
+				home = args[i + 1];
+				break;
+			}
+		}
+		if (gateway == null || repo == null) {
+			Console.Error.WriteLine("usage: Start --gateway HOST:PORT [--home DIR]");
+			return 2;
+		}
+		setUp(gateway, Path.Combine(repo, "StreamingAssets"), home);
+		run(Console.In, Console.Out);
+		return 0;
+	}
+
+	/// <summary>
+	/// Points the game at the gateway, sets the application paths and builds the scene.
+	/// </summary>
+	public static void setUp(string gateway, string streamingAssets, string home)
+	{
+		EngineHost.Reset();
+		Directory.CreateDirectory(home);
+		Application.streamingAssetsPath = streamingAssets;
+		Application.persistentDataPath = home;
+		Application.dataPath = home;
+		string[] hp = gateway.Split(':');
+		SCfg.NetConfig.entryHost = hp[0];
+		SCfg.NetConfig.entryPort = int.Parse(hp[1]);
+		Scene.build();
+	}
+
+	/// <summary>
+	/// Runs frames in real time; between frames it takes the next command once the last one is
+	/// done. Ends on quit, on Application.Quit, or when the input ends.
+	/// </summary>
+	public static void run(TextReader input, TextWriter output)
+	{
+		Queue<string> lines = new Queue<string>();
+		bool ended = false;
+		Thread reader = new Thread(() => {
+			string l;
+			while ((l = input.ReadLine()) != null) {
+				lock (lines) lines.Enqueue(l);
+			}
+			lock (lines) ended = true;
+		});
+		reader.IsBackground = true;
+		reader.Start();
+		Stopwatch clock = Stopwatch.StartNew();
+		double next = 0, waitUntil = 0;
+		while (!EngineHost.quitRequested) {
+			if (clock.Elapsed.TotalSeconds >= waitUntil) {
+				string cmd = null;
+				lock (lines) {
+					if (lines.Count > 0) {
+						cmd = lines.Dequeue();
+					} else if (ended) {
+						break;
+					}
+				}
+				if (cmd != null) {
+					waitUntil = clock.Elapsed.TotalSeconds + command(cmd, output);
+					continue;
+				}
+			}
+			EngineHost.Step();
+			next += EngineHost.frameStep;
+			double sleep = next - clock.Elapsed.TotalSeconds;
+			if (sleep > 0) {
+				Thread.Sleep((int)(sleep * 1000));
+			} else {
+				next = clock.Elapsed.TotalSeconds;
+			}
+		}
+		output.Flush();
+	}
+
+	/// <summary>Carries out one command; returns how many seconds to run before the next.</summary>
+	static double command(string line, TextWriter output)
+	{
+		string[] w = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0 || w[0].StartsWith("#")) {
+			return 0;
+		}
+		try {
+			switch (w[0]) {
+			case "wait":
+				return double.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture);
+			case "click":
+				UICamera.Click(target(line.Substring(6).Trim()));
+				return 0;
+			case "type":
+				GameObject go = target(w[1]);
+				UICamera.selectedObject = go;
+				UICamera.Notify(go, "OnInput", w.Length > 2 ? w[2] : string.Empty);
+				return 0;
+			case "key":
+				KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);
+				Input.SetKey(k, true);
+				EngineHost.Step();
+				Input.SetKey(k, false);
+				return 0;
+			case "tap":
+				tap(float.Parse(w[1]), float.Parse(w[2]));
+				return 0;
+			case "screen":
+				screen(w.Length > 1 ? line.Substring(7).Trim() : null, output);
+				return 0;
+			case "quit":
+				EngineHost.quitRequested = true;
+				return 0;
+			}
+			output.WriteLine("? unknown command: " + line);
+		} catch (Exception e) {
+			output.WriteLine("? " + line + ": " + e.Message);
+		}
+		return 0;
+	}
+
+	static GameObject target(string path)
+	{
+		GameObject go = Scene.findOrButton(path);
+		if (go == null || !go.activeInHierarchy) {
+			throw new ArgumentException("no active object at " + path);
+		}
+		return go;
+	}
+
+	/// <summary>
+	/// A touch on the map at screen point x, y: the object under it (by the main camera's ray)
+	/// gets the press, release and click, or the map background when nothing is hit.
+	/// </summary>
+	static void tap(float x, float y)
+	{
+		Input.mousePosition = new Vector3(x, y, 0);
+		RaycastHit hit;
+		Camera cam = Camera.main;
+		GameObject go = cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit)
+			? hit.collider.gameObject : SCfg.self.background.gameObject;
+		UICamera.Click(go);
+	}
+
+	/// <summary>
+	/// Prints the active objects (under path, or all) with their label texts and sprite names, the
+	/// top panel and the floating HUD texts.
+	/// </summary>
+	static void screen(string path, TextWriter output)
+	{
+		NAbsPanel top = NPanelManager.topPanel;
+		output.WriteLine("== screen: top panel " + (top == null ? "none" : top.gameObject.name));
+		if (path != null) {
+			print(target(path).transform, 0, output);
+		} else {
+			foreach (Transform r in Scene.roots()) {
+				if (r.gameObject.activeInHierarchy) {
+					print(r, 0, output);
+				}
+			}
+		}
+		if (SCfg.self != null && SCfg.self.hudtxt != null) {
+			foreach (HUDText.Entry e in SCfg.self.hudtxt.entries) {
+				output.WriteLine("hud: " + e.text);
+			}
+		}
+		output.WriteLine("==");
+		output.Flush();
+	}
+
+	static void print(Transform t, int depth, TextWriter output)
+	{
+		StringBuilder sb = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
+		UILabel label = t.GetComponents<UILabel>().Length > 0 ? t.GetComponents<UILabel>()[0] : null;
+		UISprite sprite = t.GetComponents<UISprite>().Length > 0 ? t.GetComponents<UISprite>()[0] : null;
+		if (label != null && !string.IsNullOrEmpty(label.text)) {
+			sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+		}
+		if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) {
+			sb.Append(" [").Append(sprite.spriteName).Append(']');
+		}
+		List<string> buttons = Scene.buttons(t.gameObject);
+		foreach (Transform c in t) {
+			buttons.Remove(c.name);
+		}
+		if (buttons.Count > 0) {
+			sb.Append(" {").Append(string.Join(" ", buttons)).Append('}');
+		}
+		output.WriteLine(sb.ToString());
+		foreach (Transform c in t) {
+			if (c.gameObject.activeSelf) {
+				print(c, depth + 1, output);
+			}
+		}
+	}
+}

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Builds what the game's scene holds: Main, SCfg with its town, battle, background, cameras and
+/// HUD text, the A* graph, the SDK holders, and the UI root with every panel (inactive, as they
+/// start). A game component's public fields that the scene would have linked to another of its
+/// objects are pointed at that object, or at a new child holding the component.
+/// </summary>
+public static class Scene
+{
+	static readonly Type[] sdkHolders = {
+		typeof(TaklingData), typeof(TalingDataFree), typeof(WebAlipay), typeof(AppStore), typeof(StoreKitEventListener),
+		typeof(Channel360), typeof(Channel91And), typeof(Channel91Ios), typeof(Channel25PP), typeof(ChannelAnZhi), typeof(ChannelCM),
+		typeof(ChannelMI), typeof(ChannelDownjoy), typeof(ChannelUCAnd), typeof(ChannelIapppay), typeof(ChannelNduoa),
+		typeof(ChannelGfanAnd), typeof(ChannelMumayi), typeof(ChannelLenovo), typeof(ChannelMobileMM), typeof(GetuiListener),
+		typeof(CBPushNotify),
+	};
+
+	static List<Component> built = new List<Component>();
+
+	public static void build()
+	{
+		built.Clear();
+		add<Main>(null, "Main");
+		SCfg cfg = add<SCfg>(null, "SCfg");
+		cfg.hz6k = new TextAsset(string.Empty);
+		cfg.paraCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
+		GameObject camera = new GameObject("MainCamera");
+		camera.tag = "MainCamera";
+		camera.transform.parent = cfg.transform;
+		camera.AddComponent<Camera>().orthographicSize = 320;
+		camera.AddComponent<AudioSource>();
+		add<SmoothFollow>(camera, null).target = null;
+		cfg.mainCamera = add<MyMainCamera>(camera, null);
+		cfg.town = add<STown>(cfg.gameObject, "Town");
+		cfg.battle = add<FBattle>(cfg.gameObject, "Battle");
+		cfg.background = add<SBackGround>(cfg.gameObject, "Background");
+		add<MyUIDragObject>(cfg.panelScreemProc, null);
+		add<AstarPath>(null, "AstarPath");
+		GameObject sdk = new GameObject("SDK");
+		foreach (Type t in sdkHolders) {
+			add(sdk, t.Name, t);
+		}
+		GameObject ui = new GameObject("UI Root");
+		add<UIRootCameraScroll>(ui, "UIRootCameraScroll");
+		add<UIPCloud>(ui, "UIPCloud");
+		foreach (Type t in typeof(NAbsPanel).Assembly.GetTypes()) {
+			if (t.IsSubclassOf(typeof(NAbsPanel)) && !t.IsAbstract && isSingleton(t)) {
+				GameObject go = new GameObject(t == typeof(UIPLoading) ? "PanelLoading" : t.Name);
+				go.SetActive(false);
+				go.transform.parent = ui.transform;
+				add(go, null, t);
+			}
+		}
+		for (int i = 0; i < built.Count; i++) {
+			link(built[i]);
+		}
+	}
+
+	/// <summary>A scene panel is reached through a static self (or _self) of its own type.</summary>
+	static bool isSingleton(Type t)
+	{
+		const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		FieldInfo f = t.GetField("self", all) ?? t.GetField("_self", all);
+		return f != null && f.FieldType == t;
+	}
+
+	static T add<T>(GameObject parent, string name) where T : Component
+	{
+		return (T)add(parent, name, typeof(T));
+	}
+
+	static Component add(GameObject parent, string name, Type t)
+	{
+		GameObject go = parent;
+		if (name != null) {
+			go = new GameObject(name);
+			if (parent != null) {
+				go.transform.parent = parent.transform;
+			}
+		}
+		Component c = go.AddComponent(t);
+		built.Add(c);
+		return c;
+	}
+
+	/// <summary>
+	/// Fills the unset public fields whose type is a game component: with the scene's one object
+	/// of that type if there is one, else with a child named after the field.
+	/// </summary>
+	static void link(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+			Type t = f.FieldType;
+			if (t.Assembly != typeof(Main).Assembly || !t.IsSubclassOf(typeof(Component)) || t.IsAbstract
+				|| f.GetValue(c) as UnityEngine.Object != null) {
+				continue;
+			}
+			Component found = built.Find(b => b.GetType() == t);
+			f.SetValue(c, found != null ? found : add(c.gameObject, f.Name, t));
+		}
+	}
+
+	/// <summary>The object at a hierarchy path such as "UI Root/PanelLoading/btn", active or not.</summary>
+	public static GameObject find(string path)
+	{
+		string[] parts = path.Split('/');
+		foreach (Component c in built) {
+			Transform root = c.transform.root;
+			if (root.name == parts[0]) {
+				Transform t = root;
+				for (int i = 1; i < parts.Length && t != null; i++) {
+					t = child(t, parts[i]);
+				}
+				return t == null ? null : t.gameObject;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The buttons a prefab would have given an object: one per method of its game components
+	/// named click*, OnClick* (taking nothing or the button) or OnActivate* (a tab, taking its
+	/// checked state).
+	/// </summary>
+	public static List<string> buttons(GameObject go)
+	{
+		List<string> r = new List<string>();
+		foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>()) {
+			for (Type t = m.GetType(); t != null && t.Assembly == typeof(Main).Assembly; t = t.BaseType) {
+				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					ParameterInfo[] ps = mi.GetParameters();
+					bool click = (mi.Name.StartsWith("click") || mi.Name.StartsWith("OnClick")) && mi.Name != "OnClick"
+						&& (ps.Length == 0 || ps.Length == 1 && ps[0].ParameterType.IsAssignableFrom(typeof(GameObject)));
+					bool tab = mi.Name.StartsWith("OnActivate") && ps.Length == 1 && ps[0].ParameterType == typeof(bool);
+					if ((click || tab) && !r.Contains(mi.Name)) {
+						r.Add(mi.Name);
+					}
+				}
+			}
+		}
+		return r;
+	}
+
+	/// <summary>
+	/// The object at path, or, where the path ends in one of its parent's buttons, that button, made
+	/// as the prefab holds it: linked to the method by name, or a tab checkbox among its siblings.
+	/// </summary>
+	public static GameObject findOrButton(string path)
+	{
+		GameObject go = find(path);
+		int cut = path.LastIndexOf('/');
+		if (go != null || cut < 0) {
+			return go;
+		}
+		GameObject parent = find(path.Substring(0, cut));
+		string name = path.Substring(cut + 1);
+		if (parent == null || !buttons(parent).Contains(name)) {
+			return null;
+		}
+		go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		if (name.StartsWith("OnActivate")) {
+			UICheckbox tab = go.AddComponent<UICheckbox>();
+			tab.eventReceiver = parent;
+			tab.functionName = name;
+			tab.radioButtonRoot = parent.transform;
+		} else {
+			go.AddComponent<UIButtonMessage>().target = parent;
+			go.GetComponent<UIButtonMessage>().functionName = name;
+		}
+		return go;
+	}
+
+	static Transform child(Transform t, string name)
+	{
+		foreach (Transform c in t) {
+			if (c.name == name) {
+				return c;
+			}
+		}
+		return null;
+	}
+
+	public static IEnumerable<Transform> roots()
+	{
+		HashSet<Transform> seen = new HashSet<Transform>();
+		foreach (Component c in built) {
+			Transform r = c.transform.root;
+			if (r != null && seen.Add(r)) {
+				yield return r;
+			}
+		}
+	}
+}
