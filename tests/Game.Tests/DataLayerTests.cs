@@ -40,7 +40,7 @@ public class DataLayerTests
 		}
 	}
 
-	static int javaHash(string s)
+	internal static int javaHash(string s)
 	{
 		int h = 0;
 		foreach (char c in s) {

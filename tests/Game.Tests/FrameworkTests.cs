@@ -89,7 +89,7 @@ public class FrameworkTests : System.IDisposable
 			v.writeObject(o);
 		}
 
-		new CocServiceImpl(null).disp(javaHash("login"), new B2Input(ms.ToArray()));
+		new CocServiceImpl(null).disp(DataLayerTests.javaHash("login"), new B2Input(ms.ToArray()));
 		HeartBeat.stop();
 
 		Assert.Equal(77, CallCocServiceI.__uid);
@@ -100,15 +100,6 @@ public class FrameworkTests : System.IDisposable
 		Assert.Equal(new[] { 1, 3, 18, 17 }, new[] { hall.id, hall.lvl, hall.x, hall.y });
 		EngineHost.Step();
 		Assert.Equal(new[] { "onLogin:0" }, panel.seen);
-	}
-
-	static int javaHash(string s)
-	{
-		int h = 0;
-		foreach (char c in s) {
-			h = unchecked(31 * h + c);
-		}
-		return h;
 	}
 
 	[Fact]
