@@ -5,8 +5,15 @@ using CocService;
 using Toolkit;
 using Xunit;
 
-public class DataLayerTests
+public class DataLayerTests : IDisposable
 {
+	/// <summary>The loaders cache what they read: the test's table must not outlive it.</summary>
+	public void Dispose()
+	{
+		data.SystemDataEntity.dataMap.Remove("buildings");
+		data.DBuildings.Clear();
+	}
+
 	static byte[] bytesOf(B2Serial o)
 	{
 		MemoryStream ms = new MemoryStream();
