@@ -1,33 +1,12 @@
-// Stand-in for the Xiaomi SDK wrapper: the native SDK is not here. Sign-in never signs
-// anyone in (the login callback is kept and never called), payment answers unpaid, and the rest
-// does nothing.
-using UnityEngine;
-
-public class ChannelMI : MonoBehaviour
+// Stand-in for the Xiaomi SDK wrapper (see SdkChannel).
+public class ChannelMI : SdkChannel
 {
 	public static ChannelMI self;
-	private CallbackNoneParam loginCallback;
 
 	public ChannelMI() { self = this; }
 
-	/// <summary>
-	/// Starting the SDK needs no device, so the callback runs at once.
-	/// </summary>
-	public void init(CallbackNoneParam callback)
-	{
-		if (callback != null) {
-			callback();
-		}
-	}
-
-	public void login(CallbackNoneParam callback)
-	{
-		loginCallback = callback;
-		Debug.Log("ChannelMI: no account service here, nobody is signed in");
-	}
-
 	public void pay(string orderId, int amount)
 	{
-		Debug.Log(GetType().Name + ": no payment service here, nothing is paid");
+		unpaid();
 	}
 }

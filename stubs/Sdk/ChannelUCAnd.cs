@@ -1,34 +1,13 @@
-// Stand-in for the UC SDK wrapper: the native SDK is not here. Sign-in never signs
-// anyone in (the login callback is kept and never called), payment answers unpaid, and the rest
-// does nothing.
-using UnityEngine;
-
-public class ChannelUCAnd : MonoBehaviour
+// Stand-in for the UC SDK wrapper (see SdkChannel).
+public class ChannelUCAnd : SdkChannel
 {
 	public static ChannelUCAnd self;
-	private CallbackNoneParam loginCallback;
 
 	public ChannelUCAnd() { self = this; }
 
-	/// <summary>
-	/// Starting the SDK needs no device, so the callback runs at once.
-	/// </summary>
-	public void init(CallbackNoneParam callback)
-	{
-		if (callback != null) {
-			callback();
-		}
-	}
-
-	public void login(CallbackNoneParam callback)
-	{
-		loginCallback = callback;
-		Debug.Log("ChannelUCAnd: no account service here, nobody is signed in");
-	}
-
 	public void pay(string orderId)
 	{
-		Debug.Log(GetType().Name + ": no payment service here, nothing is paid");
+		unpaid();
 	}
 
 	public void enterUCCenter()
