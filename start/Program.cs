@@ -199,13 +199,14 @@ public static class Program
 	static void print(Transform t, int depth, TextWriter output)
 	{
 		StringBuilder sb = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
-		UILabel label = t.GetComponents<UILabel>().Length > 0 ? t.GetComponents<UILabel>()[0] : null;
-		UISprite sprite = t.GetComponents<UISprite>().Length > 0 ? t.GetComponents<UISprite>()[0] : null;
-		if (label != null && !string.IsNullOrEmpty(label.text)) {
-			sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+		// GetComponents, unlike GetComponent, does not add a missing stand-in widget.
+		UILabel[] labels = t.GetComponents<UILabel>();
+		UISprite[] sprites = t.GetComponents<UISprite>();
+		if (labels.Length > 0 && !string.IsNullOrEmpty(labels[0].text)) {
+			sb.Append(" \"").Append(labels[0].text.Replace("\n", "\\n")).Append('"');
 		}
-		if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) {
-			sb.Append(" [").Append(sprite.spriteName).Append(']');
+		if (sprites.Length > 0 && !string.IsNullOrEmpty(sprites[0].spriteName)) {
+			sb.Append(" [").Append(sprites[0].spriteName).Append(']');
 		}
 		List<string> buttons = Scene.buttons(t.gameObject);
 		foreach (Transform c in t) {
