@@ -32,10 +32,13 @@ public static class Program
 			case "--home":
 				home = args[i + 1];
 				break;
+			case "--channel":
+				SCfg.channel = args[i + 1];
+				break;
 			}
 		}
 		if (gateway == null || repo == null) {
-			Console.Error.WriteLine("usage: Start --gateway HOST:PORT [--home DIR]");
+			Console.Error.WriteLine("usage: Start --gateway HOST:PORT [--home DIR] [--channel NAME]");
 			return 2;
 		}
 		setUp(gateway, Path.Combine(repo, "StreamingAssets"), home);
@@ -120,9 +123,15 @@ public static class Program
 				UICamera.Click(target(line.Substring(6).Trim()));
 				return 0;
 			case "type":
-				GameObject go = target(w[1]);
+				// The path may hold spaces ("UI Root/..."): it ends at the first space after which an object is found.
+				string rest = line.Trim().Substring(4).Trim();
+				int cut = -1;
+				do {
+					cut = rest.IndexOf(' ', cut + 1);
+				} while (cut >= 0 && Scene.find(rest.Substring(0, cut)) == null);
+				GameObject go = target(cut < 0 ? rest : rest.Substring(0, cut));
 				UICamera.selectedObject = go;
-				UICamera.Notify(go, "OnInput", w.Length > 2 ? w[2] : string.Empty);
+				UICamera.Notify(go, "OnInput", cut < 0 ? string.Empty : rest.Substring(cut + 1));
 				return 0;
 			case "key":
 				KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);

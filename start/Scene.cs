@@ -58,6 +58,39 @@ public static class Scene
 		for (int i = 0; i < built.Count; i++) {
 			link(built[i]);
 		}
+		prefabParts();
+	}
+
+	/// <summary>
+	/// GetComponent answers null for the component types the game adds itself, as in Unity; where
+	/// the code reads one without a null test, the missing prefab held it, so the scene gives it.
+	/// </summary>
+	static void prefabParts()
+	{
+		EngineHost.addedByCode.UnionWith(new[] { typeof(UIPanel), typeof(TweenScale), typeof(TweenPosition), typeof(TweenAlpha),
+			typeof(UITable), typeof(UISlicedSprite), typeof(BoxCollider), typeof(SRole), typeof(SScreenShakes) });
+		UIPMyAnchor hud = UIPMyAnchor.self;
+		Transform ticker = new GameObject("scrollNoteInfo").transform;
+		ticker.parent = hud.transform;
+		hud.scrollNoteInfoLab.transform.parent = ticker;
+		TweenPosition scroll = hud.scrollNoteInfoLab.gameObject.AddComponent<TweenPosition>();
+		scroll.enabled = false;
+		scroll.from = hud.scrollNoteInfoLab.transform.localPosition;
+		scroll.eventReceiver = hud.gameObject;
+		scroll.callWhenFinished = "exceFunWhenNoteInfoEnd";
+		// The chat prefab holds its message table. Its copy stands under the name that
+		// UICChat.preInitOneClanView looks for, which would otherwise find a blank placeholder.
+		hud.prefableUIChat.AddComponent<UICChat>().chatTableObj.AddComponent<UITable>();
+		hud.prefableUIChat.SetActive(false);
+		GameObject chat = NGUITools.AddChild(hud.chatOffsetObj, hud.prefableUIChat);
+		chat.name = "Panel_Chat";
+		chat.SetActive(true);
+		UIPActivity.self.tableObj.AddComponent<UITable>();
+		UIPMail.self.tableMailWrap.AddComponent<UITable>();
+		UIPMail.self.mailWrap.AddComponent<UITable>();
+		Resources.Load<GameObject>("ui/prefab/Twpos").AddComponent<UIPanel>();
+		// The cloud's blank clip plays at the prefab's rate: its opening outlasts the white flash's 1 s fade.
+		UIPCloud.self.clound.fps = 6;
 	}
 
 	/// <summary>A scene panel is reached through a static self (or _self) of its own type.</summary>

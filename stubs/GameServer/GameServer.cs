@@ -293,6 +293,12 @@ static class GameServer
 		case "goHome":
 			Fill(r, u, 0, r.Length, sk);
 			break;
+		case "heartbeat":
+			// 2: world or private chats the player has not fetched yet.
+			if (chats.Any(c => c.c.id > u.seenChat && (c.c.topic == 1 || c.c.topic == 2 && c.to == me.id))) {
+				((NHeartBeat)r[0]).types.Add(2);
+			}
+			break;
 		case "refreshUserBase":
 			r[0] = me;
 			break;

@@ -25,6 +25,8 @@ namespace UnityEngine
 		static readonly string[] standIns = { "UnityEngine", "NGUI", "UniSWF", "Pathfinding" };
 		const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		[ThreadStatic] static int fillDepth;
+		/// <summary>Component types the game adds itself with AddComponent: GetComponent answers null for them when missing, as in Unity.</summary>
+		public static readonly HashSet<Type> addedByCode = new HashSet<Type>();
 
 		public static void Step()
 		{
@@ -114,7 +116,7 @@ namespace UnityEngine
 		internal static bool AutoAdds(Type t, bool placeholder)
 		{
 			return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(MonoBehaviour) && t != typeof(Transform)
-				&& (placeholder || IsStandIn(t));
+				&& (placeholder || IsStandIn(t)) && !addedByCode.Contains(t);
 		}
 		internal static Component Add(GameObject g, Type t, bool fill)
 		{

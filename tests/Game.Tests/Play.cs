@@ -1,0 +1,75 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+
+/// <summary>
+/// Runs the game as a user does: a fresh server stand-in on free ports, the start program's scene
+/// with a fresh home, and typed commands. A test class derives from it; Dispose ends both.
+/// </summary>
+public class Play : IDisposable
+{
+	public static readonly string repo = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
+	Process server;
+	readonly string home = Path.Combine(Path.GetTempPath(), "game-play-" + Guid.NewGuid().ToString("N"));
+
+	static int freePort()
+	{
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int p = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return p;
+	}
+
+	public Play()
+	{
+		int http = freePort(), tcp = freePort();
+		DirectoryInfo bin = new DirectoryInfo(Path.TrimEndingDirectorySeparator(AppContext.BaseDirectory));
+		string dll = Path.Combine(repo, "stubs/GameServer/bin", bin.Parent.Name, bin.Name, "GameServer.dll");
+		server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --http " + http + " --tcp " + tcp
+			+ " --pbs \"" + Path.Combine(repo, "StreamingAssets/pbs") + "\"") { RedirectStandardOutput = true });
+		server.StandardOutput.ReadLine();
+		Program.setUp("127.0.0.1:" + http, Path.Combine(repo, "StreamingAssets"), home);
+	}
+
+	public virtual void Dispose()
+	{
+		HeartBeat.stop();
+		NPanelManager.hideAllPanel();
+		EngineHost.Reset();
+		if (!server.HasExited) {
+			server.Kill();
+		}
+		Directory.Delete(home, true);
+	}
+
+	/// <summary>Runs the typed commands, one a line; returns what the program printed.</summary>
+	public string run(string commands)
+	{
+		StringWriter output = new StringWriter();
+		Program.run(new StringReader(commands), output);
+		return output.ToString();
+	}
+
+	/// <summary>Runs the game until cond holds, at most seconds long; returns whether it held.</summary>
+	public bool until(Func<bool> cond, double seconds = 10)
+	{
+		for (double t = 0; t < seconds; t += 0.1) {
+			if (cond()) {
+				return true;
+			}
+			run("wait 0.1");
+		}
+		return cond();
+	}
+
+	/// <summary>Logs a new player in through the login button and waits for the home village.</summary>
+	public void login()
+	{
+		run("wait 2\nclick UI Root/PanelLoading/OnClickButtonLogin\n");
+		until(() => NPanelManager.topPanel == UIPMyAnchor.self && STown.buildings.Count > 0);
+	}
+}
