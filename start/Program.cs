@@ -52,6 +52,9 @@ public static class Program
 	public static void setUp(string gateway, string streamingAssets, string home)
 	{
 		EngineHost.Reset();
+		// A new start of the program: nothing loaded, nobody logged in yet.
+		GLVar.isFinishCfgData = GLVar.isLogined = false;
+		GLVar.uid = string.Empty;
 		Directory.CreateDirectory(home);
 		Application.streamingAssetsPath = streamingAssets;
 		Application.persistentDataPath = home;

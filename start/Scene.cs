@@ -80,7 +80,9 @@ public static class Scene
 		scroll.callWhenFinished = "exceFunWhenNoteInfoEnd";
 		// The chat prefab holds its message table. Its copy stands under the name that
 		// UICChat.preInitOneClanView looks for, which would otherwise find a blank placeholder.
-		hud.prefableUIChat.AddComponent<UICChat>().chatTableObj.AddComponent<UITable>();
+		UICChat chatPrefab = hud.prefableUIChat.AddComponent<UICChat>();
+		chatPrefab.chatTableObj.AddComponent<UITable>();
+		tabs(chatPrefab.chatTagWrapObj, chatPrefab.gameObject, "pubChatOnActivate", "priChatOnActivate", "clanChatOnActivate");
 		hud.prefableUIChat.SetActive(false);
 		GameObject chat = NGUITools.AddChild(hud.chatOffsetObj, hud.prefableUIChat);
 		chat.name = "Panel_Chat";
@@ -88,9 +90,35 @@ public static class Scene
 		UIPActivity.self.tableObj.AddComponent<UITable>();
 		UIPMail.self.tableMailWrap.AddComponent<UITable>();
 		UIPMail.self.mailWrap.AddComponent<UITable>();
+		tabs(UIPMail.self.tagBoxObj, UIPMail.self.gameObject, "OnActivateAttLog", "OnActivateInbox", "OnActivateService", "OnActivateToWriteMail");
+		// The clan screen's tabs 3 to 5 are the ones it shows and hides by field.
+		UIOwnerAC clan = UIOwnerAC.self;
+		GameObject[] clanTabs = tabs(new GameObject("tags"), clan.gameObject, "OnActivateTag1", "OnActivateTag2", "OnActivateTag3", "OnActivateTag4", "OnActivateTag5");
+		clanTabs[0].transform.parent.parent = clan.transform;
+		UnityEngine.Object.Destroy(clan.tag3Obj);
+		UnityEngine.Object.Destroy(clan.tag4Obj);
+		UnityEngine.Object.Destroy(clan.tag5Obj);
+		clan.tag3Obj = clanTabs[2];
+		clan.tag4Obj = clanTabs[3];
+		clan.tag5Obj = clanTabs[4];
 		Resources.Load<GameObject>("ui/prefab/Twpos").AddComponent<UIPanel>();
 		// The cloud's blank clip plays at the prefab's rate: its opening outlasts the white flash's 1 s fade.
 		UIPCloud.self.clound.fps = 6;
+	}
+
+	/// <summary>The prefab's tabs: one UITagBox a handler, Checkbox_00 on, in one radio group under wrap.</summary>
+	static GameObject[] tabs(GameObject wrap, GameObject receiver, params string[] handlers)
+	{
+		GameObject[] r = new GameObject[handlers.Length];
+		for (int i = 0; i < handlers.Length; i++) {
+			r[i] = new GameObject("Checkbox_0" + i);
+			r[i].transform.parent = wrap.transform;
+			UITagBox tab = r[i].AddComponent<UITagBox>();
+			tab.eventReceiver = receiver;
+			tab.functionName = handlers[i];
+			tab.radioButtonRoot = wrap.transform;
+		}
+		return r;
 	}
 
 	/// <summary>A scene panel is reached through a static self (or _self) of its own type.</summary>

@@ -298,6 +298,7 @@ static class GameServer
 			if (chats.Any(c => c.c.id > u.seenChat && (c.c.topic == 1 || c.c.topic == 2 && c.to == me.id))) {
 				((NHeartBeat)r[0]).types.Add(2);
 			}
+			if (mails.Any(m => m.Key == me.id && m.Value.id > u.seenMail)) ((NHeartBeat)r[0]).types.Add(1);
 			break;
 		case "refreshUserBase":
 			r[0] = me;
@@ -508,7 +509,7 @@ static class GameServer
 		case "send2": {
 			User to = ByName((string)a[0]);
 			if (to == null) {
-				st.succ = -3;
+				st.succ = -2;
 				st.msg = "no such user";
 			} else if (n == "send2") {
 				Mail(u, to.u.id, (string)a[1], (string)a[2]);
@@ -544,13 +545,12 @@ static class GameServer
 			break;
 		case "getEmail":
 		case "getNewEmail": {
-			int since = n == "getNewEmail" ? u.seenMail : I(0) == 0 ? 0 : int.MaxValue;
-			foreach (KeyValuePair<int, NMail> m in mails) {
-				if (m.Key == me.id && m.Value.id > since) {
-					((NMails)r[0]).mails.Add(m.Value);
-					u.seenMail = Math.Max(u.seenMail, m.Value.id);
-				}
-			}
+			List<NMail> mine = mails.Where(m => m.Key == me.id).Select(m => m.Value).ToList();
+			// The inbox in pages of ten, newest first (past the last page, no list); new mail is what
+			// the player has not fetched yet.
+			ArrayList page = new ArrayList(n == "getEmail" ? mine.AsEnumerable().Reverse().Skip(I(0) * 10).Take(10).ToList() : mine.Where(m => m.id > u.seenMail).ToList());
+			((NMails)r[0]).mails = page.Count > 0 || n == "getNewEmail" ? page : null;
+			u.seenMail = mine.Select(m => m.id).DefaultIfEmpty(u.seenMail).Max();
 			break;
 		}
 		case "viewed":
@@ -562,6 +562,21 @@ static class GameServer
 			break;
 		case "deleteMail":
 			mails.RemoveAll(m => m.Key == me.id && m.Value.id == I(0));
+			break;
+		case "receiveAttachment":
+			foreach (NMail m in mails.Where(m => m.Key == me.id && m.Value.id == I(0) && !m.Value.isReceive).Select(m => m.Value)) {
+				m.isReceive = true;
+				foreach (Hashtable h in (ArrayList)JSON.JsonDecode(m.attachment)) {
+					int k = int.Parse(h["count"].ToString());
+					if ((string)h["type"] == "Gold") {
+						me.gold += k;
+					} else if ((string)h["type"] == "Elixir") {
+						me.elixir += k;
+					} else if ((string)h["type"] == "Diamonds") {
+						me.diamond += k;
+					}
+				}
+			}
 			break;
 		case "createAlliance":
 		case "createAlliance2":
@@ -621,6 +636,10 @@ static class GameServer
 		v.u.uuid = uuid ?? string.Empty;
 		v.lastLogin = Now();
 		users[v.u.id] = v;
+		if (key != null) {
+			// A new player's welcome mail from the system (user 0), with a gift to collect.
+			mails.Add(new KeyValuePair<int, NMail>(v.u.id, new NMail { id = ++lastMail, createDate = Now(), title = "Welcome", content = "A gift for your village.", attachment = "[{\"type\":\"Gold\",\"count\":500},{\"type\":\"Diamonds\",\"count\":10}]" }));
+		}
 		return v;
 	}
 

@@ -1,0 +1,43 @@
+using System.Linq;
+using CocService;
+using Xunit;
+
+public class SocialTests : Play
+{
+	const string mail = "UI Root/UIPMail/";
+
+	[Fact]
+	public void MailIsSentAnnouncedReadCollectedAndDeleted()
+	{
+		login();
+		string me = StorageStruct.my.name;
+		run("click UI Root/UIPMyAnchor/clickMail\nclick " + mail + "tagBoxObj/Checkbox_03\ntype " + mail + "playerNameInput " + me
+			+ "\ntype " + mail + "mailTitInput First\ntype " + mail + "mailContentInput One\nclick " + mail + "clickSendNewMailToPlayer\nwait 0.3"
+			+ "\ntype " + mail + "mailTitInput Second\ntype " + mail + "mailContentInput Two\nclick " + mail + "clickSendNewMailToPlayer\nwait 0.3"
+			+ "\ntype " + mail + "playerNameInput x\ntype " + mail + "mailTitInput Lost\ntype " + mail + "mailContentInput Three\nclick " + mail + "clickSendNewMailToPlayer\nwait 0.3");
+		Assert.Contains("hud: No player by that name", run("screen " + mail + "playerNameInput"));
+
+		// The heartbeat announces the new mail: the HUD badge shows, and the inbox lists both and the welcome gift.
+		Assert.True(until(() => UIPMyAnchor.self.mailPromptSpr.gameObject.activeSelf, 12));
+		string inbox = run("click " + mail + "tagBoxObj/Checkbox_01\nscreen " + mail + "tableMailWrap");
+		Assert.Contains("00000 {", inbox);
+		Assert.Contains("titleLab \"Second\"", inbox);
+		Assert.Contains("titleLab \"First\"", inbox);
+		Assert.Contains("attachLab \"Gold:500,Gems:10\"", inbox);
+
+		int diamonds = StorageStruct.my.diamond;
+		run("click " + mail + "tableMailWrap/00002\nclick " + mail + "tableMailWrap/00002/clickToDelMail\nclick UI Root/UIPAlert/clickSureBtn\n"
+			+ "click " + mail + "tableMailWrap/00001\nclick " + mail + "tableMailWrap/00001/clickToDelMail\nclick UI Root/UIPAlert/clickSureBtn\n");
+		Assert.True(until(() => StorageStruct.my.diamond == diamonds + 10));
+		Assert.True(((NMail)StorageStruct.my.playerMails[1]).isReceive);
+		Assert.Equal(new[] { "Second", "Welcome" }, StorageStruct.my.playerMails.Cast<NMail>().Select(m => m.title));
+
+		// What the server keeps: read marks, the collected gift, the deleted mail gone.
+		StorageStruct.my.playerMails = null;
+		run("click " + mail + "tagBoxObj/Checkbox_00\nclick " + mail + "tagBoxObj/Checkbox_01");
+		Net.Client().getEmail(0);
+		Assert.True(until(() => StorageStruct.my.playerMails != null));
+		Assert.Equal(new[] { false, true }, StorageStruct.my.playerMails.Cast<NMail>().Select(m => m.viewed));
+		Assert.True(((NMail)StorageStruct.my.playerMails[1]).isReceive);
+	}
+}
