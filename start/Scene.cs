@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -26,7 +27,7 @@ public static class Scene
 		built.Clear();
 		add<Main>(null, "Main");
 		SCfg cfg = add<SCfg>(null, "SCfg");
-		cfg.hz6k = new TextAsset(string.Empty);
+		cfg.hz6k = new TextAsset(commonCharacters());
 		cfg.paraCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
 		GameObject camera = new GameObject("MainCamera");
 		camera.tag = "MainCamera";
@@ -82,6 +83,9 @@ public static class Scene
 		// UICChat.preInitOneClanView looks for, which would otherwise find a blank placeholder.
 		UICChat chatPrefab = hud.prefableUIChat.AddComponent<UICChat>();
 		chatPrefab.chatTableObj.AddComponent<UITable>();
+		// A chat cell's buttons and troop bar sit in its bottom row.
+		CellChat cell = chatPrefab.chatPreable.AddComponent<CellChat>();
+		cell.btn1Obj.transform.parent = cell.btn2Obj.transform.parent = cell.requestTroopLab.transform.parent = cell.troopSSpr.transform.parent = cell.botObj.transform;
 		tabs(chatPrefab.chatTagWrapObj, chatPrefab.gameObject, "pubChatOnActivate", "priChatOnActivate", "clanChatOnActivate");
 		hud.prefableUIChat.SetActive(false);
 		GameObject chat = NGUITools.AddChild(hud.chatOffsetObj, hud.prefableUIChat);
@@ -104,6 +108,29 @@ public static class Scene
 		Resources.Load<GameObject>("ui/prefab/Twpos").AddComponent<UIPanel>();
 		// The cloud's blank clip plays at the prefab's rate: its opening outlasts the white flash's 1 s fade.
 		UIPCloud.self.clound.fps = 6;
+	}
+
+	/// <summary>
+	/// The scene's list of the characters a name may use, one a line: the 6763 Chinese characters of
+	/// GB 2312 and the Latin letters and digits.
+	/// </summary>
+	static string commonCharacters()
+	{
+		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+		Encoding gb = Encoding.GetEncoding(936);
+		StringBuilder sb = new StringBuilder();
+		foreach (char c in "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789") {
+			sb.Append(c).Append('\n');
+		}
+		for (int row = 0xB0; row <= 0xF7; row++) {
+			for (int col = 0xA1; col <= 0xFE; col++) {
+				string c = gb.GetString(new[] { (byte)row, (byte)col });
+				if (c.Length == 1 && c[0] >= 0x4E00 && c[0] <= 0x9FA5) {
+					sb.Append(c).Append('\n');
+				}
+			}
+		}
+		return sb.ToString();
 	}
 
 	/// <summary>The prefab's tabs: one UITagBox a handler, Checkbox_00 on, in one radio group under wrap.</summary>

@@ -34,6 +34,9 @@ class User
 	public Dictionary<int, long> qStart = new Dictionary<int, long>();
 	public List<int[]> spellQ = new List<int[]>();
 	public int ally, seenChat, seenMail;
+	// Clan news for the heartbeat to announce (its type codes), and the clan troops received.
+	public HashSet<int> news = new HashSet<int>();
+	public Dictionary<int, int> allyChars = new Dictionary<int, int>();
 	public long lastLogin;
 }
 
@@ -51,11 +54,17 @@ static class GameServer
 	static int httpPort = 22237, tcpPort = 10007, lastId, lastSession = 1000, lastChat, lastMail, lastAlly, nextTarget;
 	static string pbs, serverName = "Local";
 	static User bot;
+	static readonly Trie dirty = new Trie();
 	static readonly Dictionary<int, Cmd> cmds = new Dictionary<int, Cmd>();
 	static readonly Dictionary<int, User> users = new Dictionary<int, User>(), sessions = new Dictionary<int, User>();
 	static readonly Dictionary<int, NAlliance> alliances = new Dictionary<int, NAlliance>();
 	static readonly List<Chat> chats = new List<Chat>();
 	static readonly List<KeyValuePair<int, NMail>> mails = new List<KeyValuePair<int, NMail>>();
+	// Per clan id: join requests, news, troop requests.
+	static readonly List<KeyValuePair<int, NJoinAllianceRequest>> joins = new List<KeyValuePair<int, NJoinAllianceRequest>>();
+	static readonly List<KeyValuePair<int, NAllianceEvent>> events = new List<KeyValuePair<int, NAllianceEvent>>();
+	static readonly List<KeyValuePair<int, NeedHelpRequest>> helps = new List<KeyValuePair<int, NeedHelpRequest>>();
+	static int lastClanItem;
 	static readonly object gate = new object();
 
 	static int Main(string[] a)
@@ -84,6 +93,10 @@ static class GameServer
 				continue;
 			}
 			cmds[JavaHash(m.Name)] = new Cmd { name = m.Name, args = m.GetParameters().Select(p => p.ParameterType).ToArray(), reply = ps.Take(ps.Length - 1).Select(p => p.ParameterType).ToArray() };
+		}
+		// Chats are masked with the client's own sensitive-word list, so its local copy matches the echo.
+		foreach (string w in File.Exists(Path.Combine(pbs, "dirtyword.txt")) ? File.ReadAllLines(Path.Combine(pbs, "dirtyword.txt")) : new string[0]) {
+			dirty.Add(w.Trim());
 		}
 		TcpListener h = new TcpListener(IPAddress.Loopback, httpPort), g = new TcpListener(IPAddress.Loopback, tcpPort);
 		h.Start();
@@ -299,6 +312,8 @@ static class GameServer
 				((NHeartBeat)r[0]).types.Add(2);
 			}
 			if (mails.Any(m => m.Key == me.id && m.Value.id > u.seenMail)) ((NHeartBeat)r[0]).types.Add(1);
+			if (u.news.Count > 0) ((NHeartBeat)r[0]).types.AddRange(u.news.ToList());
+			u.news.Clear();
 			break;
 		case "refreshUserBase":
 			r[0] = me;
@@ -501,8 +516,9 @@ static class GameServer
 			Say(u, 2, I(0), (string)a[1]);
 			break;
 		case "sendAllianceChats":
-			if (u.ally > 0) {
+			if (alliances.TryGetValue(u.ally, out al)) {
 				Say(u, 3, 0, (string)a[0]);
+				Tell(al, 10, 7);
 			}
 			break;
 		case "sendPrivate2":
@@ -580,7 +596,12 @@ static class GameServer
 			break;
 		case "createAlliance":
 		case "createAlliance2":
-			Leave(u);
+			if (alliances.Values.Any(x => x.name == (string)a[0])) {
+				st.succ = -2;
+				st.msg = "name taken";
+				break;
+			}
+			Leave(u, 3);
 			al = (NAlliance)Default(typeof(NAlliance));
 			al.id = ++lastAlly;
 			al.name = (string)a[0];
@@ -594,19 +615,146 @@ static class GameServer
 			r[0] = al;
 			break;
 		case "joinAlliance":
-		case "acceptedInvite":
-			if (alliances.TryGetValue(I(0), out al) && al.id != u.ally) {
-				Leave(u);
-				Join(u, al, 6);
+			// A request the clan's leaders accept or reject; 11 when one is already waiting.
+			if (joins.Any(j => j.Key == I(0) && j.Value.userId == me.id)) {
+				st.succ = 11;
+			} else if (alliances.TryGetValue(I(0), out al) && al.id != u.ally) {
+				joins.Add(new KeyValuePair<int, NJoinAllianceRequest>(al.id, new NJoinAllianceRequest { id = ++lastClanItem, userId = me.id, userName = me.name, lvl = me.lvl, createDate = Now() }));
+				Tell(al, 6, 3);
 			}
 			break;
-		case "quitAlliance":
-			Leave(u);
+		case "acceptedInvite":
+			if (alliances.TryGetValue(I(0), out al) && al.id != u.ally) {
+				Leave(u, 3);
+				Join(u, al, 6);
+				News(al, 1, string.Empty, me.name);
+			}
 			break;
+		case "viewJoinRequest":
+		case "getNewJoinRequest":
+			((NJoinAllianceRequests)r[0]).requests.AddRange(joins.Where(j => j.Key == u.ally && (n == "viewJoinRequest" || j.Value.id > I(0))).Select(j => j.Value).ToList());
+			break;
+		case "agreeJoinAlliance":
+		case "rejectJoinAlliance": {
+			KeyValuePair<int, NJoinAllianceRequest> j = joins.FirstOrDefault(x => x.Key == u.ally && x.Value.id == I(0));
+			User v;
+			if (j.Value == null || !alliances.TryGetValue(j.Key, out al)) {
+				break;
+			}
+			joins.Remove(j);
+			if (n == "agreeJoinAlliance" && users.TryGetValue(j.Value.userId, out v)) {
+				Leave(v, 3);
+				Join(v, al, 6);
+				v.news.Add(9);
+				News(al, 2, me.name, v.u.name);
+			}
+			Tell(al, 5, 3);
+			break;
+		}
+		case "quitAlliance":
+			Leave(u, 3);
+			break;
+		case "disbandAlliance":
+			if (alliances.TryGetValue(u.ally, out al)) {
+				Tell(al, 8, 7);
+				foreach (User m in users.Values.Where(x => x.ally == al.id)) {
+					m.ally = 0;
+				}
+				alliances.Remove(al.id);
+			}
+			break;
+		case "expelMember":
+		case "upgradeMember": {
+			User v;
+			NAllianceMember m = alliances.TryGetValue(u.ally, out al) ? al.allianceMembers.Cast<NAllianceMember>().FirstOrDefault(x => x.userId == I(0)) : null;
+			if (m == null || !users.TryGetValue(m.userId, out v)) {
+				break;
+			}
+			if (n == "expelMember") {
+				Leave(v, 0);
+				v.news.Add(9);
+				News(al, 6, me.name, m.userName);
+			} else {
+				News(al, I(1) < m.post ? 5 : 4, me.name, m.userName);
+				m.post = I(1);
+			}
+			break;
+		}
 		case "updateAlliance":
 			if (alliances.TryGetValue(u.ally, out al)) {
 				al.icon = I(0);
 				al.summary = (string)a[1];
+			}
+			break;
+		case "updateAllianceGod":
+			if (alliances.TryGetValue(u.ally, out al)) {
+				al.god = I(0);
+				al.godLvl = 0;
+			}
+			break;
+		case "getAllianceEvent":
+		case "newAllianceEvent":
+			((NAllianceEvents)r[0]).events.AddRange(events.Where(e => e.Key == u.ally && (n == "getAllianceEvent" || e.Value.id > I(0))).Select(e => e.Value).ToList());
+			break;
+		case "requestAllianceReinforce":
+			// Read back at login as the start of the request's cooldown; the clan castle's room is asked for.
+			me.lastNeedHelpDate = Now();
+			if (alliances.TryGetValue(u.ally, out al)) {
+				NBuilding castle = u.b.Cast<NBuilding>().FirstOrDefault(b => b.bid == 15);
+				helps.RemoveAll(h => h.Value.userId == me.id);
+				helps.Add(new KeyValuePair<int, NeedHelpRequest>(al.id, new NeedHelpRequest { id = ++lastClanItem, userId = me.id, userName = me.name, lvl = me.lvl, createDate = Now(),
+					needCharacter = Row("buildings", 15, castle == null ? 1 : castle.lvl, "HousingSpace"), existingCharacter = u.allyChars.Sum(c => c.Value * Row("characters", c.Key, 1, "HousingSpace")) }));
+				Tell(al, 11, 7);
+			}
+			break;
+		case "getNeedHelps":
+		case "getNewNeedHelps":
+			((NeedHelpRequests)r[0]).requests.AddRange(helps.Where(h => h.Key == u.ally && (n == "getNeedHelps" || h.Value.id > I(0))).Select(h => h.Value).ToList());
+			break;
+		case "reinforceAlliance": {
+			// The donor's troops go to the asker's clan castle; -2 when the donor has none or it is full.
+			KeyValuePair<int, NeedHelpRequest> h = helps.FirstOrDefault(x => x.Value.id == I(0));
+			int room = h.Value == null ? 0 : h.Value.needCharacter - h.Value.existingCharacter, space = Row("characters", I(1), 1, "HousingSpace");
+			User v;
+			int have;
+			if (h.Value == null || !u.chars.TryGetValue(I(1), out have) || have < I(2) || space * I(2) > room || !users.TryGetValue(h.Value.userId, out v)) {
+				st.succ = -2;
+				break;
+			}
+			Add(u.chars, I(1), -I(2));
+			Add(v.allyChars, I(1), I(2));
+			h.Value.existingCharacter += space * I(2);
+			v.news.Add(13);
+			Tell(alliances[h.Key], 12, 7);
+			break;
+		}
+		case "getNAllianceCharacters":
+			Fill(r, u, 0, r.Length, 0);
+			break;
+		case "inviteJoinAlliance": {
+			User to = ByName((string)a[0]);
+			if (to == null) {
+				st.succ = -2;
+			} else if (mails.Any(m => m.Key == to.u.id && m.Value.type == 1 && m.Value.target_id == u.ally)) {
+				st.succ = -3;
+			} else if (alliances.TryGetValue(u.ally, out al)) {
+				Mail(u, to.u.id, al.name, al.summary);
+				mails[mails.Count - 1].Value.type = 1;
+				mails[mails.Count - 1].Value.target_id = al.id;
+			}
+			break;
+		}
+		case "rejectInvite":
+			mails.RemoveAll(m => m.Key == me.id && m.Value.type == 1 && m.Value.target_id == I(0));
+			break;
+		case "sendInvite":
+			// A recruiting post in the world chat, linked to the clan.
+			Say(u, 1, 0, (string)a[0]);
+			chats[chats.Count - 1].c.topic_target_id = u.ally;
+			break;
+		case "recommendAlliances":
+			if (alliances.TryGetValue(u.ally, out al)) {
+				al.subRecommendTime = 3600000;
 			}
 			break;
 		case "getAlliance":
@@ -717,6 +865,11 @@ static class GameServer
 			case NAlliance x:
 				if (alliances.TryGetValue(v.ally, out al)) {
 					r[i] = al;
+				}
+				break;
+			case NAllianceCharacters x:
+				foreach (KeyValuePair<int, int> e in v.allyChars.Where(e => e.Value > 0)) {
+					x.characters.Add(new NAllianceCharacter { characterId = e.Key, num = e.Value, lvl = 1 });
 				}
 				break;
 			case NCharacters x:
@@ -837,7 +990,7 @@ static class GameServer
 	// Chat topics as the client files them: 1 world, 2 private, 3 clan.
 	static void Say(User u, int topic, int to, string content)
 	{
-		NChat c = new NChat { id = ++lastChat, fromUser = u.u.id, fromUserName = u.u.name, fromUserLvl = u.u.lvl, content = content ?? string.Empty, createDate = Now(), topic = topic, topic_target_id = u.ally };
+		NChat c = new NChat { id = ++lastChat, fromUser = u.u.id, fromUserName = u.u.name, fromUserLvl = u.u.lvl, content = dirty.filter(content ?? string.Empty), createDate = Now(), topic = topic };
 		chats.Add(new Chat { c = c, to = to, ally = u.ally });
 	}
 
@@ -864,12 +1017,12 @@ static class GameServer
 
 	static void Join(User u, NAlliance al, int post)
 	{
-		al.allianceMembers.Add(new NAllianceMember { userId = u.u.id, userName = u.u.name, userLvl = u.u.lvl, createDate = Now(), post = post });
+		al.allianceMembers.Add(new NAllianceMember { userId = u.u.id, userName = u.u.name, userLvl = u.u.lvl, createDate = Now(), post = post, top = al.allianceMembers.Count + 1 });
 		al.memberCount = al.allianceMembers.Count;
 		u.ally = al.id;
 	}
 
-	static void Leave(User u)
+	static void Leave(User u, int eventType)
 	{
 		NAlliance al;
 		if (alliances.TryGetValue(u.ally, out al)) {
@@ -877,8 +1030,42 @@ static class GameServer
 			al.memberCount = al.allianceMembers.Count;
 			if (al.memberCount == 0) {
 				alliances.Remove(al.id);
+			} else if (eventType > 0) {
+				News(al, eventType, string.Empty, u.u.name);
 			}
 		}
 		u.ally = 0;
+	}
+
+	// Clan news (1 joined, 2 accepted, 3 left, 4 demoted, 5 promoted, 6 kicked), announced to the members.
+	static void News(NAlliance al, int type, string from, string to)
+	{
+		events.Add(new KeyValuePair<int, NAllianceEvent>(al.id, new NAllianceEvent { id = ++lastClanItem, eventType = type, fromName = from, toName = to, createDate = Now() }));
+		Tell(al, 4, 7);
+	}
+
+	// Gives the heartbeat type to the clan's members whose post is at most maxPost (1 leader .. 6 member).
+	static void Tell(NAlliance al, int type, int maxPost)
+	{
+		foreach (NAllianceMember m in al.allianceMembers) {
+			User v;
+			if (m.post <= maxPost && users.TryGetValue(m.userId, out v)) {
+				v.news.Add(type);
+			}
+		}
+	}
+
+	// A number from a table's text form: the column of the row with that GID and level (0 if none).
+	static int Row(string table, int gid, int lvl, string column)
+	{
+		string f = Path.Combine(pbs, table + ".tsv");
+		string[] lines = File.Exists(f) ? File.ReadAllLines(f) : new string[0];
+		List<string> head = lines.Length > 0 ? lines[0].Split('\t').ToList() : new List<string>();
+		foreach (string[] row in lines.Skip(1).Select(l => l.Split('\t'))) {
+			if (row[head.IndexOf("GID")] == gid.ToString() && row[head.IndexOf("Lvl")] == lvl.ToString()) {
+				return int.Parse(row[head.IndexOf(column)]);
+			}
+		}
+		return 0;
 	}
 }

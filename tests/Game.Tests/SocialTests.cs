@@ -41,3 +41,40 @@ public class SocialTests : Play
 		Assert.True(((NMail)StorageStruct.my.playerMails[1]).isReceive);
 	}
 }
+
+public class ChatTests : Play
+{
+	const string chat = "UI Root/UIPMyAnchor/chatOffsetObj/Panel_Chat/";
+
+	static string[] lines(int topic)
+	{
+		return StorageStruct.my.getKindChatLst(topic).Cast<NChat>().Select(c => c.fromUserName + ": " + c.content).ToArray();
+	}
+
+	[Fact]
+	public void WorldAndPrivateChatsAreSentMaskedListedAndMuted()
+	{
+		login();
+		string me = StorageStruct.my.name;
+		run("click UI Root/UIPMyAnchor/clickChat\nwait 0.5\ntype " + chat + "chatInput Hello you shit\nclick " + chat + "clickSendChat\nwait 0.2");
+		Assert.Contains("chatContLab \"Hello you ****\"", run("screen " + chat + "chatTableObj"));
+
+		// The server masks the same words, so its echo (fetched on the next heartbeat) matches the
+		// local copy and is not listed twice.
+		run("wait 5.5");
+		Assert.Equal(new[] { me + ": Hello you ****" }, lines(1));
+
+		// A tap on another player's line offers a private chat with him.
+		StorageStruct.my.addNewChat(new NChat { id = 99, topic = 1, fromUser = 99, fromUserName = "Other", content = "Hi", createDate = Toolkit.DateEx.newDateLong(false) });
+		run("click " + chat + "chatTagWrapObj/Checkbox_01\nclick " + chat + "chatTagWrapObj/Checkbox_00\nwait 0.2\nclick " + chat + "chatTableObj/00000\nwait 0.2");
+		Assert.Contains("titleLab \"Other\"", run("screen UI Root/UIPVisit"));
+		Assert.Contains("label \"Other\"", run("click UI Root/UIPVisit/clickBtn1\nwait 0.2\nscreen " + chat + "chatPlayerName"));
+
+		run("type " + chat + "chatPlayerName " + new string('\b', 5) + me + "\nwait 6.5\ntype " + chat + "chatInput Psst\nclick " + chat + "clickSendChat\nwait 0.2");
+		Assert.Equal(new[] { me + ": Psst" }, lines(2));
+
+		StorageStruct.my.gagEndDatePri = Toolkit.DateEx.newDateLong(false) + 60000;
+		Assert.Contains("hud: You are muted", run("wait 6.5\ntype " + chat + "chatInput Again\nclick " + chat + "clickSendChat\nscreen " + chat + "chatInput"));
+		Assert.Single(lines(2));
+	}
+}
