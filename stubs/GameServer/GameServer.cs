@@ -608,7 +608,6 @@ static class GameServer
 			al.summary = (string)a[1];
 			al.icon = I(2);
 			al.god = n == "createAlliance2" ? I(3) : 0;
-			al.godLvl = al.god > 0 ? 1 : 0;
 			al.createUserId = me.id;
 			alliances[al.id] = al;
 			Join(u, al, 1);
@@ -624,6 +623,7 @@ static class GameServer
 			}
 			break;
 		case "acceptedInvite":
+			mails.RemoveAll(m => m.Key == me.id && m.Value.type == 1 && m.Value.target_id == I(0));
 			if (alliances.TryGetValue(I(0), out al) && al.id != u.ally) {
 				Leave(u, 3);
 				Join(u, al, 6);
@@ -684,12 +684,14 @@ static class GameServer
 			if (alliances.TryGetValue(u.ally, out al)) {
 				al.icon = I(0);
 				al.summary = (string)a[1];
+				Tell(al, 9, 7);
 			}
 			break;
 		case "updateAllianceGod":
 			if (alliances.TryGetValue(u.ally, out al)) {
 				al.god = I(0);
 				al.godLvl = 0;
+				Tell(al, 9, 7);
 			}
 			break;
 		case "getAllianceEvent":
@@ -752,6 +754,24 @@ static class GameServer
 			Say(u, 1, 0, (string)a[0]);
 			chats[chats.Count - 1].c.topic_target_id = u.ally;
 			break;
+		case "top": {
+			// Players by trophies, clans by points; the rank is the place in the list.
+			int k = 0;
+			foreach (User v in users.Values.Where(x => x.key != null).OrderByDescending(x => x.u.points).ThenBy(x => x.u.id)) {
+				k++;
+				string clan = alliances.TryGetValue(v.ally, out al) ? al.name : string.Empty;
+				((NTopUsers)r[0]).topUsers.Add(new NTopUser { uid = v.u.id, name = v.u.name, top = k, yesterdayTop = k, points = v.u.points, allianceId = v.ally, allianceName = clan, icon = al == null ? 0 : al.icon });
+			}
+			break;
+		}
+		case "topAlliance": {
+			int k = 0;
+			foreach (NAlliance x in alliances.Values.OrderByDescending(x => x.point).ThenBy(x => x.id)) {
+				k++;
+				((NTopAlliances)r[0]).topUsers.Add(new NTopAlliance { aid = x.id, name = x.name, top = k, yesterdayTop = k, points = x.point, members = x.memberCount, maxMembers = 50, icon = x.icon });
+			}
+			break;
+		}
 		case "recommendAlliances":
 			if (alliances.TryGetValue(u.ally, out al)) {
 				al.subRecommendTime = 3600000;
