@@ -597,8 +597,10 @@ static class GameServer
 		case "createAlliance":
 		case "createAlliance2":
 			if (alliances.Values.Any(x => x.name == (string)a[0])) {
+				// The client keeps the clan of the reply: the player's own stays.
 				st.succ = -2;
 				st.msg = "name taken";
+				Fill(r, u, 0, 1, 0);
 				break;
 			}
 			Leave(u, 3);

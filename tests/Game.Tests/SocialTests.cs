@@ -78,3 +78,86 @@ public class ChatTests : Play
 		Assert.Single(lines(2));
 	}
 }
+
+public class ClanTests : Play
+{
+	const string clan = "UI Root/UIOwnerAC/", gods = "UI Root/UIRootCameraScroll/listOffsetObj/UITableView/";
+
+	/// <summary>Opens the clan screen as the clan castle's clan button does (CellMainBotBtn.clickClanBtn).</summary>
+	void openClan()
+	{
+		UIOwnerAC.self.tagViewType = UIOwnerAC.ViewType.None;
+		NPanelManager.showTopPanel(UIOwnerAC.self);
+		run("wait 0.5");
+	}
+
+	[Fact]
+	public void ClanIsCreatedEditedTalkedToAndLeft()
+	{
+		login();
+		openClan();
+		run("type " + clan + "crACNameInp W\nclick " + clan + "clickBtnCreateAC");
+		Assert.Contains("hud: The clan name is too short", run("screen " + clan + "crACNameInp"));
+		run("click " + clan + "clickBtnChooseACIcon\nclick " + clan + "iconTable/00004\nwait 0.3\nclick " + gods + "00001\ntype " + clan
+			+ "crACNameInp arriors\ntype " + clan + "crACDescInp We fight\nclick " + clan + "clickBtnCreateAC");
+		Assert.True(until(() => StorageStruct.my.alliance.id > 0));
+		Assert.Equal(new object[] { "Warriors", "We fight", 4, 2, 4000 }, new object[] { StorageStruct.my.alliance.name, StorageStruct.my.alliance.desc,
+			StorageStruct.my.alliance.icon, StorageStruct.my.alliance.godGid, StorageStruct.my.gold });
+
+		// A second clan of that name is refused.
+		openClan();
+		Net.Client().createAlliance2("Warriors", string.Empty, 0, 1);
+		Assert.True(until(() => run("screen " + clan + "tag1Lab").Contains("hud: That name is taken")));
+
+		// The god's view; the leader edits badge and god, the members are told to refresh.
+		Assert.Contains("clanGodName \"God of Building\"", run("click " + clan + "tags/Checkbox_01\nwait 0.5\nscreen " + clan + "boxWrapObj/Panel_ClanGod"));
+		run("click " + clan + "tags/Checkbox_00\nwait 0.3\nclick " + clan + "boxWrapObj/Panel_OneClan/clickEditBtn\nwait 0.3\nclick " + clan + "clickBtnChooseACIcon\nwait 0.3\nclick "
+			+ clan + "iconTable/00007\nwait 0.3\nclick " + gods + "00002\nclick " + clan + "clickBtnCreateAC\nclick UI Root/UIPAlert/clickSureBtn");
+		Assert.True(until(() => StorageStruct.my.alliance.godGid == 3 && StorageStruct.my.alliance.icon == 7, 12));
+
+		// Clan chat and a recruiting post, and an invitation to nobody.
+		run("click " + clan + "tags/Checkbox_03\nwait 0.3\ntype " + clan + "inp_inviteName Nobody\nclick " + clan + "clickInviteJoinClanBtn\nwait 0.5");
+		Assert.Contains("hud: No player by that name", run("screen " + clan + "tag1Lab"));
+		run("click " + clan + "clickRecruitBtn\nclick " + clan + "clickCloseView");
+		NPanelManager.showTopPanel(UIPMyAnchor.self);
+		run("click UI Root/UIPMyAnchor/clickChat\nwait 0.5\nclick UI Root/UIPMyAnchor/chatOffsetObj/Panel_Chat/chatTagWrapObj/Checkbox_02\nwait 0.3\n"
+			+ "type UI Root/UIPMyAnchor/chatOffsetObj/Panel_Chat/chatInput Hold the wall\nclick UI Root/UIPMyAnchor/chatOffsetObj/Panel_Chat/clickSendChat");
+		Assert.True(until(() => StorageStruct.my.chats.Cast<NChat>().Any(c => c.topic == 1 && c.content == "Clan Warriors is recruiting, join us!"), 12));
+		Assert.Equal(new[] { "Hold the wall" }, StorageStruct.my.getKindChatLst(3).Cast<NChat>().Select(c => c.content));
+
+		// The last member's leaving disbands the clan.
+		openClan();
+		run("click " + clan + "boxWrapObj/Panel_OneClan/clickLeaveBtn\nclick UI Root/UIPAlert/clickSureBtn");
+		Assert.True(until(() => StorageStruct.my.alliance.id == 0));
+		Net.Client().topAlliance();
+		Assert.True(until(() => StorageStruct.my.clanTops != null && StorageStruct.my.clanTops.Count == 0));
+	}
+}
+
+public class RankTests : Play
+{
+	const string rank = "UI Root/UIPRank/";
+
+	[Fact]
+	public void PlayersAndClansAreRankedAndVisitedFromTheLists()
+	{
+		login();
+		Net.Client().createAlliance2("Warriors", "We fight", 3, 1);
+		Assert.True(until(() => StorageStruct.my.alliance.id > 0));
+		Net.Client().top();
+		Assert.True(until(() => StorageStruct.my.playerTops.Count == 1));
+
+		string players = run("click UI Root/UIPMyAnchor/clickTops\nwait 0.5\nclick " + rank + "OnActivatePlayer\nwait 0.3\nscreen " + rank + "gridPlayer");
+		Assert.Contains("labelName \"" + StorageStruct.my.name + "\"", players);
+		Assert.Contains("labelTopNum \"1\"", players);
+		string clans = run("click " + rank + "OnActivateClan\nwait 1\nscreen " + rank + "gridClan");
+		Assert.Contains("labelName \"Warriors\"", clans);
+		Assert.Contains("clanIcon [ACastle_lianmeng_004]", clans);
+
+		// A player's line offers his visit and his clan's view.
+		Assert.Contains("btn2Lab \"View clan\"", run("click " + rank + "OnActivatePlayer\nwait 0.3\nclick " + rank + "gridPlayer/00000\nwait 0.3\nscreen UI Root/UIPVisit"));
+		string clan = run("click UI Root/UIPVisit/clickBtn2\nwait 1\nscreen " + rank + "boxWrapObj/Panel_OneClan");
+		Assert.Contains("descLab \"We fight\"", clan);
+		Assert.Contains("nameLab \"" + StorageStruct.my.name + "\"", clan);
+	}
+}
