@@ -312,8 +312,7 @@ static class GameServer
 				((NHeartBeat)r[0]).types.Add(2);
 			}
 			if (mails.Any(m => m.Key == me.id && m.Value.id > u.seenMail)) ((NHeartBeat)r[0]).types.Add(1);
-			if (u.news.Count > 0) ((NHeartBeat)r[0]).types.AddRange(u.news.ToList());
-			u.news.Clear();
+			if (u.news.Count > 0) { ((NHeartBeat)r[0]).types.AddRange(u.news.ToList()); u.news.Clear(); }
 			break;
 		case "refreshUserBase":
 			r[0] = me;
