@@ -159,7 +159,7 @@ public class Main : MonoBehaviour
 			GLVar.isLogined = false;
 			Net.Client().quit();
 			doOutOfNetWork();
-			UIPAlert.self.initView("TID_ERROR_POP_UP_CONNECTION_LOST_TITLE",null,null);
+			UIPAlert.self.initView("TID_ERROR_POP_UP_CONNECTION_LOST_TITLE");
 		}
 	}
 	#endregion

@@ -86,7 +86,7 @@ public class Tcp
                 {
                     System.Threading.Thread.Sleep(1500);
                     Debug.Log("try tcp socket again method:"+method);
-                    request(method, buf, --tryNum);
+                    return request(method, buf, --tryNum);
                 }
                 Debug.Log(e.Message);
             }

@@ -559,6 +559,7 @@ public class UIPLoading : NAbsPanel
 
     public void login()
     {
+        this.initPlayerLoginGameView();
         string mobilePayChannel = UIDataUtil.getChannelForPayMoney();
 
         switch (mobilePayChannel)
@@ -581,7 +582,6 @@ public class UIPLoading : NAbsPanel
                 }
                 break;
         }
-        this.initPlayerLoginGameView();
     }
 
 	private void getLastLoginServer()
@@ -678,7 +678,7 @@ public class UIPLoading : NAbsPanel
 
         if (UIPLoading.selecetedServer.state == 1271)
         {
-            UIPAlert.self.initView("TID_fuwuqiweihu", null, null);
+            UIPAlert.self.initView("TID_fuwuqiweihu");
             return;
         }
         this.isStartLoaing = true;
@@ -816,7 +816,7 @@ public class UIPLoading : NAbsPanel
 
                     UIPRequestLoading.self.closeRLoadView();
 
-                    UIPAlert.self.initView("TID_登陆错误", null, null);
+                    UIPAlert.self.initView("TID_登陆错误");
                 }
 
             }
@@ -831,7 +831,7 @@ public class UIPLoading : NAbsPanel
             else
             {
                 UIPRequestLoading.self.closeRLoadView();
-                UIPAlert.self.initView("TID_登陆错误", null, null);
+                UIPAlert.self.initView("TID_登陆错误");
             }
         }
     }

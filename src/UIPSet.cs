@@ -265,6 +265,7 @@ public class UIPSet : UIPBase
 		
 		//发送包到服务器
 		Net.Client().systemSet(StorageStruct.my.music, StorageStruct.my.soundEffect, StorageStruct.my.language);
+		Main.changeMusicFun();
 	}
 	void clickSetSound()
 	{
@@ -564,6 +565,8 @@ public class UIPSet : UIPBase
 	}
 	void clickToZhuXiao()
 	{
+		GLVar.uid = string.Empty;
+		Main.outOfNetWork(null);
 	}
 	void clickToLenovoUserCenter()
 	{

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -10,7 +11,7 @@ using UnityEngine;
 /// The start program: does the engine host's part. It sets the application paths and the gateway
 /// setting, builds the scene, runs frames in real time and takes typed commands on standard input,
 /// one a line, as the device's screen and fingers: wait SECONDS, click PATH, type PATH TEXT,
-/// key KEYCODE, tap X Y, screen [PATH], quit. End of input quits.
+/// key KEYCODE, tap X Y, pause, resume, sample NAME [FIELD=TABLE ...], screen [PATH], quit. End of input quits.
 /// </summary>
 public static class Program
 {
@@ -35,10 +36,14 @@ public static class Program
 			case "--channel":
 				SCfg.channel = args[i + 1];
 				break;
+			case "--platform":
+				// The device played (LinuxPlayer, Android, ...): the back key works on Android.
+				Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]);
+				break;
 			}
 		}
 		if (gateway == null || repo == null) {
-			Console.Error.WriteLine("usage: Start --gateway HOST:PORT [--home DIR] [--channel NAME]");
+			Console.Error.WriteLine("usage: Start --gateway HOST:PORT [--home DIR] [--channel NAME] [--platform NAME]");
 			return 2;
 		}
 		setUp(gateway, Path.Combine(repo, "StreamingAssets"), home);
@@ -55,6 +60,9 @@ public static class Program
 		// A new start of the program: nothing loaded, nobody logged in yet.
 		GLVar.isFinishCfgData = GLVar.isLogined = false;
 		GLVar.uid = string.Empty;
+		UIPLoading.lastServer1 = new KocServer();
+		UIPLoading.lastServer2 = new KocServer();
+		UIPLoading.selecetedServer = null;
 		Directory.CreateDirectory(home);
 		Application.streamingAssetsPath = streamingAssets;
 		Application.persistentDataPath = home;
@@ -142,6 +150,16 @@ public static class Program
 				EngineHost.Step();
 				Input.SetKey(k, false);
 				return 0;
+			case "pause":
+			case "resume":
+				// The device sends the game to the background and back.
+				foreach (Transform r in Scene.roots()) {
+					r.gameObject.BroadcastMessage("OnApplicationPause", w[0] == "pause", SendMessageOptions.DontRequireReceiver);
+				}
+				return 0;
+			case "sample":
+				sample(line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+				return 0;
 			case "tap":
 				tap(float.Parse(w[1]), float.Parse(w[2]));
 				return 0;
@@ -157,6 +175,21 @@ public static class Program
 			output.WriteLine("? " + line + ": " + e.Message);
 		}
 		return 0;
+	}
+
+	/// <summary>
+	/// sample NAME [FIELD=TABLE ...]: places the script NAME on a new object of that name, each
+	/// named TextAsset input holding a table (a .tsv under StreamingAssets) in its B2 bytes.
+	/// </summary>
+	static void sample(string[] w)
+	{
+		Component c = Scene.place(w[1]);
+		foreach (string input in w.Skip(2)) {
+			string[] kv = input.Split('=');
+			string tsv = Path.Combine(Application.streamingAssetsPath, kv[1]);
+			byte[] b = Tables.make(Path.GetFileNameWithoutExtension(tsv), File.ReadAllLines(tsv));
+			c.GetType().GetField(kv[0]).SetValue(c, new TextAsset(b));
+		}
 	}
 
 	static GameObject target(string path)

@@ -21,10 +21,12 @@ public static class Scene
 	};
 
 	static List<Component> built = new List<Component>();
+	static HashSet<Component> fieldChildren = new HashSet<Component>();
 
 	public static void build()
 	{
 		built.Clear();
+		fieldChildren.Clear();
 		add<Main>(null, "Main");
 		SCfg cfg = add<SCfg>(null, "SCfg");
 		cfg.hz6k = new TextAsset(commonCharacters());
@@ -106,8 +108,58 @@ public static class Scene
 		clan.tag4Obj = clanTabs[3];
 		clan.tag5Obj = clanTabs[4];
 		Resources.Load<GameObject>("ui/prefab/Twpos").AddComponent<UIPanel>();
+		// Buttons the prefabs link to a method not named click*, and the guide's name and password
+		// labels, which sit in inputs; the guide's name form starts hidden.
+		UIPGuide guide = UIPGuide.self;
+		foreach (Component part in new Component[] { guide.nameLabel, guide.passLabel, guide.inp_invite }) {
+			part.transform.parent = guide.inputNamePanel.transform;
+		}
+		foreach (GameObject part in new[] { guide.okbtn, guide.btnRandom, guide.passInput }) {
+			part.transform.parent = guide.inputNamePanel.transform;
+		}
+		guide.inputNamePanel.SetActive(false);
+		// The guide makes its arrow from the Twpos prefab when it first needs one.
+		UnityEngine.Object.Destroy(guide._twpos);
+		guide._twpos = null;
+		message(guide.skip, guide, "OnSkip");
+		message(guide.okbtn, guide, "updateUserName");
+		message(guide.btnRandom, guide, "randomName");
+		guide.nameLabel.gameObject.AddComponent<UIInput>().label = guide.nameLabel;
+		guide.passLabel.gameObject.AddComponent<UIInput>().label = guide.passLabel;
+		// The settings' rename form, help page and language list sit in their views.
+		UIPSet set = UIPSet.self();
+		message(set.randomBtnObj, set, "randomName");
+		GameObject ok = new GameObject("okBtn");
+		message(ok, set, "updateUserName");
+		foreach (Component part in new Component[] { set.unameLab, set.upwdLab, set.renameInp, set.inpPWD, ok.transform, set.randomBtnObj.transform, set.pwdObj.transform }) {
+			part.transform.parent = set.renameViewObj.transform;
+		}
+		set.renameLab.transform.parent = set.renameObj.transform;
+		set.helpLab.transform.parent = set.helpViewObj.transform;
+		set.languageTable.transform.parent = set.chooseLGViewObj.transform;
+		// The dialog's name and password form, its text, and the China Mobile sound menu.
+		UIPAnnouncement an = UIPAnnouncement.self;
+		foreach (Component part in new Component[] { an.idLab, an.pwdLab, an.inp_ID, an.inp_PWD }) {
+			part.transform.parent = an.managerObj.transform;
+		}
+		an.conLab.transform.parent = an.txtObj.transform;
+		foreach (Component part in new Component[] { an.titLab, an.managerObj.transform, an.txtObj.transform }) {
+			part.transform.parent = an.anWrapObj.transform;
+		}
+		foreach (Component part in new Component[] { an.musicMs, an.btnMusicLab, an.soundMs, an.btnSoundLab, an.btnMusicSSpr, an.btnSoundSSpr }) {
+			part.transform.parent = an.cmSetObj.transform;
+		}
 		// The cloud's blank clip plays at the prefab's rate: its opening outlasts the white flash's 1 s fade.
 		UIPCloud.self.clound.fps = 6;
+		// The cloud covers the screen only while it changes scene.
+		UIPCloud.self.gameObject.SetActive(false);
+	}
+
+	static void message(GameObject button, Component target, string method)
+	{
+		UIButtonMessage m = button.AddComponent<UIButtonMessage>();
+		m.target = target.gameObject;
+		m.functionName = method;
 	}
 
 	/// <summary>
@@ -177,7 +229,7 @@ public static class Scene
 
 	/// <summary>
 	/// Fills the unset public fields whose type is a game component: with the scene's one object
-	/// of that type if there is one, else with a child named after the field.
+	/// of that type if there is one, else with a child named after the field (each field its own).
 	/// </summary>
 	static void link(Component c)
 	{
@@ -187,9 +239,18 @@ public static class Scene
 				|| f.GetValue(c) as UnityEngine.Object != null) {
 				continue;
 			}
-			Component found = built.Find(b => b.GetType() == t);
-			f.SetValue(c, found != null ? found : add(c.gameObject, f.Name, t));
+			Component found = built.Find(b => b.GetType() == t && !fieldChildren.Contains(b));
+			if (found == null) {
+				fieldChildren.Add(found = add(c.gameObject, f.Name, t));
+			}
+			f.SetValue(c, found);
 		}
+	}
+
+	/// <summary>A new object named after the game's script NAME, holding it (the samples).</summary>
+	public static Component place(string name)
+	{
+		return add(null, name, typeof(Main).Assembly.GetType(name, true));
 	}
 
 	/// <summary>The object at a hierarchy path such as "UI Root/PanelLoading/btn", active or not.</summary>

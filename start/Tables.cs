@@ -30,6 +30,8 @@ public static class Tables
 		{ "Renovate", typeof(Database.Renovates) }, { "resource_packs", typeof(Database.ResourcePacks) },
 		{ "resources", typeof(Database.Resources) }, { "shields", typeof(Database.Shields) }, { "spells", typeof(Database.Spells) },
 		{ "texts", typeof(Database.Texts) }, { "townhall_levels", typeof(Database.TownhallLevels) }, { "traps", typeof(Database.Traps) },
+		// The sample model BytesSample reads (StreamingAssets/samples).
+		{ "levels", typeof(Data.Levels) }, { "lev", typeof(Data.Lev) },
 	};
 
 	/// <summary>
@@ -51,13 +53,13 @@ public static class Tables
 	}
 
 	/// <summary>
-	/// The element type is the wrapper's name less its final s (Buildings: Building); fields a row
-	/// does not name keep their defaults.
+	/// The element type is the wrapper's name less its final s (Buildings: Building; Lev holds
+	/// IntArrays); fields a row does not name keep their defaults.
 	/// </summary>
 	public static byte[] make(string name, string[] lines)
 	{
 		Type wrapper = wrappers[name];
-		Type element = wrapper.Assembly.GetType(wrapper.FullName.Substring(0, wrapper.FullName.Length - 1));
+		Type element = wrapper == typeof(Data.Lev) ? typeof(Data.IntArray) : wrapper.Assembly.GetType(wrapper.FullName.Substring(0, wrapper.FullName.Length - 1));
 		string[] header = lines[0].Split('\t');
 		ArrayList rows = new ArrayList();
 		for (int i = 1; i < lines.Length; i++) {
@@ -88,7 +90,9 @@ public static class Tables
 		if (type == null) {
 			throw new ArgumentException(table + ".tsv line " + line + ": " + t.Name + " has no field " + field);
 		}
+		// A list of ints is written 1,2,3.
 		object v = type == typeof(string) ? text : type == typeof(bool) ? (object)(text == "1" || text.ToLower() == "true")
+			: type == typeof(ArrayList) ? new ArrayList(Array.ConvertAll(text.Split(','), int.Parse))
 			: Convert.ChangeType(text.Length == 0 ? "0" : text, type, CultureInfo.InvariantCulture);
 		if (p != null) {
 			p.SetValue(row, v);

@@ -26,15 +26,16 @@ class Cmd
 class User
 {
 	public NUser u = new NUser();
-	public string key;
+	public string key, card, pass = string.Empty;
 	public ArrayList b = new ArrayList(), o = new ArrayList(), t = new ArrayList(), d = new ArrayList(), rf = new ArrayList();
 	public HashSet<int> fresh = new HashSet<int>(), up = new HashSet<int>();
 	public Dictionary<int, int> chars = new Dictionary<int, int>(), spells = new Dictionary<int, int>(), charLvl = new Dictionary<int, int>(), spellLvl = new Dictionary<int, int>();
 	public Dictionary<int, List<int[]>> queues = new Dictionary<int, List<int[]>>();
 	public Dictionary<int, long> qStart = new Dictionary<int, long>();
 	public List<int[]> spellQ = new List<int[]>();
-	public int ally, seenChat, seenMail;
-	// Clan news for the heartbeat to announce (its type codes), and the clan troops received.
+	public int ally, seenChat, seenMail, session, target;
+	// Heartbeat codes the server's events left for this player (THeartBeat: clan news, a robbed
+	// village), and the clan troops received.
 	public HashSet<int> news = new HashSet<int>();
 	public Dictionary<int, int> allyChars = new Dictionary<int, int>();
 	public long lastLogin;
@@ -51,8 +52,10 @@ static class GameServer
 	// Starting village: building GID, x, y (lattice corner); obstacle id, x, y. Ids: buildings 1..9, obstacles 10..12.
 	static readonly int[,] startBuildings = { { 2, 18, 18 }, { 16, 25, 18 }, { 5, 11, 18 }, { 3, 11, 25 }, { 6, 18, 25 }, { 4, 25, 25 }, { 7, 11, 11 }, { 1, 18, 11 }, { 9, 25, 11 } };
 	static readonly int[,] startObstacles = { { 1, 4, 6 }, { 2, 33, 5 }, { 3, 6, 33 } };
-	static int httpPort = 22237, tcpPort = 10007, lastId, lastSession = 1000, lastChat, lastMail, lastAlly, nextTarget;
-	static string pbs, serverName = "Local";
+	static int httpPort = 22237, tcpPort = 10007, lastId, lastSession = 1000, lastChat, lastMail, lastAlly, nextTarget, guide, offlineGems;
+	static string pbs, appVersion = "0.997", minVersion = "0", notice = string.Empty, newName = "Chief";
+	// The gateway's server list: name and state text id (1269 good, 1270 busy, 1271 maintenance); ids from 1.
+	static readonly List<KeyValuePair<string, int>> servers = new List<KeyValuePair<string, int>>();
 	static User bot;
 	static readonly Trie dirty = new Trie();
 	static readonly Dictionary<int, Cmd> cmds = new Dictionary<int, Cmd>();
@@ -66,6 +69,7 @@ static class GameServer
 	static readonly List<KeyValuePair<int, NeedHelpRequest>> helps = new List<KeyValuePair<int, NeedHelpRequest>>();
 	static int lastClanItem;
 	static readonly object gate = new object();
+	static readonly Random random = new Random();
 
 	static int Main(string[] a)
 	{
@@ -75,13 +79,28 @@ static class GameServer
 			case "--http": httpPort = int.Parse(v); break;
 			case "--tcp": tcpPort = int.Parse(v); break;
 			case "--pbs": pbs = v; break;
-			case "--name": serverName = v; break;
+			case "--name": {
+				// NAME[:good|busy|maintenance]; each further --name adds a server.
+				int c = v.LastIndexOf(':');
+				int state = c < 0 ? 0 : Array.IndexOf(new[] { "good", "busy", "maintenance" }, v.Substring(c + 1));
+				servers.Add(new KeyValuePair<string, int>(c < 0 || state < 0 ? v : v.Substring(0, c), 1269 + Math.Max(0, state)));
+				break;
+			}
+			case "--appversion": appVersion = v; break;
+			case "--minversion": minVersion = v; break;
+			case "--notice": notice = v; break;
+			case "--guide": guide = int.Parse(v); break;
+			case "--newname": newName = v; break;
+			case "--offlinegems": offlineGems = int.Parse(v); break;
 			default: pbs = null; i = a.Length; break;
 			}
 		}
 		if (pbs == null) {
-			Console.Error.WriteLine("usage: GameServer --http PORT --tcp PORT --pbs DIR [--name NAME]");
+			Console.Error.WriteLine("usage: GameServer --http PORT --tcp PORT --pbs DIR [--name NAME[:good|busy|maintenance]]... [--appversion V] [--minversion V] [--notice TEXT] [--guide STEP] [--newname PREFIX] [--offlinegems N]");
 			return 2;
+		}
+		if (servers.Count == 0) {
+			servers.Add(new KeyValuePair<string, int>("Local", 1269));
 		}
 		// A request method is one whose abstract on<Name> callback ends in ReturnStatus; its replies are
 		// that callback's other parameters, in the order __onCallback_<name> reads them.
@@ -137,11 +156,11 @@ static class GameServer
 		string path = p[1].Split('?')[0], dir = "/" + tcpPort + "/";
 		byte[] body = null;
 		if (path == "/") {
-			body = Encoding.UTF8.GetBytes("127.0.0.1:" + httpPort + "|127.0.0.1:" + tcpPort + "|[{\"server_id\":1,\"name\":\"" + serverName.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\"state\":1269}]");
+			body = Encoding.UTF8.GetBytes("127.0.0.1:" + httpPort + "|127.0.0.1:" + tcpPort + "|[" + string.Join(",", servers.Select((x, k) => "{\"server_id\":" + (k + 1) + ",\"name\":\"" + x.Key.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\"state\":" + x.Value + "}")) + "]");
 		} else if (path == "/appVersion") {
-			body = Encoding.ASCII.GetBytes("0.997");
+			body = Encoding.ASCII.GetBytes(appVersion);
 		} else if (path.StartsWith("/notification.")) {
-			body = new byte[0];
+			body = Encoding.UTF8.GetBytes(notice);
 		} else if (path.StartsWith(dir)) {
 			string n = path.Substring(dir.Length), f = Path.Combine(pbs, n);
 			if (n.Length > 0 && n[0] != '.' && n.IndexOfAny(new[] { '/', '\\' }) < 0 && (n == "version" || n.EndsWith(".pb")) && File.Exists(f)) {
@@ -272,6 +291,11 @@ static class GameServer
 		User u;
 		NAlliance al;
 		sessions.TryGetValue(sk, out u);
+		if ((n == "login" || n == "loginUser") && Version((string)a[a.Length - 1]) < Version(minVersion)) {
+			st.succ = -5;
+			st.msg = "update the game";
+			return;
+		}
 		switch (n) {
 		case "getUsersForUid":
 			((NUsers)r[0]).users.AddRange(users.Values.Where(x => x.key != null && x.key == (string)a[0]).Select(x => x.u).ToList());
@@ -286,11 +310,46 @@ static class GameServer
 				st.msg = "no such user";
 				return;
 			}
-			u.u.language = I(2);
 			u.u.previousLoginDate = u.lastLogin;
 			u.lastLogin = Now();
+			// A returning player's gems for the time away wait in a system mail.
+			u.u.lastLoginDiamond = offlineGems;
+			if (offlineGems > 0) {
+				mails.Add(new KeyValuePair<int, NMail>(u.u.id, new NMail { id = ++lastMail, createDate = Now(), title = "Offline reward", content = "Gems for your time away.", attachment = "[{\"type\":\"Diamonds\",\"count\":" + offlineGems + "}]" }));
+			}
 			Fill(r, u, 0, r.Length, Session(u));
 			return;
+		case "forgetUIDForIOS": {
+			// Name and password set in the guide (setName) give back the account's key.
+			User f = users.Values.FirstOrDefault(x => x.key != null && x.pass.Length > 0 && x.u.name == (string)a[0] && x.pass == (string)a[1]);
+			if (f == null) {
+				st.succ = -2;
+				st.msg = "wrong name or password";
+			} else {
+				((OutStrVal)r[0]).val = f.key;
+			}
+			return;
+		}
+		case "loingCM":
+			((NUsers)r[0]).users.AddRange(users.Values.Where(x => x.card != null && x.card == (string)a[0] && x.pass == (string)a[1]).Select(x => x.u).ToList());
+			return;
+		case "fastRegisterCM":
+		case "ordinaryRegisterCM": {
+			// A China Mobile account: a card number and password, made up here or chosen; a chosen card
+			// already held takes another user only with its password.
+			bool fast = n == "fastRegisterCM";
+			string card = fast ? (80000000 + lastId + 1).ToString() : (string)a[8], pass = fast ? random.Next(100000, 1000000).ToString() : (string)a[9];
+			if (users.Values.Any(x => x.card == card && x.pass != pass)) {
+				st.succ = -2;
+				st.msg = "card taken";
+				return;
+			}
+			u = NewUser((string)a[2], I(0), (string)a[1], I(5));
+			u.card = card;
+			u.pass = pass;
+			r[0] = new NCmUser { id = u.u.id, card = card, pass = pass };
+			return;
+		}
 		case "buy":
 		case "buyDiamond":
 		case "newOrder":
@@ -298,7 +357,18 @@ static class GameServer
 			st.msg = "unpaid";
 			return;
 		}
-		if (u == null) {
+		if (u == null && sk == 0) {
+			return;
+		}
+		if (u == null || u.session != sk) {
+			// A session a later login of the same player closed: its heartbeat says so (16); any
+			// other request on it, or on a session never given, is refused (-1).
+			if (u != null && n == "heartbeat") {
+				((NHeartBeat)r[0]).types.Add(16);
+			} else {
+				st.succ = -1;
+				st.msg = "TID_ERROR_POP_UP_CONNECTION_LOST_TITLE";
+			}
 			return;
 		}
 		NUser me = u.u;
@@ -306,14 +376,23 @@ static class GameServer
 		case "goHome":
 			Fill(r, u, 0, r.Length, sk);
 			break;
-		case "heartbeat":
-			// 2: world or private chats the player has not fetched yet.
-			if (chats.Any(c => c.c.id > u.seenChat && (c.c.topic == 1 || c.c.topic == 2 && c.to == me.id))) {
-				((NHeartBeat)r[0]).types.Add(2);
+		case "heartbeat": {
+			// What the player has not fetched yet (1 mails, 2 world chats, 7 private chats), then the
+			// codes events left.
+			ArrayList t = ((NHeartBeat)r[0]).types;
+			if (mails.Any(m => m.Key == me.id && m.Value.id > u.seenMail)) {
+				t.Add(1);
 			}
-			if (mails.Any(m => m.Key == me.id && m.Value.id > u.seenMail)) ((NHeartBeat)r[0]).types.Add(1);
-			if (u.news.Count > 0) { ((NHeartBeat)r[0]).types.AddRange(u.news.ToList()); u.news.Clear(); }
+			if (chats.Any(c => c.c.id > u.seenChat && c.c.topic == 1)) {
+				t.Add(2);
+			}
+			if (chats.Any(c => c.c.id > u.seenChat && c.c.topic == 2 && c.to == me.id)) {
+				t.Add(7);
+			}
+			t.AddRange(u.news.ToList());
+			u.news.Clear();
 			break;
+		}
 		case "refreshUserBase":
 			r[0] = me;
 			break;
@@ -334,7 +413,22 @@ static class GameServer
 			me.language = I(2);
 			break;
 		case "setName":
-			me.name = (string)a[0];
+			if (users.Values.Any(x => x != u && x.u.name == (string)a[0])) {
+				st.succ = -2;
+				st.msg = "name taken";
+			} else {
+				me.name = (string)a[0];
+				u.pass = string.IsNullOrEmpty((string)a[1]) ? u.pass : (string)a[1];
+			}
+			break;
+		case "saveMyInviter":
+			if (!users.Values.Any(x => x != u && x.u.invitationCode == (string)a[0])) {
+				st.succ = -2;
+				st.msg = "no such inviter";
+			}
+			break;
+		case "randomName":
+			((OutStrVal)r[0]).val = "Chief" + random.Next(1000, 10000);
 			break;
 		case "harvestResource":
 			foreach (NResourceFactory f in u.rf) {
@@ -466,11 +560,14 @@ static class GameServer
 			} else if (n == "findOthers2") {
 				me.gold = I(1);
 			}
-			Fill(r, v == null || v == u ? Other(u) : v, 0, 9, 0);
+			v = v == null || v == u ? Other(u) : v;
+			u.target = v.u.id;
+			Fill(r, v, 0, 9, 0);
 			Fill(r, u, 9, r.Length, 0);
 			break;
 		}
 		case "pve":
+			u.target = 0;
 			Fill(r, Village(new User(), I(0), me.serverId, me.language), 0, r.Length, 0);
 			break;
 		case "viewUser2": {
@@ -497,17 +594,27 @@ static class GameServer
 		case "fireSpell":
 			Add(u.spells, I(1), -1);
 			break;
-		case "harvest":
+		case "harvest": {
+			// What the attacker takes, the player attacked loses; that player's resources refresh (15),
+			// and the whole profile once the attack ends (17).
+			User v;
+			users.TryGetValue(u.target, out v);
 			foreach (RobResourceItem it in ((RobResource)a[1]).items) {
-				if (it.resourceType == "Gold") {
-					me.gold += it.num;
-				} else if (it.resourceType == "Elixir") {
-					me.elixir += it.num;
-				} else if (it.resourceType == "DarkElixir") {
-					me.darkElixir += it.num;
+				Rob(me, it.resourceType, it.num);
+				if (v != null) {
+					Rob(v.u, it.resourceType, -it.num);
+					v.news.Add(15);
 				}
 			}
 			break;
+		}
+		case "attackEnd": {
+			User v;
+			if (users.TryGetValue(u.target, out v)) {
+				v.news.Add(17);
+			}
+			break;
+		}
 		case "sendGlobal":
 			Say(u, 1, 0, (string)a[0]);
 			break;
@@ -792,16 +899,24 @@ static class GameServer
 		}
 	}
 
+	static double Version(string v)
+	{
+		double d;
+		return double.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) ? d : 0;
+	}
+
 	static int Session(User u)
 	{
 		sessions[++lastSession] = u;
-		return lastSession;
+		return u.session = lastSession;
 	}
 
 	static User NewUser(string key, int serverId, string uuid, int language)
 	{
 		User v = Village(new User(), ++lastId, serverId, language);
 		v.key = key;
+		v.u.guide = guide;
+		v.u.invitationCode = (100000 + v.u.id).ToString();
 		v.u.uuid = uuid ?? string.Empty;
 		v.lastLogin = Now();
 		users[v.u.id] = v;
@@ -812,13 +927,13 @@ static class GameServer
 		return v;
 	}
 
-	// The starting village: level 1, guide done (0 = no newbie_guide row), one builder hut = one builder.
+	// The starting village: level 1, one builder hut = one builder; a new player starts the guide at --guide (0 = done).
 	static User Village(User v, int id, int serverId, int language)
 	{
 		long now = Now();
 		NUser me = v.u;
 		me.id = id;
-		me.name = me.randomName = "Chief" + id;
+		me.name = me.randomName = newName + id;
 		me.serverId = serverId;
 		me.lvl = 1;
 		me.gold = me.elixir = 5000;
@@ -1041,6 +1156,17 @@ static class GameServer
 		al.allianceMembers.Add(new NAllianceMember { userId = u.u.id, userName = u.u.name, userLvl = u.u.lvl, createDate = Now(), post = post, top = al.allianceMembers.Count + 1 });
 		al.memberCount = al.allianceMembers.Count;
 		u.ally = al.id;
+	}
+
+	static void Rob(NUser x, string type, int n)
+	{
+		if (type == "Gold") {
+			x.gold = Math.Max(0, x.gold + n);
+		} else if (type == "Elixir") {
+			x.elixir = Math.Max(0, x.elixir + n);
+		} else if (type == "DarkElixir") {
+			x.darkElixir = Math.Max(0, x.darkElixir + n);
+		}
 	}
 
 	static void Leave(User u, int eventType)

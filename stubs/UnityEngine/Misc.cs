@@ -141,9 +141,12 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly string content;
+		readonly byte[] data;
 		public TextAsset() : this("") { }
 		public TextAsset(string text) { content = text ?? ""; }
+		/// <summary>Stand-in only: a binary asset (a .bytes file).</summary>
+		public TextAsset(byte[] bytes) { data = bytes; content = Encoding.UTF8.GetString(bytes); }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
+		public byte[] bytes { get { return data ?? Encoding.UTF8.GetBytes(content); } }
 	}
 }

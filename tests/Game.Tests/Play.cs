@@ -13,7 +13,9 @@ public class Play : IDisposable
 {
 	public static readonly string repo = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
 	Process server;
-	readonly string home = Path.Combine(Path.GetTempPath(), "game-play-" + Guid.NewGuid().ToString("N"));
+	public readonly string gateway;
+	string home = Path.Combine(Path.GetTempPath(), "game-play-" + Guid.NewGuid().ToString("N"));
+	readonly string homes;
 
 	static int freePort()
 	{
@@ -24,15 +26,38 @@ public class Play : IDisposable
 		return p;
 	}
 
-	public Play()
+	public Play() : this(string.Empty)
+	{
+	}
+
+	/// <summary>serverArgs: more options for the server stand-in (its --name list, versions, notice).</summary>
+	public Play(string serverArgs)
 	{
 		int http = freePort(), tcp = freePort();
 		DirectoryInfo bin = new DirectoryInfo(Path.TrimEndingDirectorySeparator(AppContext.BaseDirectory));
 		string dll = Path.Combine(repo, "stubs/GameServer/bin", bin.Parent.Name, bin.Name, "GameServer.dll");
 		server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --http " + http + " --tcp " + tcp
-			+ " --pbs \"" + Path.Combine(repo, "StreamingAssets/pbs") + "\"") { RedirectStandardOutput = true });
+			+ " --pbs \"" + Path.Combine(repo, "StreamingAssets/pbs") + "\" " + serverArgs) { RedirectStandardOutput = true });
 		server.StandardOutput.ReadLine();
-		Program.setUp("127.0.0.1:" + http, Path.Combine(repo, "StreamingAssets"), home);
+		// The server prints a line a request: keep reading, so its output never fills up and stops it.
+		server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+		gateway = "127.0.0.1:" + http;
+		homes = home;
+		Program.setUp(gateway, Path.Combine(repo, "StreamingAssets"), home);
+	}
+
+	/// <summary>
+	/// Starts the program again against the same server, on the same device (its home kept) or on
+	/// a new one.
+	/// </summary>
+	public void restart(bool newDevice = false)
+	{
+		if (newDevice) {
+			home = Path.Combine(homes, "device-" + Guid.NewGuid().ToString("N"));
+		}
+		HeartBeat.stop();
+		Tcp.closeAll();
+		Program.setUp(gateway, Path.Combine(repo, "StreamingAssets"), home);
 	}
 
 	public virtual void Dispose()
@@ -43,7 +68,7 @@ public class Play : IDisposable
 		if (!server.HasExited) {
 			server.Kill();
 		}
-		Directory.Delete(home, true);
+		Directory.Delete(homes, true);
 	}
 
 	/// <summary>Runs the typed commands, one a line; returns what the program printed.</summary>
