@@ -149,6 +149,17 @@ public static class Scene
 		foreach (Component part in new Component[] { an.musicMs, an.btnMusicLab, an.soundMs, an.btnSoundLab, an.btnMusicSSpr, an.btnSoundSSpr }) {
 			part.transform.parent = an.cmSetObj.transform;
 		}
+		// The hero popup's upgrade labels sit on their buttons, which it hides at the top level.
+		foreach (UILabel l in new[] { UIPHeroAlert.self.upBtnLab, UIPHeroAlert.self.btnUpSkillLab }) {
+			GameObject btn = new GameObject(l.name + "Btn");
+			btn.transform.parent = l.transform.parent;
+			l.transform.parent = btn.transform;
+		}
+		// The army camp prefab holds the spots its trained troops walk to.
+		Transform spots = Resources.Load<GameObject>("buildings/Prefab/Troop_Housing").GetComponent<STroop_Housing>().standingPanel.transform;
+		for (int i = 0; i < 4; i++) {
+			new GameObject("spot" + i).transform.parent = spots;
+		}
 		// The cloud's blank clip plays at the prefab's rate: its opening outlasts the white flash's 1 s fade.
 		UIPCloud.self.clound.fps = 6;
 		// The cloud covers the screen only while it changes scene.

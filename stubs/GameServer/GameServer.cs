@@ -33,6 +33,8 @@ class User
 	public Dictionary<int, List<int[]>> queues = new Dictionary<int, List<int[]>>();
 	public Dictionary<int, long> qStart = new Dictionary<int, long>();
 	public List<int[]> spellQ = new List<int[]>();
+	public Dictionary<int, NHero> heroes = new Dictionary<int, NHero>();
+	public NLaboratoryfactory lab = new NLaboratoryfactory();
 	public int ally, seenChat, seenMail, session, target;
 	// Heartbeat codes the server's events left for this player (THeartBeat: clan news, a robbed
 	// village), and the clan troops received.
@@ -49,8 +51,9 @@ class Chat
 
 static class GameServer
 {
-	// Starting village: building GID, x, y (lattice corner); obstacle id, x, y. Ids: buildings 1..9, obstacles 10..12.
-	static readonly int[,] startBuildings = { { 2, 18, 18 }, { 16, 25, 18 }, { 5, 11, 18 }, { 3, 11, 25 }, { 6, 18, 25 }, { 4, 25, 25 }, { 7, 11, 11 }, { 1, 18, 11 }, { 9, 25, 11 } };
+	// Starting village: building GID, x, y (lattice corner); obstacle id, x, y. Ids: buildings from 1, then obstacles.
+	static readonly int[,] startBuildings = { { 2, 18, 18 }, { 16, 25, 18 }, { 5, 11, 18 }, { 3, 11, 25 }, { 6, 18, 25 }, { 4, 25, 25 }, { 7, 11, 11 }, { 1, 18, 11 }, { 9, 25, 11 },
+		{ 8, 32, 11 }, { 21, 32, 18 }, { 15, 32, 25 } };
 	static readonly int[,] startObstacles = { { 1, 4, 6 }, { 2, 33, 5 }, { 3, 6, 33 } };
 	static int httpPort = 22237, tcpPort = 10007, lastId, lastSession = 1000, lastChat, lastMail, lastAlly, nextTarget, guide, offlineGems;
 	static string pbs, appVersion = "0.997", minVersion = "0", notice = string.Empty, newName = "Chief";
@@ -502,6 +505,7 @@ static class GameServer
 			}
 			foreach (BuildCharacterItem it in bc.items) {
 				q.Add(new[] { it.characterId, it.buildNum });
+				Pay(me, it.resourceType, it.spendCost);
 			}
 			break;
 		}
@@ -518,18 +522,21 @@ static class GameServer
 			foreach (BuildCharacterItem it in ((BuildCharacter)a[1]).items) {
 				Take(Queue(u, I(0)), it.characterId, it.buildNum);
 			}
+			Pay(me, (string)a[2], -I(3));
 			break;
 		case "fastBuildCharacter":
 			foreach (int[] e in Queue(u, I(0))) {
 				Add(u.chars, e[0], e[1]);
 			}
 			Queue(u, I(0)).Clear();
+			me.diamond = I(2);
 			break;
 		case "buildSpell":
 			if (u.spellQ.Count == 0) {
 				me.lastBuildSpellDate = Now();
 			}
 			u.spellQ.Add(new[] { I(0), I(2) });
+			Pay(me, (string)a[3], I(4));
 			break;
 		case "buildSpellFinish":
 			Add(u.spells, I(0), Take(u.spellQ, I(0), 1));
@@ -537,19 +544,102 @@ static class GameServer
 			break;
 		case "cancelSpell":
 			Take(u.spellQ, I(0), I(1));
+			Pay(me, (string)a[2], -I(3));
 			break;
 		case "fastBuildSpell":
 			foreach (int[] e in u.spellQ) {
 				Add(u.spells, e[0], e[1]);
 			}
 			u.spellQ.Clear();
+			me.diamond = I(1);
+			break;
+		case "upgradeCharacter":
+		case "upgradeSpell":
+			// Laboratory research: objectType 2 a troop, 1 a spell.
+			u.lab = new NLaboratoryfactory { objectType = n == "upgradeSpell" ? 1 : 2, objectId = I(0), upgradeDate = Now() };
+			Pay(me, (string)a[2], I(3));
 			break;
 		case "upgradeCharacterFinish":
 			u.charLvl[I(0)] = Lvl(u.charLvl, I(0)) + 1;
+			u.lab = new NLaboratoryfactory();
 			break;
 		case "upgradeSpellFinish":
 			u.spellLvl[I(0)] = Lvl(u.spellLvl, I(0)) + 1;
+			u.lab = new NLaboratoryfactory();
 			break;
+		case "upgradeLvlFinishNow":
+			if (u.lab.objectType != 0) {
+				Dictionary<int, int> lv = u.lab.objectType == 1 ? u.spellLvl : u.charLvl;
+				lv[u.lab.objectId] = Lvl(lv, u.lab.objectId) + 1;
+			}
+			u.lab = new NLaboratoryfactory();
+			me.diamond -= I(0);
+			break;
+		case "buyHero": {
+			Database.Hero h = Hero(I(0), 1);
+			u.heroes[I(0)] = new NHero { id = I(0), heroId = I(0), lvl = 1, life = h == null ? 0 : h.Hitpoints, skills = new ArrayList(), isBuy = true };
+			me.diamond -= h == null ? 0 : h.HeroCost;
+			break;
+		}
+		case "defendHero":
+			if (u.heroes.ContainsKey(I(0))) {
+				u.heroes[I(0)].isDefend = (bool)a[1];
+			}
+			break;
+		case "restoreHeroLife":
+		case "upgradeHero":
+			if (u.heroes.ContainsKey(I(0))) {
+				NHero h = u.heroes[I(0)];
+				h.lvl += n == "upgradeHero" ? 1 : 0;
+				h.life = Hero(h.heroId, h.lvl) == null ? h.life : Hero(h.heroId, h.lvl).Hitpoints;
+				h.supHHTime = 0;
+			}
+			break;
+		case "upgradeHeroSkill":
+		case "restoreHeroSkill":
+			if (u.heroes.ContainsKey(I(0))) {
+				NHeroSkill k = Skill(u.heroes[I(0)], I(1));
+				k.lvl += n == "upgradeHeroSkill" ? 1 : 0;
+				k.useCount = n == "upgradeHeroSkill" ? 0 : Math.Max(0, k.useCount - I(2));
+			}
+			break;
+		case "setFromHeroLife":
+			// After a battle: the hero's life, and the minutes it takes to heal back to full.
+			if (u.heroes.ContainsKey(I(1))) {
+				NHero h = u.heroes[I(1)];
+				Database.Hero d = Hero(h.heroId, h.lvl);
+				h.life = I(2);
+				h.exp = I(3);
+				h.supHHTime = d == null || h.life >= d.Hitpoints ? 0 : (long)Math.Ceiling((d.Hitpoints - h.life) * (double)d.RegenerationTimeMinutes / d.Hitpoints);
+			}
+			break;
+		case "setFromHeroSkill":
+			// After a battle: the skill's uses, each back after its SkillTimeM minutes.
+			if (u.heroes.ContainsKey(I(1))) {
+				NHeroSkill k = Skill(u.heroes[I(1)], I(2));
+				Database.HeroSkill d = Table("hero_skill").Cast<Database.HeroSkill>().FirstOrDefault(x => x.GID == k.skillId && x.LV == k.lvl);
+				if (d != null) {
+					k.useCount = I(3);
+					k.exp = I(4);
+					k.lastAttackDate = (long)k.useCount * d.SkillTimeM;
+				}
+			}
+			break;
+		case "refreshHeroSkill": {
+			// A skill drawn from the Renovate rows; updateHeroSkill then puts it in the second slot.
+			ArrayList draw = Table("Renovate");
+			((OutIntVal)r[0]).val = ((Database.Renovate)draw[new Random().Next(draw.Count)]).skillID;
+			break;
+		}
+		case "updateHeroSkill": {
+			Database.HeroSkill k = Table("hero_skill").Cast<Database.HeroSkill>().FirstOrDefault(x => x.ID == I(1));
+			if (u.heroes.ContainsKey(I(0)) && k != null) {
+				NHero h = u.heroes[I(0)];
+				h.skills.Remove(h.skills.Cast<NHeroSkill>().FirstOrDefault(x => !x.isFirst));
+				h.skills.Add(new NHeroSkill { id = k.ID, skillId = k.GID, lvl = k.LV });
+			}
+			break;
+		}
 		case "findOthers2":
 		case "findOthersForMedal":
 		case "revenge3": {
@@ -905,6 +995,43 @@ static class GameServer
 		return double.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) ? d : 0;
 	}
 
+	// The resource a request spent (a negative count gives it back).
+	static void Pay(NUser me, string res, int n)
+	{
+		if (res == "Gold") {
+			me.gold -= n;
+		} else if (res == "Elixir") {
+			me.elixir -= n;
+		} else if (res == "DarkElixir") {
+			me.darkElixir -= n;
+		} else if (res == "Diamonds") {
+			me.diamond -= n;
+		}
+	}
+
+	// A config table's rows, as the game's own Database wrapper reads its .pb file.
+	static ArrayList Table(string name)
+	{
+		byte[] pb = File.ReadAllBytes(Path.Combine(pbs, name + ".pb"));
+		return name == "Renovate" ? Database.Renovates.readInstance(pb).datas : name == "hero_skill" ? Database.HeroSkills.readInstance(pb).datas : Database.Heros.readInstance(pb).datas;
+	}
+
+	static Database.Hero Hero(int gid, int lvl)
+	{
+		return Table("hero").Cast<Database.Hero>().FirstOrDefault(h => h.GID == gid && h.LV == lvl);
+	}
+
+	// A hero's skill by GID. The client makes the one a hero is born with at level 5, so the server
+	// first hears of it in a later request.
+	static NHeroSkill Skill(NHero h, int gid)
+	{
+		NHeroSkill k = h.skills.Cast<NHeroSkill>().FirstOrDefault(x => x.skillId == gid);
+		if (k == null) {
+			h.skills.Add(k = new NHeroSkill { id = gid, skillId = gid, lvl = 1, isFirst = true });
+		}
+		return k;
+	}
+
 	static int Session(User u)
 	{
 		sessions[++lastSession] = u;
@@ -949,9 +1076,9 @@ static class GameServer
 			}
 		}
 		for (int i = 0; i < startObstacles.GetLength(0); i++) {
-			v.o.Add(new NObstacle { id = 10 + i, obstacleId = startObstacles[i, 0], uid = id, x = startObstacles[i, 1], y = startObstacles[i, 2] });
+			v.o.Add(new NObstacle { id = startBuildings.GetLength(0) + 1 + i, obstacleId = startObstacles[i, 0], uid = id, x = startObstacles[i, 1], y = startObstacles[i, 2] });
 		}
-		me.maxBuildId = 12;
+		me.maxBuildId = startBuildings.GetLength(0) + startObstacles.GetLength(0);
 		return v;
 	}
 
@@ -1029,10 +1156,18 @@ static class GameServer
 				}
 				break;
 			case NCharacterFactorys x:
-				foreach (KeyValuePair<int, List<int[]>> e in v.queues.Where(e => e.Value.Count > 0)) {
-					ArrayList items = new ArrayList(e.Value.Select((q, k) => new NCharacterFactoryItem { id = k + 1, characterId = q[0], num = q[1] }).ToList());
-					x.characterFactorys.Add(new NCharacterFactory { items = items, cooldown = v.qStart[e.Key], userBuildingId = e.Key });
+				// Each barrack has its factory, with an empty queue until it trains.
+				foreach (NBuilding b in v.b.Cast<NBuilding>().Where(b => b.bid == 7)) {
+					ArrayList items = new ArrayList(Queue(v, b.id).Select((q, k) => new NCharacterFactoryItem { id = k + 1, characterId = q[0], num = q[1] }).ToList());
+					long start;
+					x.characterFactorys.Add(new NCharacterFactory { items = items, cooldown = v.qStart.TryGetValue(b.id, out start) ? start : Now(), userBuildingId = b.id });
 				}
+				break;
+			case NLaboratoryfactory x:
+				r[i] = v.lab;
+				break;
+			case NHeros x:
+				x.heros.AddRange(v.heroes.Values.ToList());
 				break;
 			case NSpellfactorys x:
 				foreach (int[] q in v.spellQ) {

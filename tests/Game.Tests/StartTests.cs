@@ -10,7 +10,7 @@ public class StartTests : Play
 
 		Assert.Same(UIPMyAnchor.self, NPanelManager.topPanel);
 		Assert.StartsWith("Chief", StorageStruct.my.name);
-		Assert.Equal(9, STown.buildings.Count);
+		Assert.Equal(12, STown.buildings.Count);
 		Assert.Equal(3, StorageStruct.my.obstacles.Count);
 		Assert.Contains("unameLab \"" + StorageStruct.my.name + "\"", screen);
 		Assert.Contains("goldLab \"5000\"", screen);
