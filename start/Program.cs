@@ -63,6 +63,8 @@ public static class Program
 		UIPLoading.lastServer1 = new KocServer();
 		UIPLoading.lastServer2 = new KocServer();
 		UIPLoading.selecetedServer = null;
+		// Nor the last run's village, whose buildings the next one's set-up would put away.
+		STown.buildings.Clear();
 		Directory.CreateDirectory(home);
 		Application.streamingAssetsPath = streamingAssets;
 		Application.persistentDataPath = home;
