@@ -155,6 +155,15 @@ public static class Scene
 			btn.transform.parent = l.transform.parent;
 			l.transform.parent = btn.transform;
 		}
+		// The training queues, their times and finish buttons sit in the top part the panels hide when empty.
+		UIBarrackTrain train = UIBarrackTrain.self;
+		foreach (Component part in new Component[] { train.finishBtn.transform, train.trainTopGrid.transform, train.totalTime, train.totalTimeVal, train.finishTrain, train.finishBtnLab }) {
+			part.transform.parent = train.topObj.transform;
+		}
+		UICreateSpell brew = UICreateSpell.self;
+		foreach (Component part in new Component[] { brew.finishBtn.transform, brew.trainTopGrid.transform, brew.totalTime, brew.totalTimeVal, brew.finishTrain, brew.finishBtnLab }) {
+			part.transform.parent = brew.topObj.transform;
+		}
 		// The army camp prefab holds the spots its trained troops walk to.
 		Transform spots = Resources.Load<GameObject>("buildings/Prefab/Troop_Housing").GetComponent<STroop_Housing>().standingPanel.transform;
 		for (int i = 0; i < 4; i++) {

@@ -41,7 +41,7 @@ public class ArmyTests : Play
 		press("Barrack", "clickTrainBtn");
 		run("click UI Root/UIBarrackTrain/createGrid/00000\nclick UI Root/UIBarrackTrain/createGrid/00000\nclick UI Root/UIBarrackTrain/createGrid/00001\nwait 0.2\n");
 		Assert.Equal(4900, StorageStruct.my.elixir);
-		run("click UI Root/UIBarrackTrain/trainTopGrid/00001\nwait 0.2\n");
+		run("click UI Root/UIBarrackTrain/topObj/trainTopGrid/00001\nwait 0.2\n");
 		Assert.Equal(4950, StorageStruct.my.elixir);
 		Assert.True(until(() => StorageStruct.my.getCharacterNumBygid(1) == 1, 8));
 		string screen = run("click UI Root/UIBarrackTrain/clickTrainTopFinishBtn\nscreen UI Root/UIBarrackTrain\n");
@@ -84,7 +84,7 @@ public class ArmyTests : Play
 		Assert.Equal(0, StorageStruct.my.elixir);
 		Assert.Equal(3, StorageStruct.my.getUsingSpellAllSpace());
 
-		run("click UI Root/UICreateSpell/trainTopGrid/00000\nwait 0.3\nclick UI Root/UIPAlert/clickSureBtn\nwait 0.2\n");
+		run("click UI Root/UICreateSpell/topObj/trainTopGrid/00000\nwait 0.3\nclick UI Root/UIPAlert/clickSureBtn\nwait 0.2\n");
 		Assert.Equal(750, StorageStruct.my.elixir);
 		Assert.True(until(() => StorageStruct.my.getOwnSpellsSpaces() == 1, 8));
 		run("click UI Root/UICreateSpell/clickTrainTopFinishBtn\nwait 0.2\n");
