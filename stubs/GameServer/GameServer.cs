@@ -1,8 +1,8 @@
 // Stand-in for the game's server (not the real server): on 127.0.0.1 only, answers the gateway and
 // resource paths over HTTP and every CallCocServiceI command over TCP in the B2 protocol, written with
 // the game's own CocService classes. Replies carry defaults except where a later request reads back
-// what an earlier one sent (users, villages, troops, chats, mails, clans); all kept in memory. No game
-// rule is checked; purchases answer unpaid.
+// what an earlier one sent (users, villages, troops, spells, research, heroes, chats, mails, clans);
+// all kept in memory. No game rule is checked; purchases answer unpaid.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -591,7 +591,8 @@ static class GameServer
 			if (u.heroes.ContainsKey(I(0))) {
 				NHero h = u.heroes[I(0)];
 				h.lvl += n == "upgradeHero" ? 1 : 0;
-				h.life = Hero(h.heroId, h.lvl) == null ? h.life : Hero(h.heroId, h.lvl).Hitpoints;
+				Database.Hero d = Hero(h.heroId, h.lvl);
+				h.life = d == null ? h.life : d.Hitpoints;
 				h.supHHTime = 0;
 			}
 			break;
