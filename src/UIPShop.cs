@@ -246,8 +246,11 @@ public class UIPShop : UIPBase
 			break;
 		case "shopBuyDiamondBack":
 			UIPRequestLoading.self.closeRLoadView ();
-			UIDataUtil.changeResAndResetAllocation (this.buySomeStr, this.buySomeGetVal);
-			UIDataUtil.noticeInfo ("TID_goumaichenggong", Color.green);
+			// Gems only for a purchase the server took as paid.
+			if (netData.succ >= 0) {
+				UIDataUtil.changeResAndResetAllocation (this.buySomeStr, this.buySomeGetVal);
+				UIDataUtil.noticeInfo ("TID_goumaichenggong", Color.green);
+			}
 			clickCloseView ();
 			break;
 		case "shopBuyResourceBack":

@@ -94,6 +94,30 @@ public static class Scene
 		chat.name = "Panel_Chat";
 		chat.SetActive(true);
 		UIPActivity.self.tableObj.AddComponent<UITable>();
+		// The task cell's done button (shown only for a reached goal) claims the reward.
+		CellTask task = UIPTask.self.taskPrefable.AddComponent<CellTask>();
+		button(task.btnHaveObj, task.gameObject, "clickCompleteBtn");
+		// The events panel's reward button, shown while the chosen activity can be claimed.
+		button(UIPActivity.self.btnRewardObj, UIPActivity.self.gameObject, "clickBtnReward");
+		// The prize wheel, under the name preInitActiveTurntableView looks for: a label on its start
+		// button and one prize tile (icon and count) that it copies to eight.
+		GameObject view = new GameObject("Panel_ActiveTurntable");
+		view.transform.parent = UIPActivity.self.boxWrapObj.transform;
+		UICActiveTurntable wheel = view.AddComponent<UICActiveTurntable>();
+		view.SetActive(false);
+		wheel.btnStart.gameObject.AddComponent<UILabel>();
+		button(wheel.btnStart.gameObject, view, "btnStart_onclick");
+		button(wheel.oInfo, view, "onHideInfo");
+		wheel.oRewrdInfo.AddComponent<compent_turntable_reward>();
+		wheel.oRewrdInfo.AddComponent<UISprite>();
+		wheel.oRewrdInfo.AddComponent<UILabel>();
+		// An orc camp row's attack button; the invite view's SMS button.
+		OrcsItem orc = UIPActivity.self.OrcaPrefab.AddComponent<UIAOrcsAttack>().OrcsItemPrefab.AddComponent<OrcsItem>();
+		button(orc.AttackBtn, orc.gameObject, "OnBtnClick");
+		UIAInviteCode invite = UIPActivity.self.InviteCodePrefab.AddComponent<UIAInviteCode>();
+		button(invite.LabelBtn.gameObject, invite.gameObject, "SendMs");
+		UIPActivity.self.OrcaPrefab.SetActive(false);
+		UIPActivity.self.InviteCodePrefab.SetActive(false);
 		UIPMail.self.tableMailWrap.AddComponent<UITable>();
 		UIPMail.self.mailWrap.AddComponent<UITable>();
 		tabs(UIPMail.self.tagBoxObj, UIPMail.self.gameObject, "OnActivateAttLog", "OnActivateInbox", "OnActivateService", "OnActivateToWriteMail");
@@ -220,6 +244,14 @@ public static class Scene
 		return r;
 	}
 
+	/// <summary>A button of the missing prefab: a click on go calls method on target.</summary>
+	static void button(GameObject go, GameObject target, string method)
+	{
+		UIButtonMessage b = go.AddComponent<UIButtonMessage>();
+		b.target = target;
+		b.functionName = method;
+	}
+
 	/// <summary>A scene panel is reached through a static self (or _self) of its own type.</summary>
 	static bool isSingleton(Type t)
 	{
@@ -338,8 +370,7 @@ public static class Scene
 			tab.functionName = name;
 			tab.radioButtonRoot = parent.transform;
 		} else {
-			go.AddComponent<UIButtonMessage>().target = parent;
-			go.GetComponent<UIButtonMessage>().functionName = name;
+			button(go, parent, name);
 		}
 		return go;
 	}

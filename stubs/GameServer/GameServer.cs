@@ -12,6 +12,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
 using CocService;
 using Toolkit;
@@ -41,6 +42,10 @@ class User
 	public HashSet<int> news = new HashSet<int>();
 	public Dictionary<int, int> allyChars = new Dictionary<int, int>();
 	public long lastLogin;
+	// Shop, tasks and activities: shields bought, open tasks, activities, players who took this one's invite code.
+	public ArrayList shields = new ArrayList(), tasks = new ArrayList(), acts;
+	public List<User> invited = new List<User>();
+	public long shieldEnd;
 }
 
 class Chat
@@ -55,7 +60,7 @@ static class GameServer
 	static readonly int[,] startBuildings = { { 2, 18, 18 }, { 16, 25, 18 }, { 5, 11, 18 }, { 3, 11, 25 }, { 6, 18, 25 }, { 4, 25, 25 }, { 7, 11, 11 }, { 1, 18, 11 }, { 9, 25, 11 },
 		{ 8, 32, 11 }, { 21, 32, 18 }, { 15, 32, 25 } };
 	static readonly int[,] startObstacles = { { 1, 4, 6 }, { 2, 33, 5 }, { 3, 6, 33 } };
-	static int httpPort = 22237, tcpPort = 10007, lastId, lastSession = 1000, lastChat, lastMail, lastAlly, nextTarget, guide, offlineGems;
+	static int httpPort = 22237, tcpPort = 10007, lastId, lastSession = 1000, lastChat, lastMail, lastAlly, nextTarget, guide, offlineGems, lastOrder;
 	static string pbs, appVersion = "0.997", minVersion = "0", notice = string.Empty, newName = "Chief";
 	// The gateway's server list: name and state text id (1269 good, 1270 busy, 1271 maintenance); ids from 1.
 	static readonly List<KeyValuePair<string, int>> servers = new List<KeyValuePair<string, int>>();
@@ -73,6 +78,7 @@ static class GameServer
 	static int lastClanItem;
 	static readonly object gate = new object();
 	static readonly Random random = new Random();
+	static readonly Dictionary<string, ArrayList> tables = new Dictionary<string, ArrayList>();
 
 	static int Main(string[] a)
 	{
@@ -355,7 +361,6 @@ static class GameServer
 		}
 		case "buy":
 		case "buyDiamond":
-		case "newOrder":
 			st.succ = -2;
 			st.msg = "unpaid";
 			return;
@@ -398,6 +403,78 @@ static class GameServer
 		}
 		case "refreshUserBase":
 			r[0] = me;
+			break;
+		case "newOrder":
+			// An order to pay through the channel's SDK; nothing here pays it.
+			((OutIntVal)r[0]).val = ++lastOrder;
+			break;
+		case "buyResource":
+			me.diamond -= I(1);
+			foreach (Database.ResourcePack p in Table<Database.ResourcePacks>("resource_packs").Cast<Database.ResourcePack>().Where(p => p.ID == I(0))) {
+				me.gold += p.Resource == "Gold" ? I(2) : 0;
+				me.elixir += p.Resource == "Elixir" ? I(2) : 0;
+			}
+			break;
+		case "buyShield":
+			foreach (Database.Shield s in Table<Database.Shields>("shields").Cast<Database.Shield>().Where(s => s.ID == I(0))) {
+				me.diamond -= s.Diamonds;
+				u.shieldEnd = Math.Max(u.shieldEnd, Now()) + s.TimeH * 3600000L;
+				foreach (NShield ns in u.shields.Cast<NShield>().Where(ns => ns.shieldId == s.ID)) {
+					ns.buyDate = Now();
+				}
+			}
+			break;
+		case "buyReserve":
+			me.canReseveCount++;
+			break;
+		case "complateTask": {
+			NTask t = u.tasks.Cast<NTask>().FirstOrDefault(x => x.achievementId == I(0));
+			Database.Achievement done = Table<Database.Achievements>("achievements").Cast<Database.Achievement>().FirstOrDefault(x => x.ID == I(0));
+			if (t == null || done == null) {
+				st.succ = -2;
+				break;
+			}
+			u.tasks.Remove(t);
+			me.diamond += done.DiamondReward;
+			foreach (string next in done.NextID.Split(',').Where(x => x.Trim().Length > 0)) {
+				u.tasks.Add(new NTask { achievementId = int.Parse(next) });
+			}
+			break;
+		}
+		case "getActivity":
+			((NActivitys)r[0]).activities.AddRange(Acts(u));
+			break;
+		case "completeActivity":
+		case "activationCode": {
+			// An invite code is another player's; each activity is done once.
+			NActivity act = Acts(u).FirstOrDefault(x => x.id == I(0));
+			User inviter = n == "activationCode" ? users.Values.FirstOrDefault(x => x != u && x.u.invitationCode == (string)a[1]) : u;
+			if (act == null || act.complete) {
+				st.succ = -3;
+			} else if (inviter == null) {
+				st.succ = -2;
+			} else {
+				act.complete = true;
+				if (inviter != u) {
+					inviter.invited.Add(u);
+				}
+			}
+			break;
+		}
+		case "turntable":
+			foreach (NActivity act in Acts(u).Where(x => Huodong(x).Type == Database.Huodong.TP_11_TURNTABLE)) {
+				if (act.completeCount >= 3) {
+					st.succ = -2;
+				} else {
+					act.completeCount++;
+					((OutIntVal)r[0]).val = random.Next(1, 9);
+				}
+			}
+			break;
+		case "beginEvpAttack":
+			foreach (NActivity act in Acts(u).Where(x => Huodong(x).Type == Database.Huodong.TP_21_LOST_CARAVAN)) {
+				act.data = "{\"isAttack\":true}";
+			}
 			break;
 		case "getDiamond2":
 			((OutIntVal)r[0]).val = me.diamond;
@@ -1044,7 +1121,8 @@ static class GameServer
 		User v = Village(new User(), ++lastId, serverId, language);
 		v.key = key;
 		v.u.guide = guide;
-		v.u.invitationCode = (100000 + v.u.id).ToString();
+		// A 10-character invite code, as the activation of a code asks.
+		v.u.invitationCode = (1000000000 + v.u.id).ToString();
 		v.u.uuid = uuid ?? string.Empty;
 		v.lastLogin = Now();
 		users[v.u.id] = v;
@@ -1052,7 +1130,56 @@ static class GameServer
 			// A new player's welcome mail from the system (user 0), with a gift to collect.
 			mails.Add(new KeyValuePair<int, NMail>(v.u.id, new NMail { id = ++lastMail, createDate = Now(), title = "Welcome", content = "A gift for your village.", attachment = "[{\"type\":\"Gold\",\"count\":500},{\"type\":\"Diamonds\",\"count\":10}]" }));
 		}
+		// Every shop shield, none bought yet; the tasks that no other task leads to.
+		foreach (Database.Shield s in Table<Database.Shields>("shields")) {
+			v.shields.Add(new NShield { shieldId = s.ID });
+		}
+		ArrayList tasks = Table<Database.Achievements>("achievements");
+		foreach (Database.Achievement t in tasks) {
+			if (!tasks.Cast<Database.Achievement>().Any(x => x.NextID.Split(',').Contains(t.ID.ToString()))) {
+				v.tasks.Add(new NTask { achievementId = t.ID });
+			}
+		}
 		return v;
+	}
+
+	// A config table's rows, read from the .pb the server hands out.
+	static ArrayList Table<T>(string name) where T : B2Serial, new()
+	{
+		ArrayList rows;
+		if (!tables.TryGetValue(name, out rows)) {
+			T t = new T();
+			t.readObject(new B2Input(File.ReadAllBytes(Path.Combine(pbs, name + ".pb"))));
+			tables[name] = rows = (ArrayList)typeof(T).GetField("datas").GetValue(t);
+		}
+		return rows;
+	}
+
+	static Database.Huodong Huodong(NActivity act)
+	{
+		return Table<Database.Huodongs>("huodong").Cast<Database.Huodong>().First(h => h.ID == act.activityId);
+	}
+
+	// The player's activities, one a huodong row, made at the first getActivity; the invite view lists
+	// who took this player's code, the level view the players by level.
+	static List<NActivity> Acts(User u)
+	{
+		if (u.acts == null) {
+			u.acts = new ArrayList();
+			foreach (Database.Huodong h in Table<Database.Huodongs>("huodong")) {
+				u.acts.Add(new NActivity { id = h.ID, activityId = h.ID, canComplete = h.Draw == Database.Huodong.DRAW_1 });
+			}
+		}
+		List<NActivity> l = u.acts.Cast<NActivity>().ToList();
+		foreach (NActivity act in l) {
+			Database.Huodong h = Huodong(act);
+			if (h.Type == Database.Huodong.TP_12_INVITE_CODE) {
+				act.data = JsonSerializer.Serialize(u.invited.Select(x => new { name = x.u.name, lvl = x.u.lvl, diamonds = h.Cost }));
+			} else if (h.Type == Database.Huodong.TP_13_LEVEL_REWARD) {
+				act.data = JsonSerializer.Serialize(users.Values.Where(x => x.key != null).OrderByDescending(x => x.u.lvl).Take(10).Select((x, k) => new { top = k + 1, lvl = x.u.lvl, name = x.u.name }));
+			}
+		}
+		return l;
 	}
 
 	// The starting village: level 1, one builder hut = one builder; a new player starts the guide at --guide (0 = done).
@@ -1109,7 +1236,14 @@ static class GameServer
 				break;
 			case NUser x:
 				v.u.systemTime = Now();
+				v.u.shield = Math.Max(0, v.shieldEnd - v.u.systemTime);
 				r[i] = v.u;
+				break;
+			case NShields x:
+				x.shields = v.shields;
+				break;
+			case NTasks x:
+				x.tasks = v.tasks;
 				break;
 			case NBuildings x:
 				x.buildings = v.b;

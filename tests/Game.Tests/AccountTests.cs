@@ -179,7 +179,7 @@ public class AccountTests
 				p.run("click " + Guide + "btnRandom\n");
 				Assert.True(p.until(() => UIPGuide.self.nameLabel.text.StartsWith("Chief") && UIPGuide.self.nameLabel.text != "Chief1"));
 
-				p.run("type " + Guide + "nameLabel \b\b\b\b\b\bBob\ntype " + Guide + "inp_invite \b\b\b100001\nclick " + Guide + "okbtn\n");
+				p.run("type " + Guide + "nameLabel \b\b\b\b\b\bBob\ntype " + Guide + "inp_invite \b\b\b1000000001\nclick " + Guide + "okbtn\n");
 				Assert.True(p.until(() => StorageStruct.my.name == "Bob" && hud().Contains("Your inviter is saved.")));
 				Assert.Equal("Bob", UIPMyAnchor.self.unameLab.text);
 				Assert.Equal(22, StorageStruct.my.newbie);
