@@ -223,7 +223,7 @@ public class CellEmail : UIEventListener {
 		if(tshield > 0){
 			UIPAlert.self.initView("TID_POPUP_SHIELD_REMOVAL_TITLE",
 			                      "TID_POPUP_SHIELD_REMOVAL",
-			                      exceFunToRevengePlayer);
+			                      exceFunToRevengePlayer, null);
 		}else{
 			exceFunToRevengePlayer(o);
 		}

@@ -904,7 +904,7 @@ public class UIOwnerAC : UIPBase {
 			str = data.DTexts.getStrByTid("TID_zhidingshuoming2");
 		}
 		str = UIDataUtil.getRepleaseStr(str , needDia);
-		UIPAlert.self.initView(string.Empty, str, sureTopJoinClan);
+		UIPAlert.self.initView(string.Empty, str, sureTopJoinClan, null);
 	}
 	
 	private void sureTopJoinClan(object o){

@@ -139,7 +139,7 @@ public class UIPAlert : UIPBase {
 	public void initView(string content,CallbackWithParam sureBack = null,object sureObj = null) {
 		initView(string.Empty,content,sureBack,sureObj,-1);
 	}
-	public void initView(string title,string content,CallbackWithParam sureBack = null,object sureObj = null,int costD = -1) { //costD表示花费几钻
+	public void initView(string title,string content,CallbackWithParam sureBack,object sureObj,int costD = -1) { //costD表示花费几钻
 		UIMainBotAnchor.self.hideBottomObj();
 		viewType = AlertViewType.Alert;
 		// Passes no cancel callback, so Cancel only closes.
