@@ -1,8 +1,9 @@
 // Stand-in for the game's server (not the real server): on 127.0.0.1 only, answers the gateway and
 // resource paths over HTTP and every CallCocServiceI command over TCP in the B2 protocol, written with
 // the game's own CocService classes. Replies carry defaults except where a later request reads back
-// what an earlier one sent (users, villages, troops, spells, research, heroes, chats, mails, clans);
-// all kept in memory. No game rule is checked; purchases answer unpaid.
+// what an earlier one sent (users, villages, troops, spells, research, heroes, chats, mails, clans,
+// tasks, shields, activities); all kept in memory. No game rule is checked; gem purchases answer
+// unpaid and orders stay unpaid.
 using System;
 using System.Collections;
 using System.Collections.Generic;
