@@ -34,16 +34,22 @@ public class ObjectPool<T> where T : Component
 		}
 		GameObject go = (GameObject)Object.Instantiate(Resources.Load(prefabPath, typeof(GameObject)));
 		T t = go.GetComponent<T>();
+		addParts(t);
+		all.Add(t);
+		return t;
+	}
+
+	/// <summary>Gives a unit the prefab parts it lacks, each on a child named after its field.</summary>
+	public static void addParts(Component t)
+	{
 		foreach (string name in parts) {
-			System.Reflection.FieldInfo f = typeof(T).GetField(name);
+			System.Reflection.FieldInfo f = t.GetType().GetField(name);
 			if (f != null && f.GetValue(t) as Object == null) {
 				GameObject part = new GameObject(name);
-				part.transform.parent = go.transform;
+				part.transform.parent = t.transform;
 				f.SetValue(t, part.AddComponent(f.FieldType));
 			}
 		}
-		all.Add(t);
-		return t;
 	}
 
 	public void returnObject(T o)

@@ -239,11 +239,11 @@ public class STown : MonoBehaviour {
 
         SCfg.self.panelScreemProc.SetActive(true);
         // The path grid is rescanned after all obstacles are placed, and again after obstacles may
-        // have been generated in visit mode below.
+        // have been generated on the home village below.
         AstarPath.active.Scan();
-        if (GLVar.currMode == GLVar.Mode.visit)
+        if (GLVar.currMode == GLVar.Mode.normal)
         {
-            // Visit mode is used for the player's own home. An obstacle regrows once per elapsed
+            // On the player's own home, an obstacle regrows once per elapsed
             // period: elapsed ms since obsTime / 1000 / the period in global 7. Regrowth stops
             // once non-tombstone obstacles reach the limit in global 8.
             Database.Global g = data.DGlobals.getById(7);
@@ -1411,7 +1411,7 @@ public class STown : MonoBehaviour {
         GLVar.reservationUnits.Clear();
         GLVar.allianceCastle = null;
         GLVar.selectedUnit = null;
-        if (GLVar.currMode == GLVar.Mode.visit)
+        if (GLVar.currMode == GLVar.Mode.normal)
         {
             UIPGuide.self.init();
         }
@@ -1868,7 +1868,7 @@ public class STown : MonoBehaviour {
         }
         // On the home base, mines stop producing and show "full" once gold reaches the player's
         // cap. They resume when gold drops below it.
-        if (GLVar.currMode == GLVar.Mode.visit)
+        if (GLVar.currMode == GLVar.Mode.normal)
         {
             if (gold >= stUser.getMaxGold())
             {
@@ -2007,7 +2007,7 @@ public class STown : MonoBehaviour {
             }
             StorageStruct.attLoot.lootElixir += (int)elixir;
         }
-        if (GLVar.currMode == GLVar.Mode.visit)
+        if (GLVar.currMode == GLVar.Mode.normal)
         {
             if (elixir >= stUser.getMaxElixir())
             {
@@ -3207,5 +3207,5 @@ public class STown : MonoBehaviour {
     }
 
     public enum Direction { Top, Bottom, Left, Right }
-    public enum State { load, add, selectLine, normal};
+    public enum State { load, add, selectLine, normal = load };
 }

@@ -28,7 +28,8 @@ public class UIBuiding : UIPBase
 	public virtual void preInitView(bool isUp)
 	{
 		titleLab.text = uide.getNameByObject();
-		timeLab.text = isUp ? uide.getBuildingTimeStr() : string.Empty;
+		Database.Building next = uide.nextLvlBent;
+		timeLab.text = isUp && next != null ? UIDataUtil.getTimeStrDHM(next.BuildTimeD, next.BuildTimeH, next.BuildTimeM) : string.Empty;
 	}
 
 	public virtual void specialInfoView()
@@ -58,12 +59,19 @@ public class UIBuiding : UIPBase
 	}
 
 	/// <summary>
-	/// The upgrade button: UIDataUtil checks the builder and the cost and sends the request.
+	/// The upgrade button: UIDataUtil checks the builder and the cost and sends the request. When
+	/// it refuses, the player is offered gems for the job closest to done if no builder is free,
+	/// else for the missing resources (as the remove button does).
 	/// </summary>
 	private void clickUpgradeBtn()
 	{
-		if (uide.isCanUpgrade()) {
-			clickCloseView();
+		bool started = uide.isCanUpgrade();
+		clickCloseView();
+		if (started) {
+		} else if (!UIDataUtil.isEnoughOrder()) {
+			uide.costDiaBuyBuilderView();
+		} else {
+			uide.costDiaBuyResView();
 		}
 	}
 }

@@ -11,7 +11,8 @@ using UnityEngine;
 /// The start program: does the engine host's part. It sets the application paths and the gateway
 /// setting, builds the scene, runs frames in real time and takes typed commands on standard input,
 /// one a line, as the device's screen and fingers: wait SECONDS, click PATH, type PATH TEXT,
-/// key KEYCODE, tap X Y, pause, resume, sample NAME [FIELD=TABLE ...], screen [PATH], quit. End of input quits.
+/// key KEYCODE, tap X Y, drag X Y DX DY, zoom DELTA, pause, resume, sample NAME [FIELD=TABLE ...],
+/// screen [PATH], quit. End of input quits.
 /// </summary>
 public static class Program
 {
@@ -60,6 +61,8 @@ public static class Program
 		// A new start of the program: nothing loaded, nobody logged in yet.
 		GLVar.isFinishCfgData = GLVar.isLogined = false;
 		GLVar.uid = string.Empty;
+		// Nor the last run's village, whose buildings the next one's set-up would put away.
+		STown.buildings.Clear();
 		UIPLoading.lastServer1 = new KocServer();
 		UIPLoading.lastServer2 = new KocServer();
 		UIPLoading.selecetedServer = null;
@@ -165,6 +168,13 @@ public static class Program
 			case "tap":
 				tap(float.Parse(w[1]), float.Parse(w[2]));
 				return 0;
+			case "drag":
+				string[] d = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				drag(float.Parse(d[1]), float.Parse(d[2]), float.Parse(d[3]), float.Parse(d[4]));
+				return 0;
+			case "zoom":
+				UICamera.Notify(SCfg.self.panelScreemProc, "OnScroll", float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+				return 0;
 			case "screen":
 				screen(w.Length > 1 ? line.Substring(7).Trim() : null, output);
 				return 0;
@@ -209,12 +219,37 @@ public static class Program
 	/// </summary>
 	static void tap(float x, float y)
 	{
+		UICamera.Click(under(x, y));
+	}
+
+	static GameObject under(float x, float y)
+	{
 		Input.mousePosition = new Vector3(x, y, 0);
 		RaycastHit hit;
 		Camera cam = Camera.main;
-		GameObject go = cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit)
+		return cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit)
 			? hit.collider.gameObject : SCfg.self.background.gameObject;
-		UICamera.Click(go);
+	}
+
+	/// <summary>
+	/// A finger put down at screen point x, y, moved by dx, dy in steps of about 10 pixels and
+	/// lifted: the object under it gets the press, the drags and the release (no click); the
+	/// full-screen drag panel behind the map (SCfg.panelScreemProc) gets the drags while it is
+	/// active, and pans the camera.
+	/// </summary>
+	static void drag(float x, float y, float dx, float dy)
+	{
+		GameObject go = under(x, y);
+		UICamera.Press(go);
+		int n = Math.Max(1, (int)(Math.Max(Math.Abs(dx), Math.Abs(dy)) / 10));
+		for (int i = 1; i <= n; i++) {
+			Input.mousePosition = new Vector3(x + dx * i / n, y + dy * i / n, 0);
+			UICamera.Drag(go, new Vector2(dx / n, dy / n));
+			if (SCfg.self.panelScreemProc.activeInHierarchy) {
+				UICamera.Drag(SCfg.self.panelScreemProc, new Vector2(dx / n, dy / n));
+			}
+		}
+		UICamera.Lift(go);
 	}
 
 	/// <summary>
@@ -245,7 +280,7 @@ public static class Program
 
 	static void print(Transform t, int depth, TextWriter output)
 	{
-		StringBuilder sb = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
+		StringBuilder sb = new StringBuilder(new string(' ', depth * 2)).Append(Scene.pathName(t));
 		// GetComponents, unlike GetComponent, does not add a missing stand-in widget.
 		UILabel[] labels = t.GetComponents<UILabel>();
 		UISprite[] sprites = t.GetComponents<UISprite>();
@@ -254,6 +289,18 @@ public static class Program
 		}
 		if (sprites.Length > 0 && !string.IsNullOrEmpty(sprites[0].spriteName)) {
 			sb.Append(" [").Append(sprites[0].spriteName).Append(']');
+		}
+		// A tint other than white (a red footprint on a blocked tile, a red price) as #RRGGBB.
+		UIWidget tint = labels.Length > 0 ? (UIWidget)labels[0] : sprites.Length > 0 ? sprites[0] : t.GetComponents<UIWidget>().FirstOrDefault();
+		if (tint != null && (tint.color.r < 1 || tint.color.g < 1 || tint.color.b < 1)) {
+			sb.Append(" #").Append(((int)(tint.color.r * 255)).ToString("X2")).Append(((int)(tint.color.g * 255)).ToString("X2")).Append(((int)(tint.color.b * 255)).ToString("X2"));
+		}
+		SMapUnit[] unit = t.GetComponents<SMapUnit>();
+		if (unit.Length > 0 && Camera.main != null) {
+			Vector3 at = Camera.main.WorldToScreenPoint(t.position), p = t.localPosition - unit[0].InitXY;
+			Vector2 tile = STown.getByMapXy(p.x, p.y);
+			sb.Append(" <tile ").Append(Mathf.RoundToInt(tile.x)).Append(',').Append(Mathf.RoundToInt(tile.y))
+				.Append(" at ").Append(Mathf.RoundToInt(at.x)).Append(',').Append(Mathf.RoundToInt(at.y)).Append('>');
 		}
 		List<string> buttons = Scene.buttons(t.gameObject);
 		foreach (Transform c in t) {

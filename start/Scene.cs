@@ -26,6 +26,7 @@ public static class Scene
 	public static void build()
 	{
 		built.Clear();
+		EngineHost.prefabMade = prefabMade;
 		fieldChildren.Clear();
 		add<Main>(null, "Main");
 		SCfg cfg = add<SCfg>(null, "SCfg");
@@ -34,6 +35,8 @@ public static class Scene
 		GameObject camera = new GameObject("MainCamera");
 		camera.tag = "MainCamera";
 		camera.transform.parent = cfg.transform;
+		// The map camera stands in front of the map, whose units lie at depths -700 to 510.
+		camera.transform.localPosition = new Vector3(0, 0, -1000);
 		camera.AddComponent<Camera>().orthographicSize = 320;
 		camera.AddComponent<AudioSource>();
 		add<SmoothFollow>(camera, null).target = null;
@@ -41,6 +44,8 @@ public static class Scene
 		cfg.town = add<STown>(cfg.gameObject, "Town");
 		cfg.battle = add<FBattle>(cfg.gameObject, "Battle");
 		cfg.background = add<SBackGround>(cfg.gameObject, "Background");
+		// The ground takes the touches that meet no unit, over the whole map and round it.
+		cfg.background.gameObject.AddComponent<BoxCollider>().size = new Vector3(4000, 3000, 0);
 		add<MyUIDragObject>(cfg.panelScreemProc, null);
 		add<AstarPath>(null, "AstarPath");
 		GameObject sdk = new GameObject("SDK");
@@ -61,6 +66,8 @@ public static class Scene
 		for (int i = 0; i < built.Count; i++) {
 			link(built[i]);
 		}
+		// The UI lies aside the map, out of the map camera's rays (in Unity its own layer and camera).
+		ui.transform.position = new Vector3(10000, 0, 0);
 		prefabParts();
 	}
 
@@ -197,6 +204,9 @@ public static class Scene
 		UIPCloud.self.clound.fps = 6;
 		// The cloud covers the screen only while it changes scene.
 		UIPCloud.self.gameObject.SetActive(false);
+		// The tick and the cross over a unit being placed.
+		message(STown.self.panelAdd.addSprite.gameObject, STown.self.panelAdd, "addClick");
+		message(STown.self.panelAdd.delSprite.gameObject, STown.self.panelAdd, "delClick");
 	}
 
 	static void message(GameObject button, Component target, string method)
@@ -250,6 +260,82 @@ public static class Scene
 		UIButtonMessage b = go.AddComponent<UIButtonMessage>();
 		b.target = target;
 		b.functionName = method;
+	}
+
+	/// <summary>
+	/// A map unit's prefab (buildings/, obstacies/, decos/, traps/Prefab/NAME) holds its footprint
+	/// as wide as the table's Width (tiled._num) with a collider over its middle (two thirds of
+	/// the diamond's bounds, so that a neighbour's middle stays clear of it), and sits at the
+	/// footprint's middle, 777 above the map's top corner less half the footprint (as
+	/// initLocalPosition puts the buildings). It holds the unit's class (named after the unit, or
+	/// with an S before it) with the parts the pools give theirs and its boost effect hidden, and a
+	/// player may drag it unless it is an obstacle. The builder's prefab (characters/worker) holds
+	/// its figure, the building site's fence its work points.
+	/// </summary>
+	static void prefabMade(string path, GameObject prefab)
+	{
+		if (path == "characters/worker") {
+			// The builder's prefab holds its figure and its shadow beside the walker.
+			SFWorker worker = prefab.AddComponent<SFWorker>();
+			worker.role = part<ERole>(prefab, "role");
+			worker.shadow = part<SShadow>(prefab, "shadow");
+			return;
+		}
+		if (path == "ui/prefab/Fence_const") {
+			// The building site's fence holds the points a builder works at, round its middle.
+			UIPanel points = part<UIPanel>(prefab, "points");
+			prefab.AddComponent<FenceConst>().points = points;
+			for (int i = 0; i < 4; i++) {
+				new GameObject("point" + i).transform.parent = points.transform;
+				points.transform.GetChild(i).localPosition = new Vector3(i < 2 ? 40 - 80 * i : 0, i < 2 ? 0 : 30 - 60 * (i - 2), 0);
+			}
+			return;
+		}
+		string[] p = path.Split('/');
+		string table = p.Length != 3 || p[1] != "Prefab" ? null : p[0] == "buildings" ? "buildings" : p[0] == "obstacies" ? "obstacles"
+			: p[0] == "decos" ? "decos" : p[0] == "traps" ? "traps" : null;
+		int w = table == null ? 0 : width(table, p[2]);
+		if (w == 0) {
+			return;
+		}
+		prefab.transform.localPosition = new Vector3(0, 777 - 21 * w, 0);
+		prefab.AddComponent<BoxCollider>().size = new Vector3(36 * w, 28 * w, 0);
+		part<UITiledSprite>(prefab, "tiled")._num = w;
+		Type t = typeof(SMapUnit).Assembly.GetType(p[2]) ?? typeof(SMapUnit).Assembly.GetType("S" + p[2]);
+		t = t != null && t.IsSubclassOf(typeof(SMapUnit)) ? t : p[0] == "decos" ? typeof(SDeco) : p[0] == "traps" ? typeof(STrap) : typeof(SObstacle);
+		SMapUnit unit = (SMapUnit)prefab.AddComponent(t);
+		unit.isDrag = p[0] != "obstacies";
+		unit.accelerationEffects.SetActive(false);
+		ObjectPool<SMapUnit>.addParts(unit);
+	}
+
+	static readonly Dictionary<string, string[]> tables = new Dictionary<string, string[]>();
+
+	/// <summary>
+	/// The Width of the unit called name in the config table (its text, as the server hands it out:
+	/// the scene's prefabs are made before the game has loaded its tables); 0 for none.
+	/// </summary>
+	static int width(string table, string name)
+	{
+		string[] lines;
+		if (!tables.TryGetValue(table, out lines)) {
+			tables[table] = lines = System.IO.File.ReadAllLines(System.IO.Path.Combine(Application.streamingAssetsPath, "pbs", table + ".tsv"));
+		}
+		List<string> header = new List<string>(lines[0].Split('\t'));
+		foreach (string l in lines) {
+			string[] c = l.Split('\t');
+			if (c[header.IndexOf("Name")] == name) {
+				return int.Parse(c[header.IndexOf("Width")]);
+			}
+		}
+		return 0;
+	}
+
+	static T part<T>(GameObject prefab, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = prefab.transform;
+		return go.AddComponent<T>();
 	}
 
 	/// <summary>A scene panel is reached through a static self (or _self) of its own type.</summary>
@@ -375,14 +461,36 @@ public static class Scene
 		return go;
 	}
 
+	/// <summary>The child named name; "name#k" is the k-th child of that name (screen shows the suffix from #2 on).</summary>
 	static Transform child(Transform t, string name)
 	{
+		int cut = name.LastIndexOf('#'), k = 1;
+		if (cut > 0 && int.TryParse(name.Substring(cut + 1), out k)) {
+			name = name.Substring(0, cut);
+		} else {
+			k = 1;
+		}
 		foreach (Transform c in t) {
-			if (c.name == name) {
+			if (c.name == name && --k == 0) {
 				return c;
 			}
 		}
 		return null;
+	}
+
+	/// <summary>The name that find takes for t: its own, with "#k" when k-1 earlier siblings share it.</summary>
+	public static string pathName(Transform t)
+	{
+		int k = 1;
+		if (t.parent != null) {
+			foreach (Transform c in t.parent) {
+				if (c == t) {
+					break;
+				}
+				k += c.name == t.name ? 1 : 0;
+			}
+		}
+		return k > 1 ? t.name + "#" + k : t.name;
 	}
 
 	public static IEnumerable<Transform> roots()

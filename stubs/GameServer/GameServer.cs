@@ -60,8 +60,14 @@ static class GameServer
 	// Starting village: building GID, x, y (lattice corner); obstacle id, x, y. Ids: buildings from 1, then obstacles.
 	static readonly int[,] startBuildings = { { 2, 18, 18 }, { 16, 25, 18 }, { 5, 11, 18 }, { 3, 11, 25 }, { 6, 18, 25 }, { 4, 25, 25 }, { 7, 11, 11 }, { 1, 18, 11 }, { 9, 25, 11 },
 		{ 8, 32, 11 }, { 21, 32, 18 }, { 15, 32, 25 } };
-	static readonly int[,] startObstacles = { { 1, 4, 6 }, { 2, 33, 5 }, { 3, 6, 33 } };
+	static readonly int[,] startObstacles = { { 1, 14, 25 }, { 2, 22, 9 }, { 3, 16, 14 } };
+	// Village items with ids after those: defences and a wall row (building GID, x, y), tombstones
+	// (obstacle 4, which destoryTombStone takes away), decos and traps (table id, x, y).
+	static readonly int[,] startDefences = { { 10, 29, 14 }, { 12, 29, 19 }, { 14, 14, 7 }, { 13, 7, 14 }, { 20, 6, 20 }, { 22, 22, 5 }, { 11, 22, 16 }, { 11, 23, 16 }, { 11, 24, 16 }, { 11, 25, 16 } };
+	static readonly int[,] startTombs = { { 4, 9, 20 }, { 4, 9, 22 } }, startDecos = { { 1, 15, 19 }, { 2, 16, 23 } }, startTraps = { { 1, 23, 22 }, { 2, 22, 23 } };
 	static int httpPort = 22237, tcpPort = 10007, lastId, lastSession = 1000, lastChat, lastMail, lastAlly, nextTarget, guide, offlineGems, lastOrder;
+	// --castle 0: the starting village has no clan castle, so the client shows its broken one to repair.
+	static int castle = 1;
 	static string pbs, appVersion = "0.997", minVersion = "0", notice = string.Empty, newName = "Chief";
 	// The gateway's server list: name and state text id (1269 good, 1270 busy, 1271 maintenance); ids from 1.
 	static readonly List<KeyValuePair<string, int>> servers = new List<KeyValuePair<string, int>>();
@@ -102,11 +108,12 @@ static class GameServer
 			case "--guide": guide = int.Parse(v); break;
 			case "--newname": newName = v; break;
 			case "--offlinegems": offlineGems = int.Parse(v); break;
+			case "--castle": castle = int.Parse(v); break;
 			default: pbs = null; i = a.Length; break;
 			}
 		}
 		if (pbs == null) {
-			Console.Error.WriteLine("usage: GameServer --http PORT --tcp PORT --pbs DIR [--name NAME[:good|busy|maintenance]]... [--appversion V] [--minversion V] [--notice TEXT] [--guide STEP] [--newname PREFIX] [--offlinegems N]");
+			Console.Error.WriteLine("usage: GameServer --http PORT --tcp PORT --pbs DIR [--name NAME[:good|busy|maintenance]]... [--appversion V] [--minversion V] [--notice TEXT] [--guide STEP] [--newname PREFIX] [--offlinegems N] [--castle 0|1]");
 			return 2;
 		}
 		if (servers.Count == 0) {
@@ -570,10 +577,16 @@ static class GameServer
 		case "buildObstacle":
 			u.o.Add(new NObstacle { id = I(0), obstacleId = I(1), uid = me.id, x = I(2), y = I(3) });
 			me.maxBuildId = Math.Max(me.maxBuildId, I(0));
+			me.lastBuildObstaclesDate = Now();
 			break;
 		case "removeObstacleFinish":
 		case "removeObstacleFinishNow":
 			Remove(u.o, I(0));
+			break;
+		case "destoryTombStone":
+			for (int k = 0; k < I(0); k++) {
+				u.o.Remove(u.o.Cast<NObstacle>().FirstOrDefault(x => x.obstacleId == startTombs[0, 0]));
+			}
 			break;
 		case "buildCharacter": {
 			BuildCharacter bc = (BuildCharacter)a[2];
@@ -1183,7 +1196,8 @@ static class GameServer
 		return l;
 	}
 
-	// The starting village: level 1, one builder hut = one builder; a new player starts the guide at --guide (0 = done).
+	// The starting village: level 1, one builder hut = one builder, collectors an hour into their
+	// production; a new player starts the guide at --guide (0 = done).
 	static User Village(User v, int id, int serverId, int language)
 	{
 		long now = Now();
@@ -1199,15 +1213,28 @@ static class GameServer
 		me.guide = 0;
 		me.previousLoginDate = me.lastBuildObstaclesDate = me.lastBuildSpellDate = now;
 		for (int i = 0; i < startBuildings.GetLength(0); i++) {
+			if (startBuildings[i, 0] == 15 && castle == 0) {
+				continue;
+			}
 			v.b.Add(new NBuilding { id = i + 1, bid = startBuildings[i, 0], uid = id, lvl = 1, x = startBuildings[i, 1], y = startBuildings[i, 2] });
 			if (startBuildings[i, 0] == 3 || startBuildings[i, 0] == 5) {
-				v.rf.Add(new NResourceFactory { clientId = i + 1, lastHarvestDate = now, lastUpgradeDate = now, upgradeCompleteDate = now });
+				v.rf.Add(new NResourceFactory { clientId = i + 1, lastHarvestDate = now - 3600000, lastUpgradeDate = now - 3600000, upgradeCompleteDate = now - 3600000 });
 			}
 		}
 		for (int i = 0; i < startObstacles.GetLength(0); i++) {
 			v.o.Add(new NObstacle { id = startBuildings.GetLength(0) + 1 + i, obstacleId = startObstacles[i, 0], uid = id, x = startObstacles[i, 1], y = startObstacles[i, 2] });
 		}
 		me.maxBuildId = startBuildings.GetLength(0) + startObstacles.GetLength(0);
+		for (int i = 0; i < startDefences.GetLength(0); i++) {
+			v.b.Add(new NBuilding { id = ++me.maxBuildId, bid = startDefences[i, 0], uid = id, lvl = 1, x = startDefences[i, 1], y = startDefences[i, 2] });
+		}
+		for (int i = 0; i < startTombs.GetLength(0); i++) {
+			v.o.Add(new NObstacle { id = ++me.maxBuildId, obstacleId = startTombs[i, 0], uid = id, x = startTombs[i, 1], y = startTombs[i, 2] });
+		}
+		for (int i = 0; i < startDecos.GetLength(0); i++) {
+			v.d.Add(new NDeco { id = ++me.maxBuildId, decoId = startDecos[i, 0], uid = id, x = startDecos[i, 1], y = startDecos[i, 2] });
+			v.t.Add(new NTrap { id = ++me.maxBuildId, trapId = startTraps[i, 0], uid = id, x = startTraps[i, 1], y = startTraps[i, 2] });
+		}
 		return v;
 	}
 

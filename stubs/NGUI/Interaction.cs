@@ -47,6 +47,8 @@ public class UICamera : MonoBehaviour
 			Notify(go, "OnClick", null);
 		});
 	}
+	/// <summary>OnPress(false) without a click, as a finger lifted after a drag.</summary>
+	public static void Lift(GameObject go) { Deliver(() => { if (mPressed == go) mPressed = null; Notify(go, "OnPress", false); }); }
 	/// <summary>Press then Release.</summary>
 	public static void Click(GameObject go) { Press(go); Release(go); }
 	/// <summary>OnDrag(delta) to go.</summary>

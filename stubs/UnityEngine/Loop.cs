@@ -27,6 +27,8 @@ namespace UnityEngine
 		[ThreadStatic] static int fillDepth;
 		/// <summary>Component types the game adds itself with AddComponent: GetComponent answers null for them when missing, as in Unity.</summary>
 		public static readonly HashSet<Type> addedByCode = new HashSet<Type>();
+		/// <summary>Called with the path and the blank object when Resources.Load makes a placeholder, to give it what its prefab held.</summary>
+		public static Action<string, GameObject> prefabMade;
 
 		public static void Step()
 		{
@@ -61,6 +63,7 @@ namespace UnityEngine
 			Time.Clear();
 			Input.Clear();
 			Resources.Clear();
+			prefabMade = null;
 			PlayerPrefs.Clear();
 		}
 
@@ -152,8 +155,9 @@ namespace UnityEngine
 						if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.IsNotSerialized) continue;
 						if (!(ft == typeof(GameObject) || ft == typeof(Transform) || typeof(Component).IsAssignableFrom(ft) && IsStandIn(ft) && !ft.IsAbstract)) continue;
 						if (f.GetValue(c) != null) continue;
-						Transform child = Placeholder(f.Name, c.transform);
-						f.SetValue(c, ft == typeof(GameObject) ? child.go : ft == typeof(Transform) ? (object)child : Add(child.go, ft, true));
+						// A child the prefab already holds under the field's name is the one it links.
+						Transform child = c.transform.children.Find(x => x.name == f.Name && !x.go.destroyed) ?? Placeholder(f.Name, c.transform);
+						f.SetValue(c, ft == typeof(GameObject) ? child.go : ft == typeof(Transform) ? (object)child : child.go.Find(ft) ?? Add(child.go, ft, true));
 					}
 			}
 			finally { fillDepth--; }
@@ -294,7 +298,14 @@ namespace UnityEngine
 		{
 			for (Type t = s.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Flags))
-					if (!f.IsLiteral) f.SetValue(d, Remap(f.GetValue(s), map));
+				{
+					object v = f.GetValue(s);
+					// As Unity, which serialises no plain class (ArrayList, a game data object): the
+					// copy keeps the one its own constructor made rather than share the original's.
+					if (f.IsLiteral || v != null && !(v is Object || v is Array || v is string || v.GetType().IsValueType
+						|| v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>) || v.GetType().Namespace == "UnityEngine")) continue;
+					f.SetValue(d, Remap(v, map));
+				}
 		}
 		static object Remap(object v, Dictionary<object, object> map)
 		{

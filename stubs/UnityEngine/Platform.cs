@@ -195,6 +195,7 @@ namespace UnityEngine
 					if (asObject) o = new GameObject(name, false) { placeholder = true };
 					else { o = (Object)Activator.CreateInstance(t, true); o.name = name; }
 					cache[key] = o;
+					if (asObject && EngineHost.prefabMade != null) EngineHost.prefabMade(path, (GameObject)o);
 				}
 			return asObject && t != typeof(Object) && t != typeof(GameObject) ? ((GameObject)o).GetComponent(t) : o;
 		}

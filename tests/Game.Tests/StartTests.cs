@@ -10,8 +10,8 @@ public class StartTests : Play
 
 		Assert.Same(UIPMyAnchor.self, NPanelManager.topPanel);
 		Assert.StartsWith("Chief", StorageStruct.my.name);
-		Assert.Equal(12, STown.buildings.Count);
-		Assert.Equal(3, StorageStruct.my.obstacles.Count);
+		Assert.Equal(22, STown.buildings.Count);
+		Assert.Equal(5, StorageStruct.my.obstacles.Count);
 		Assert.Contains("unameLab \"" + StorageStruct.my.name + "\"", screen);
 		Assert.Contains("goldLab \"5000\"", screen);
 		Assert.Contains("bsLab \"500\"", screen);
