@@ -42,26 +42,36 @@ public class UIScrollList
 		cam.transform.localPosition = new Vector3(p.x, cell.transform.localPosition.y, p.z);
 	}
 
+	/// <summary>The cells are hidden, not destroyed: the next fill shows them again for its rows.</summary>
 	internal static void clear(Transform parent, GameObject next)
 	{
 		foreach (Transform child in parent) {
 			if (child.gameObject != next) {
 				child.gameObject.SetActive(false);
-				UnityEngine.Object.Destroy(child.gameObject);
 			}
 		}
 	}
 
 	/// <summary>
-	/// Cells are named by their index from startIndex, so a sorted layout keeps the data's order;
-	/// the cell's component of cellType is fetched before initCell fills it.
+	/// Cells are named by their index from startIndex, so a sorted layout keeps the data's order; a
+	/// hidden cell of that index is shown again rather than a new one copied (a pooled cell keeps
+	/// what it holds, such as a reward effect started on it). The cell's component of cellType is
+	/// fetched before initCell fills it.
 	/// </summary>
 	internal static void fill(GameObject parent, GameObject prefab, ArrayList list, Type cellType, int startIndex, GameObject next, InitCellCallDelegate initCell)
 	{
 		if (list != null) {
 			for (int i = 0; i < list.Count; i++) {
-				GameObject cell = NGUITools.AddChild(parent, prefab);
-				cell.name = (startIndex + i).ToString("D5");
+				string name = (startIndex + i).ToString("D5");
+				GameObject cell = null;
+				foreach (Transform old in parent.transform) {
+					if (old.name == name && old.gameObject != next) {
+						cell = old.gameObject;
+					}
+				}
+				cell = cell != null ? cell : NGUITools.AddChild(parent, prefab);
+				cell.SetActive(true);
+				cell.name = name;
 				cell.GetComponent(cellType);
 				if (initCell != null) {
 					initCell(cell, list[i]);

@@ -10,7 +10,7 @@ using Xunit;
 /// 22..25,16 (first at 642,278), the flag at 15,19 (372,362), the bomb at 23,22 (507,131), the
 /// tree at 14,25 (183,236), the bush at 16,14 (534,446), tombstones at 9,20 (183,467) and 9,22,
 /// the broken clan castle at 14,29 (75,131), as the client puts it when the server gives none (its
-/// --castle 0). One builder; gold 5000 of 7500, elixir 5000 of 5000.
+/// --castle 0). One builder; gold and elixir 5000, their storages full.
 /// </summary>
 public class VillageTests : Play
 {
@@ -61,7 +61,7 @@ public class VillageTests : Play
 		Assert.Same(unit<SDeco>("Flag"), GLVar.lattices[15, 19]);
 		string screen = run("screen UI Root/UIPMyAnchor\nscreen SCfg/Town/buildings\n");
 		Assert.Contains("xlLab \"1/1\"", screen);
-		Assert.Contains("maxGoldLab \"Max: 7500\"", screen);
+		Assert.Contains("maxGoldLab \"Max: 5000\"", screen);
 		Assert.Contains("Cannon(Clone) <tile 25,11 at 858,278>", screen);
 
 		screen = run("drag 480 100 -200 100\nzoom 0.2\nscreen SCfg/Town/buildings\n");
@@ -207,13 +207,14 @@ public class VillageTests : Play
 	[Fact]
 	public void CollectingFillsTheStorageUpToItsCap()
 	{
-		run("tap 291 425\nwait 0.3\n");
-		Assert.Equal(5200, StorageStruct.my.gold);
-		string screen = run("tap 102 278\nwait 0.3\nscreen UI Root/UIPMyAnchor\n");
-		Assert.Contains("hud: Storage full", screen);
+		// Full storages stop the collectors; a tap on one says so.
+		Assert.Contains("hud: Storage full", run("tap 102 278\nwait 0.3\nscreen UI Root/UIPMyAnchor\n"));
 		Assert.Equal(5000, StorageStruct.my.elixir);
+		// Gold spent on the cannon makes room: the mine's hour of 200 gold comes in.
+		run("tap 858 278\nwait 0.3\nclick " + bar + "#2\nwait 0.5\nclick UI Root/UICannon/clickUpgradeBtn\nwait 0.5\ntap 480 100\ntap 291 425\nwait 0.3\n");
+		Assert.Equal(4200, StorageStruct.my.gold);
 		reload();
-		Assert.Equal(5200, StorageStruct.my.gold);
+		Assert.Equal(4200, StorageStruct.my.gold);
 	}
 
 	[Fact]
@@ -255,18 +256,36 @@ public class VillageTests : Play
 	[Fact]
 	public void SellingADecoAndATrapAndRepairingTheClanCastle()
 	{
+		Assert.Contains("botTitLab \"Clan Castle (broken)\"", run("tap 75 131\nwait 0.3\nscreen UI Root/UIMainBotAnchor\n"));
+		run("click " + bar + "#2\nwait 0.5\ntap 480 100\n");
+		Assert.Equal(4000, StorageStruct.my.gold);
+
 		Assert.Contains("conLab \"Sell Flag for 50 Gold?\"", run("tap 372 362\nwait 0.3\nclick " + bar + "\nwait 0.3\nscreen UI Root/UIPAlert\n"));
 		run("click UI Root/UIPAlert/clickSureBtn\nwait 0.3\ntap 507 131\nwait 0.3\nclick " + bar + "\nwait 0.3\nclick UI Root/UIPAlert/clickSureBtn\nwait 0.3\n");
-		Assert.Equal(5250, StorageStruct.my.gold);
-		Assert.Empty(StorageStruct.my.decos.Cast<StDeco>().Where(d => d.objid == 1));
-
-		Assert.Contains("botTitLab \"Clan Castle (broken)\"", run("tap 75 131\nwait 0.3\nscreen UI Root/UIMainBotAnchor\n"));
-		run("click " + bar + "#2\nwait 0.5\n");
 		Assert.Equal(4250, StorageStruct.my.gold);
+		Assert.Empty(StorageStruct.my.decos.Cast<StDeco>().Where(d => d.objid == 1));
 		skip(61);
 		Assert.Equal(1, GLVar.allianceCastle.stBuilding.lvl);
 		reload();
 		Assert.Equal(1, StorageStruct.my.traps.Count);
 		Assert.Contains(StorageStruct.my.buildings.Cast<StBuilding>(), b => b.buildingId == 15 && b.lvl == 1);
+	}
+
+	[Fact]
+	public void AFinishedJobsTaskPaysItsRewardWithTheEffect()
+	{
+		// The town hall's upgrade, finished with gems, completes the task "town hall level 2".
+		run("tap 480 257\nwait 0.3\nclick " + bar + "#2\nwait 0.5\nclick UI Root/UITownHall/clickUpgradeBtn\nwait 0.5\nclick " + bar + "#3\nwait 0.5\n");
+		Assert.Equal(2, building(2).stBuilding.lvl);
+		string tasks = run("click UI Root/UIPMyAnchor/clickTasks\nwait 0.5\nclick UI Root/UIPTask/taskGrid/00000/btnHaveObj\nwait 0.3\nscreen UI Root/UIPTask/taskGrid\n");
+		Assert.Contains("nameLab \"Upgrade the Town Hall to level 2\"", tasks);
+		Assert.Contains("jdLab \"2/2\"", tasks);
+		int exp = StorageStruct.my.exp;
+		tasks = run("click UI Root/UIPTask/taskGrid/00000/btnHaveObj\nwait 0.3\nscreen UI Root/UIPTask/taskGrid/00000\n");
+		Assert.Contains("    resLab \"+20\"\n", tasks);
+		Assert.Contains("    expLab \"+50\"\n", tasks);
+		Assert.Equal(exp + 50, StorageStruct.my.exp);
+		// The effect rises for a second and goes.
+		Assert.True(until(() => !run("screen UI Root/UIPTask/taskGrid/00000\n").Contains("Panel_ResExpEffect"), 3));
 	}
 }
