@@ -1,7 +1,7 @@
 // Stand-in for the game's server (not the real server): on 127.0.0.1 only, answers the gateway and
 // resource paths over HTTP and every CallCocServiceI command over TCP in the B2 protocol, written with
 // the game's own CocService classes. Replies carry defaults except where a later request reads back
-// what an earlier one sent (users, villages, troops, spells, research, heroes, chats, mails, clans,
+// what an earlier one sent (users, villages and their boosts, troops, spells, research, heroes, chats, mails, clans,
 // tasks, shields, activities); all kept in memory. No game rule is checked; gem purchases answer
 // unpaid and orders stay unpaid.
 using System;
@@ -34,6 +34,8 @@ class User
 	public Dictionary<int, int> chars = new Dictionary<int, int>(), spells = new Dictionary<int, int>(), charLvl = new Dictionary<int, int>(), spellLvl = new Dictionary<int, int>();
 	public Dictionary<int, List<int[]>> queues = new Dictionary<int, List<int[]>>();
 	public Dictionary<int, long> qStart = new Dictionary<int, long>();
+	// Each barrack's gem boost: its begin and end.
+	public Dictionary<int, long[]> boosts = new Dictionary<int, long[]>();
 	public List<int[]> spellQ = new List<int[]>();
 	public Dictionary<int, NHero> heroes = new Dictionary<int, NHero>();
 	public NLaboratoryfactory lab = new NLaboratoryfactory();
@@ -517,6 +519,20 @@ static class GameServer
 			break;
 		case "randomName":
 			((OutStrVal)r[0]).val = "Chief" + random.Next(1000, 10000);
+			break;
+		case "quickenResource":
+			// A gem boost runs from now for the minutes of global 72 (collectors), 73 (barracks) or 74 (spells).
+			foreach (NResourceFactory f in u.rf.Cast<NResourceFactory>().Where(f => f.clientId == I(0))) {
+				f.quickenBeginDate = Now();
+				f.quickenEndDate = Now() + Global(72) * 60000L;
+			}
+			break;
+		case "quickenCharacter":
+			u.boosts[I(0)] = new[] { Now(), Now() + Global(73) * 60000L };
+			break;
+		case "quickenSpell":
+			me.spellQuickenBeginDate = Now();
+			me.spellQuickenEndDate = Now() + Global(74) * 60000L;
 			break;
 		case "harvestResource":
 			foreach (NResourceFactory f in u.rf) {
@@ -1323,7 +1339,9 @@ static class GameServer
 				foreach (NBuilding b in v.b.Cast<NBuilding>().Where(b => b.bid == 7)) {
 					ArrayList items = new ArrayList(Queue(v, b.id).Select((q, k) => new NCharacterFactoryItem { id = k + 1, characterId = q[0], num = q[1] }).ToList());
 					long start;
-					x.characterFactorys.Add(new NCharacterFactory { items = items, cooldown = v.qStart.TryGetValue(b.id, out start) ? start : Now(), userBuildingId = b.id });
+					long[] boost = v.boosts.TryGetValue(b.id, out boost) ? boost : new long[2];
+					x.characterFactorys.Add(new NCharacterFactory { items = items, cooldown = v.qStart.TryGetValue(b.id, out start) ? start : Now(), userBuildingId = b.id,
+						quickenBeginDate = boost[0], quickenEndDate = boost[1] });
 				}
 				break;
 			case NLaboratoryfactory x:
@@ -1498,6 +1516,11 @@ static class GameServer
 				v.news.Add(type);
 			}
 		}
+	}
+
+	static int Global(int id)
+	{
+		return Table<Database.Globals>("globals").Cast<Database.Global>().First(g => g.ID == id).NumberValue;
 	}
 
 	// A number from a table's text form: the column of the row with that GID and level (0 if none).

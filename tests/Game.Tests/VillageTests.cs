@@ -218,14 +218,20 @@ public class VillageTests : Play
 	}
 
 	[Fact]
-	public void BoostingACollectorSpendsGemsForADayOfDoubleProduction()
+	public void BoostingACollectorABarrackAndTheSpellForgeSpendsGemsAndIsKept()
 	{
 		Assert.DoesNotContain("\n  accelerationEffects", run("screen SCfg/Town/buildings/Elixir_Pump(Clone)\n"));
 		run("tap 102 278\nwait 0.3\nclick " + bar + "#3\nwait 0.5\n");
 		Assert.Equal(495, StorageStruct.my.diamond);
-		StResourceFactory f = StorageStruct.my.getresourceFactorys(building(3).stBuilding.id);
-		Assert.InRange(f.speedEnd - f.speedBegin, 86400000, 86400000);
 		Assert.Contains("\n  accelerationEffects", run("screen SCfg/Town/buildings/Elixir_Pump(Clone)\n"));
+		// The barrack at 11,11, then the spell forge at 32,18 after a pan of the map.
+		run("tap 480 100\ntap 480 572\nwait 0.3\nclick " + bar + "#3\nwait 0.5\ntap 480 100\ndrag 480 300 -300 200\nwait 0.3\ntap 558 184\nwait 0.3\nclick " + bar + "#3\nwait 0.5\n");
+		Assert.Equal(475, StorageStruct.my.diamond);
+		reload();
+		StResourceFactory f = StorageStruct.my.getresourceFactorys(building(3).stBuilding.id);
+		Assert.Equal(24 * 3600000L, f.speedEnd - f.speedBegin);
+		Assert.Equal(2 * 3600000L, StorageStruct.my.getStCFByStbId(building(7).stBuilding.id).speedEnd - StorageStruct.my.getStCFByStbId(building(7).stBuilding.id).speedBegin);
+		Assert.Equal(2 * 3600000L, StorageStruct.my.speedEnd - StorageStruct.my.speedBegin);
 	}
 
 	[Fact]
