@@ -94,12 +94,15 @@ public class ThreadQ2
 	}
 
 	/// <summary>
-	/// The slot is freed before draining so the next queued task can take it.
+	/// The slot is freed before draining so the next queued task can take it; both under the lock
+	/// AddTask holds, so a task queued meanwhile is not left waiting nor overtaken.
 	/// </summary>
 	private void ThreadCompleted (TaskQ2 task)
 	{
-		WorkingThreads.Remove (task);
-		CheckQueue ();
+		lock (addlock) {
+			WorkingThreads.Remove (task);
+			CheckQueue ();
+		}
 		if (Queue.Count == 0 && WorkingThreads.Count == 0 && RaiseCompleteEventIfQueueEmpty) {
 			OnCompleted ();
 		}

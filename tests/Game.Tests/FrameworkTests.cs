@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -118,5 +119,21 @@ public class FrameworkTests : System.IDisposable
 		Assert.False(b.gameObject.activeSelf);
 		HashSet<EdgeObj> again = new HashSet<EdgeObj> { pool.borrowObject(), pool.borrowObject() };
 		Assert.Equal(new HashSet<EdgeObj> { a, b }, again);
+	}
+
+	/// <summary>Net.sigleExec's queue sends requests one at a time, in the order the game made them.</summary>
+	[Fact]
+	public void RequestQueueRunsEveryTaskOnceInTheOrderAdded()
+	{
+		ThreadQ2 q = new ThreadQ2(1);
+		List<int> ran = new List<int>();
+		for (int i = 0; i < 3000; i++) {
+			q.AddTask(o => { lock (ran) ran.Add((int)o); }, i);
+			Thread.SpinWait(i % 7 * 300);
+		}
+		for (int t = 0; t < 100 && ran.Count < 3000; t++) {
+			Thread.Sleep(50);
+		}
+		Assert.Equal(Enumerable.Range(0, 3000), ran);
 	}
 }
