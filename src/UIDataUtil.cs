@@ -2903,6 +2903,7 @@ public class UIDataUtil
 			changeResAndResetAllocation(resType, addResNum);
 
 		}
+		UIPMyAnchor.self.initVisitSelfView();
 	}
 	//是否可以升级军队
 	public static bool isUpgrateUIArmy(UIArmsDataEntity ua)

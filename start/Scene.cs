@@ -200,6 +200,15 @@ public static class Scene
 		for (int i = 0; i < 4; i++) {
 			new GameObject("spot" + i).transform.parent = spots;
 		}
+		// The loot text's labels sit in their parts and rise with their tweens, whose end hides a
+		// cleared tombstone (three parents up) and sends an obstacle's builder home.
+		// A unit's prefab holds its own class (prefabMade): asked of another unit, that of a tombstone or obstacle is absent.
+		EngineHost.addedByCode.UnionWith(new[] { typeof(STombStone), typeof(SObstacle) });
+		Drift drift = Resources.Load<GameObject>("ui/prefab/Drift").GetComponent<Drift>();
+		foreach (UILabel l in new[] { drift.gemLabel, drift.typefaceLabel }) {
+			l.transform.parent = (l == drift.gemLabel ? drift.gem : drift.typeface).transform;
+			l.gameObject.AddComponent<TweenPosition>().enabled = false;
+		}
 		// The cloud's blank clip plays at the prefab's rate: its opening outlasts the white flash's 1 s fade.
 		UIPCloud.self.clound.fps = 6;
 		// The cloud covers the screen only while it changes scene.

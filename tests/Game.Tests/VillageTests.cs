@@ -248,6 +248,8 @@ public class VillageTests : Play
 
 		run("tap 183 467\nwait 1\n");
 		Assert.Empty(GLVar.tombStones);
+		// Their loot text rises and its end takes them off the map.
+		Assert.True(until(() => !run("screen SCfg/Town/mapPanel/obstacies\n").Contains("TombStone"), 3));
 		reload();
 		Assert.Equal(new[] { 2, 3 }, StorageStruct.my.obstacles.Cast<StObstacle>().Select(o => o.objid).ToArray());
 
@@ -269,6 +271,7 @@ public class VillageTests : Play
 		Assert.Contains("conLab \"Sell Flag for 50 Gold?\"", run("tap 372 362\nwait 0.3\nclick " + bar + "\nwait 0.3\nscreen UI Root/UIPAlert\n"));
 		run("click UI Root/UIPAlert/clickSureBtn\nwait 0.3\ntap 507 131\nwait 0.3\nclick " + bar + "\nwait 0.3\nclick UI Root/UIPAlert/clickSureBtn\nwait 0.3\n");
 		Assert.Equal(4250, StorageStruct.my.gold);
+		Assert.Contains("goldLab \"4250\"", run("screen UI Root/UIPMyAnchor\n"));
 		Assert.Empty(StorageStruct.my.decos.Cast<StDeco>().Where(d => d.objid == 1));
 		skip(61);
 		Assert.Equal(1, GLVar.allianceCastle.stBuilding.lvl);
