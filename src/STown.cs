@@ -2418,7 +2418,7 @@ public class STown : MonoBehaviour {
             _sBarrack.initLocalData();
             // On the home base, finished barracks resume training on load. The spell forge and
             // laboratory below do the same.
-            if (GLVar.currMode == GLVar.Mode.visit 
+            if (GLVar.currMode == GLVar.Mode.normal
                 && _sBarrack.stBuilding.cooldown == 0
                 && !_sBarrack.regen
                 && !_sBarrack.stBuilding.isReservation)
@@ -2436,7 +2436,7 @@ public class STown : MonoBehaviour {
         if (GLVar.spell_Forge != null)
         {
             GLVar.spell_Forge.initSpellForgeData();
-            if (GLVar.currMode == GLVar.Mode.visit && GLVar.spell_Forge.stBuilding.cooldown == 0
+            if (GLVar.currMode == GLVar.Mode.normal && GLVar.spell_Forge.stBuilding.cooldown == 0
                 && !GLVar.spell_Forge.regen
                 && !GLVar.spell_Forge.stBuilding.isReservation)
             {
@@ -2453,7 +2453,7 @@ public class STown : MonoBehaviour {
         if (GLVar.laboratory != null)
         {
             GLVar.laboratory.initData();
-            if (GLVar.currMode == GLVar.Mode.visit && GLVar.laboratory.stBuilding.cooldown == 0
+            if (GLVar.currMode == GLVar.Mode.normal && GLVar.laboratory.stBuilding.cooldown == 0
                 && !GLVar.laboratory.regen
                 && !GLVar.laboratory.stBuilding.isReservation)
             {

@@ -72,6 +72,18 @@ public class ArmyTests : Play
 		Assert.False(UIBarrackTrain.self.trainTopGrid.GetComponentsInChildren<CellTrainingArmy>().Single().timeLab.gameObject.activeSelf);
 	}
 
+	/// <summary>On the home village a queue left training goes on when the game starts again.</summary>
+	[Fact]
+	public void TrainingGoesOnAfterTheGameStartsAgain()
+	{
+		login();
+		press("Barrack", "clickTrainBtn");
+		run("click UI Root/UIBarrackTrain/createGrid/00000\nclick UI Root/UIBarrackTrain/createGrid/00000\nclick UI Root/UIBarrackTrain/createGrid/00000\n");
+		restart();
+		login();
+		Assert.True(until(() => StorageStruct.my.getCharacterNumBygid(1) == 3, 20));
+	}
+
 	[Fact]
 	public void SpellsBrewCancelAndFinishAndShortElixirIsPaidWithGems()
 	{
