@@ -785,7 +785,7 @@ public class CellMainBotBtn : UIEventListener
     void clickBtnClanMail()
     {
         UIPAlert.self.viewType = UIPAlert.AlertViewType.ClanMail;
-        UIPAlert.self.initView(string.Empty, string.Empty, null, null);
+        UIPAlert.self.initView(string.Empty, string.Empty, null, null, null, null, 0);
 
     }
 
