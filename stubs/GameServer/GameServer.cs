@@ -920,12 +920,13 @@ static class GameServer
 			r[0] = al;
 			break;
 		case "joinAlliance":
-			// A request the clan's leaders accept or reject; 11 when one is already waiting.
+			// A request the clan's leaders accept or reject; 11 when one is already waiting. The leaders
+			// fetch the whole list (5): the client's list takes each reply whole.
 			if (joins.Any(j => j.Key == I(0) && j.Value.userId == me.id)) {
 				st.succ = 11;
 			} else if (alliances.TryGetValue(I(0), out al) && al.id != u.ally) {
 				joins.Add(new KeyValuePair<int, NJoinAllianceRequest>(al.id, new NJoinAllianceRequest { id = ++lastClanItem, userId = me.id, userName = me.name, lvl = me.lvl, createDate = Now() }));
-				Tell(al, 6, 3);
+				Tell(al, 5, 3);
 			}
 			break;
 		case "acceptedInvite":
@@ -984,6 +985,8 @@ static class GameServer
 				News(al, I(1) < m.post ? 5 : 4, me.name, m.userName);
 				m.post = I(1);
 			}
+			// The members' lists show the new rank (or the member gone) after a refresh.
+			Tell(al, 9, 7);
 			break;
 		}
 		case "updateAlliance":
@@ -1032,8 +1035,14 @@ static class GameServer
 			Add(u.chars, I(1), -I(2));
 			Add(v.allyChars, I(1), I(2));
 			h.Value.existingCharacter += space * I(2);
+			// The members' list reads back the troops each one donated and received (9: refresh).
+			foreach (NAllianceMember m in alliances[h.Key].allianceMembers) {
+				m.donate += m.userId == me.id ? I(2) : 0;
+				m.receive += m.userId == v.u.id ? I(2) : 0;
+			}
 			v.news.Add(13);
 			Tell(alliances[h.Key], 12, 7);
+			Tell(alliances[h.Key], 9, 7);
 			break;
 		}
 		case "getNAllianceCharacters":
