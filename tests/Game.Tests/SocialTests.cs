@@ -125,6 +125,15 @@ public class ClanTests : Play
 		Assert.True(until(() => StorageStruct.my.chats.Cast<NChat>().Any(c => c.topic == 1 && c.content == "Clan Warriors is recruiting, join us!"), 12));
 		Assert.Equal(new[] { "Hold the wall" }, StorageStruct.my.getKindChatLst(3).Cast<NChat>().Select(c => c.content));
 
+		// The castle's clan mail button writes to every member, the leader too.
+		run("click UI Root/UIPMyAnchor/chatOffsetObj/Panel_Chat/clickCloseView\nwait 0.5\nclick SCfg/Town/buildings/Alliance_Castle(Clone)\nwait 0.3\n"
+			+ "click UI Root/UIMainBotAnchor/botOffsetObj/Btn_Box/preBotBtn(Clone)/clickBtnClanMail\nwait 0.3");
+		Assert.Contains("cmTitLab \"Clan mail\"", run("screen UI Root/UIPAlert/cmTitLab"));
+		run("type UI Root/UIPAlert/cmContInp Muster\nclick UI Root/UIPAlert/clickSendClanMailBtn");
+		Assert.True(until(() => StorageStruct.my.playerMails != null && StorageStruct.my.playerMails.Cast<NMail>().Any(m => m.content == "Muster"), 12));
+		// Mail ids are the server's: the next class's server counts them again, so none is kept.
+		StorageStruct.my.playerMails = null;
+
 		// The last member's leaving disbands the clan.
 		openClan();
 		run("click " + clan + "boxWrapObj/Panel_OneClan/clickLeaveBtn\nclick UI Root/UIPAlert/clickSureBtn");
