@@ -1160,6 +1160,11 @@ static class GameServer
 		User v = Village(new User(), ++lastId, serverId, language);
 		v.key = key;
 		v.u.guide = guide;
+		if (guide > 0 && guide < 100) {
+			// The guide places its cannon on tiles 23..25, 16..18 (UIPShop.buyBuild): no wall row, the builder hut beside.
+			v.b.Cast<NBuilding>().Where(b => b.bid == 11).ToList().ForEach(v.b.Remove);
+			v.b.Cast<NBuilding>().First(b => b.bid == 16).x = 26;
+		}
 		// A 10-character invite code, as the activation of a code asks.
 		v.u.invitationCode = (1000000000 + v.u.id).ToString();
 		v.u.uuid = uuid ?? string.Empty;
