@@ -1161,8 +1161,10 @@ static class GameServer
 		v.key = key;
 		v.u.guide = guide;
 		if (guide > 0 && guide < 100) {
-			// The guide places its cannon on tiles 23..25, 16..18 (UIPShop.buyBuild): no wall row, the builder hut beside.
-			v.b.Cast<NBuilding>().Where(b => b.bid == 11).ToList().ForEach(v.b.Remove);
+			// The guide has the cannon, collectors, storages and barrack built on its own tiles (UIPShop.buyBuild):
+			// no wall row there, the builder hut beside, none of what it builds.
+			v.b.Cast<NBuilding>().Where(b => b.bid == 11 || b.bid == 3 || b.bid == 4 || b.bid == 6 || b.bid == 7).ToList().ForEach(v.b.Remove);
+			v.rf.Cast<NResourceFactory>().Where(f => !v.b.Cast<NBuilding>().Any(b => b.id == f.clientId)).ToList().ForEach(v.rf.Remove);
 			v.b.Cast<NBuilding>().First(b => b.bid == 16).x = 26;
 		}
 		// A 10-character invite code, as the activation of a code asks.
@@ -1241,6 +1243,8 @@ static class GameServer
 		me.language = language;
 		me.music = me.soundEffect = true;
 		me.guide = 0;
+		// The first single-player stage stands chosen on the attack map (UIPAttackMap.rightView), where the guide points.
+		me.lastNpcId = 1;
 		me.previousLoginDate = me.lastBuildObstaclesDate = me.lastBuildSpellDate = now;
 		for (int i = 0; i < startBuildings.GetLength(0); i++) {
 			if (startBuildings[i, 0] == 15 && castle == 0) {
