@@ -3053,6 +3053,8 @@ public class UIDataUtil
 		{
 			return;
 		}
+		// The cell's need map was taken when the view was built; the shortfall is counted now.
+		ua.refrehNeedMap();
 
 		Hashtable needmap = null;
 		if(ua.isMakingNotUp)

@@ -96,6 +96,7 @@ public class UIPHeroSkillRandom : UIPBase
 				uade.exceFunRefreshHeroData();
 
 				clickCloseView();
+				UIPHero.self.initSelfView();
                 break;
         }
     }

@@ -92,6 +92,7 @@ public class ArmyTests : Play
 		run("click UI Root/UICreateSpell/createGrid/00000\nclick UI Root/UICreateSpell/createGrid/00000\nclick UI Root/UICreateSpell/createGrid/00001\nwait 0.2\n");
 		string alert = run("screen UI Root/UIPAlert\n");
 		Assert.Contains("costTitLab \"Not enough Elixir\"", alert);
+		Assert.Contains("cosConLab \"Buy the missing 500 Elixir with gems?\"", alert);
 		run("click UI Root/UIPAlert/clickCostDiaBuyResBtn\nwait 0.3\n");
 		Assert.Equal(0, StorageStruct.my.elixir);
 		Assert.Equal(3, StorageStruct.my.getUsingSpellAllSpace());
@@ -152,6 +153,7 @@ public class ArmyTests : Play
 		run("click UI Root/UIPHeroAlert/clickCloseView\nclick UI Root/UIPHero/clickSkill2\nwait 0.3\nclick UI Root/UIPHeroSkillRandom/clickBtnToRandom\n");
 		Assert.True(until(() => king().skill2 != null && NPanelManager.topPanel == UIPHero.self));
 		Assert.Equal(389, StorageStruct.my.diamond);
+		Assert.DoesNotContain("Tap to draw skill 2", run("screen UI Root/UIPHero\n"));
 
 		run("click UI Root/UIPHero/clickSkill2\nwait 0.3\nclick UI Root/UIPHeroAlert/clickUpSkillBtn\nwait 0.3\nclick UI Root/UIPAlert/clickCostDiaBuyResBtn\n");
 		Assert.True(until(() => king().skill2.lvl == 2));
