@@ -35,6 +35,18 @@ public class ObjectPool<T> where T : Component
 		GameObject go = (GameObject)Object.Instantiate(Resources.Load(prefabPath, typeof(GameObject)));
 		T t = go.GetComponent<T>();
 		addParts(t);
+		SMapUnit unit = t as SMapUnit;
+		if (unit != null && unit.areaPanel != null && unit.areaPanel.transform.childCount == 0) {
+			// The area panel holds the points round the footprint where attackers stand: the corners
+			// of its diamond and the middles of its sides (a cell spans 54 by 42 on the map).
+			int n = unit.tiled != null ? unit.tiled._num : 1;
+			for (int i = 0; i < 8; i++) {
+				float f = i % 2 == 0 ? 1f : 0.5f;
+				GameObject point = new GameObject("point" + i);
+				point.transform.parent = unit.areaPanel.transform;
+				point.transform.localPosition = new Vector3(Mathf.Round(Mathf.Cos(i * Mathf.PI / 4f)) * 27f * n * f, Mathf.Round(Mathf.Sin(i * Mathf.PI / 4f)) * 21f * n * f, 0f);
+			}
+		}
 		all.Add(t);
 		return t;
 	}

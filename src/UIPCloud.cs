@@ -310,23 +310,20 @@ public class UIPCloud : UIEventListener
 
     /// <summary>
     /// Sends the balance left after paying the search fee: diamonds for a special search, gold
-    /// otherwise. For example, 5000 gold minus a cost of 300 sends 4700. A negative result is not
-    /// checked here.
+    /// otherwise. The callers (UIPAttackMap, UIPAttackTarget.clickNextPlayer) have already taken
+    /// the fee off the local balance.
     /// </summary>
     private void sendSearchTargetRequestToServer(bool isF)
     {
-        int cs = 0;
         int rst = 0;
         bool isSpecail = GLVar.isSpecialSearchPlayer;
         if (isSpecail)
         {
-            cs = UIDataUtil.getSpecialMatchCost();
-            rst = StorageStruct.my.diamond - cs;
+            rst = StorageStruct.my.diamond;
         }
         else
         {
-            cs = UIDataUtil.getMatchCost();
-            rst = StorageStruct.my.gold - cs;
+            rst = StorageStruct.my.gold;
         }
 
         Net.Client().findOthers2(isSpecail, rst, isF);

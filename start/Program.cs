@@ -68,6 +68,8 @@ public static class Program
 		UIPLoading.selecetedServer = null;
 		// Nor the last run's village, whose buildings the next one's set-up would put away.
 		STown.buildings.Clear();
+		// No report of the last run's attack is still waiting on its timer.
+		FData.init();
 		Directory.CreateDirectory(home);
 		Application.streamingAssetsPath = streamingAssets;
 		Application.persistentDataPath = home;

@@ -69,6 +69,9 @@ public static class Scene
 		// The UI lies aside the map, out of the map camera's rays (in Unity its own layer and camera).
 		ui.transform.position = new Vector3(10000, 0, 0);
 		prefabParts();
+		// The map is laid out in the town's x/y; the world's ground is x/z with y the height (unit
+		// paths, SDepthManager.setObstacleDepth): SCfg is turned a quarter about x, its camera looking down.
+		cfg.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
 	}
 
 	/// <summary>
@@ -208,6 +211,17 @@ public static class Scene
 		foreach (UILabel l in new[] { drift.gemLabel, drift.typefaceLabel }) {
 			l.transform.parent = (l == drift.gemLabel ? drift.gem : drift.typeface).transform;
 			l.gameObject.AddComponent<TweenPosition>().enabled = false;
+		}
+		// The stage map holds a cell for each row of the npcs table, matched by index, with three stars.
+		for (int i = 0; i < 2; i++) {
+			GameObject stageCell = NGUITools.AddChild(UIPAttackMap.self.pveBtnBoxObj);
+			stageCell.name = "stage" + i;
+			CellSiglePlayer stage = stageCell.AddComponent<CellSiglePlayer>();
+			for (int k = 0; k < 3; k++) {
+				GameObject star = NGUITools.AddChild(stage.starGroup);
+				star.name = "00" + k;
+				star.AddComponent<UISprite>();
+			}
 		}
 		// The cloud's blank clip plays at the prefab's rate: its opening outlasts the white flash's 1 s fade.
 		UIPCloud.self.clound.fps = 6;

@@ -44,11 +44,27 @@ class User
 	// village), and the clan troops received.
 	public HashSet<int> news = new HashSet<int>();
 	public Dictionary<int, int> allyChars = new Dictionary<int, int>();
+	public int npc;
 	public long lastLogin;
 	// Shop, tasks and activities: shields bought, open tasks, activities, players who took this one's invite code.
 	public ArrayList shields = new ArrayList(), tasks = new ArrayList(), acts;
 	public List<User> invited = new List<User>();
 	public long shieldEnd;
+	public ArrayList npcs = new ArrayList();
+	public Report att;
+}
+
+// An attack as the attacker's client reports it: deploys (the replay), troops used, loot, stars, points.
+class Report
+{
+	public int id, npc, star, point, lost, medal;
+	public int[] loot = new int[3];
+	public User by, to;
+	public bool revenge, hero;
+	public long begin;
+	public NAttackReport r = new NAttackReport { attackPoints = new ArrayList() };
+	public ArrayList used = new ArrayList();
+	public NAttackMail mail;
 }
 
 class Chat
@@ -73,12 +89,14 @@ static class GameServer
 	static string pbs, appVersion = "0.997", minVersion = "0", notice = string.Empty, newName = "Chief";
 	// The gateway's server list: name and state text id (1269 good, 1270 busy, 1271 maintenance); ids from 1.
 	static readonly List<KeyValuePair<string, int>> servers = new List<KeyValuePair<string, int>>();
+	static int lastReport;
 	static User bot;
 	static readonly Trie dirty = new Trie();
 	static readonly Dictionary<int, Cmd> cmds = new Dictionary<int, Cmd>();
 	static readonly Dictionary<int, User> users = new Dictionary<int, User>(), sessions = new Dictionary<int, User>();
 	static readonly Dictionary<int, NAlliance> alliances = new Dictionary<int, NAlliance>();
 	static readonly List<Chat> chats = new List<Chat>();
+	static readonly List<Report> reports = new List<Report>();
 	static readonly List<KeyValuePair<int, NMail>> mails = new List<KeyValuePair<int, NMail>>();
 	// Per clan id: join requests, news, troop requests.
 	static readonly List<KeyValuePair<int, NJoinAllianceRequest>> joins = new List<KeyValuePair<int, NJoinAllianceRequest>>();
@@ -752,29 +770,51 @@ static class GameServer
 		case "findOthersForMedal":
 		case "revenge3": {
 			// Items 0..8 are the target's village, 9..12 the attacker's own troops, heroes, spells, clan troops.
-			User v = n == "findOthersForMedal" ? ByName((string)a[0]) : null;
+			Report was = n == "revenge3" ? reports.Find(x => x.id == I(0) && x.to == u) : null;
+			User v = n == "findOthers2" ? Other(u) : was != null ? was.by : ByName((string)a[0]);
+			if (v == null || v == u) {
+				st.succ = -2;
+				break;
+			}
 			if (n == "findOthers2" && (bool)a[0]) {
 				me.diamond = I(1);
 			} else if (n == "findOthers2") {
 				me.gold = I(1);
+			} else if (was != null) {
+				was.mail.canRevenge = false;
 			}
-			v = v == null || v == u ? Other(u) : v;
 			u.target = v.u.id;
+			u.npc = 0;
 			Fill(r, v, 0, 9, 0);
 			Fill(r, u, 9, r.Length, 0);
 			break;
 		}
 		case "pve":
 			u.target = 0;
-			Fill(r, Village(new User(), I(0), me.serverId, me.language), 0, r.Length, 0);
+			u.npc = me.lastNpcId = I(0);
+			Fill(r, Fortify(Village(new User(), I(0), me.serverId, me.language)), 0, r.Length, 0);
 			break;
 		case "viewUser2": {
 			User v;
 			Fill(r, users.TryGetValue(I(0), out v) ? v : Other(u), 0, r.Length, 0);
 			break;
 		}
-		case "viewReport2":
-			Fill(r, Other(u), 0, r.Length, 0);
+		case "viewReport2": {
+			// The defender's village, the attack's deploys, and the attacker's heroes (fromHeros).
+			Report rep = reports.Find(x => x.id == I(0) && x.to == u);
+			if (rep == null) {
+				st.succ = -2;
+				break;
+			}
+			Fill(r, u, 1, r.Length, 0);
+			r[0] = rep.r;
+			break;
+		}
+		case "attackHistory":
+			foreach (Report rep in reports.Where(x => x.to != null && (x.by == u || x.to == u))) {
+				User v = rep.by == u ? rep.to : rep.by;
+				((NAttackHistorys)r[0]).historys.Add(new NAttackHistory { userName = v.u.name, point = v.u.points, isAttack = rep.by == u });
+			}
 			break;
 		case "beginAttack":
 		case "beginAttack2":
@@ -782,15 +822,39 @@ static class GameServer
 			me.lastAttackReportId = I(0);
 			break;
 		case "beginAttack4":
+			// A medal attack costs global 125 in medals. Having attacked, the player was warned that
+			// deployed troops are used up (UIPMyAnchor.clickAttack).
 			me.lastAttackReportId = I(1);
+			me.is_Tip_buckle_Bing = true;
+			User hit;
+			users.TryGetValue(u.target, out hit);
+			u.att = new Report { id = ++lastReport, by = u, to = u.npc > 0 ? null : hit, npc = u.npc, begin = Now(), lost = I(3), revenge = (bool)a[5] };
+			u.att.r.id = u.att.id;
+			reports.Add(u.att);
+			if ((bool)a[0]) {
+				me.medal = Math.Max(0, me.medal - Global(125));
+			}
 			break;
 		case "dropCharacter":
 			foreach (NAttackPoint p in ((NAttackPoints)a[1]).attackPoints) {
 				Add(u.chars, p.objId, -1);
+				p.objType = 1;
+				p.lvl = Lvl(u.charLvl, p.objId);
+				Drop(u, p);
 			}
 			break;
 		case "fireSpell":
 			Add(u.spells, I(1), -1);
+			Drop(u, new NAttackPoint { objType = 2, objId = I(1), lvl = Lvl(u.spellLvl, I(1)), lazyTimeMs = I(2), x = (double)a[3], y = (double)a[4] });
+			break;
+		case "dropHero":
+			if (u.att != null) {
+				u.att.hero = true;
+			}
+			Drop(u, new NAttackPoint { objType = 4, objId = I(1), lvl = 1, x = (double)a[2], y = (double)a[3], lazyTimeMs = I(4) });
+			break;
+		case "dropAlliance":
+			Drop(u, new NAttackPoint { objType = 3, objId = alliances.TryGetValue(u.ally, out al) ? al.icon : 0, lazyTimeMs = I(1), x = (double)a[2], y = (double)a[3] });
 			break;
 		case "harvest": {
 			// What the attacker takes, the player attacked loses; that player's resources refresh (15),
@@ -803,14 +867,44 @@ static class GameServer
 					Rob(v.u, it.resourceType, -it.num);
 					v.news.Add(15);
 				}
+				if (u.att != null) {
+					u.att.loot[it.resourceType == "Gold" ? 0 : it.resourceType == "Elixir" ? 1 : 2] += it.num;
+				}
 			}
 			break;
 		}
-		case "attackEnd": {
+		case "dead":
+			// A fallen attacker leaves a tombstone in a player's village.
+			foreach (Dead d in ((Deads)a[1]).deads) {
+				if (u.att != null && u.att.to != null) {
+					NUser to = u.att.to.u;
+					u.att.to.o.Add(new NObstacle { id = ++to.maxBuildId, obstacleId = Table<Database.Obstacles>("obstacles").Cast<Database.Obstacle>().Where(x => x.Name == "TombStone").Select(x => x.ID).FirstOrDefault(), uid = to.id, x = d.x, y = d.y });
+				}
+			}
+			break;
+		case "attackGetPoint":
+			// Medals are the stars won once a hero fights (UIPAttackTarget.refeshFightGetMedal).
+			if (u.att != null) {
+				u.att.star += I(1);
+				u.att.point += I(2);
+				u.att.medal += u.att.hero ? I(1) : 0;
+			}
+			me.exp += I(3);
+			break;
+		case "attackEnd":
+		case "sendAttackQuit": {
 			User v;
 			if (users.TryGetValue(u.target, out v)) {
 				v.news.Add(17);
 			}
+			End(u);
+			break;
+		}
+		case "mailsForPage":
+		case "mailsSummary": {
+			// The attacks on this player, newest first: a page of 20, or those since the given time.
+			IEnumerable<NAttackMail> l = reports.Where(x => x.to == u && x.mail != null).Select(x => x.mail).Reverse();
+			((NAttackMails)r[0]).attackMails.AddRange((n == "mailsForPage" ? l.Skip(I(0) * 20).Take(20) : l.Where(m => m.createTime > (long)a[0])).ToList());
 			break;
 		}
 		case "sendGlobal":
@@ -1149,6 +1243,85 @@ static class GameServer
 		return k;
 	}
 
+	// The end of an attack: points and medals for the attacker, the attack mail for a player it hit,
+	// stars and loot for a stage of the campaign, which opens the next one once won.
+	static void End(User u)
+	{
+		Report rep = u.att;
+		if (rep == null) {
+			return;
+		}
+		u.att = null;
+		NUser me = u.u;
+		rep.r.sumMs = (int)(Now() - rep.begin);
+		if (rep.npc > 0) {
+			NNpc rec = u.npcs.Cast<NNpc>().FirstOrDefault(x => x.npcId == rep.npc);
+			if (rec == null) {
+				u.npcs.Add(rec = new NNpc { npcId = rep.npc });
+			}
+			rec.star = Math.Max(rec.star, rep.star);
+			rec.robG += rep.loot[0];
+			rec.robE += rep.loot[1];
+			int next = Table<Database.Npcs>("npcs").Cast<Database.Npc>().Select(x => x.ID).Where(x => x > rep.npc).DefaultIfEmpty().Min();
+			if (rep.star > 0 && next > 0 && !u.npcs.Cast<NNpc>().Any(x => x.npcId == next)) {
+				u.npcs.Add(new NNpc { npcId = next });
+			}
+			return;
+		}
+		int won = rep.star > 0 ? rep.point : -rep.lost;
+		me.points = Math.Max(0, me.points + won);
+		me.medal += rep.medal;
+		if (rep.to == null) {
+			return;
+		}
+		NUser to = rep.to.u;
+		to.points = Math.Max(0, to.points - won);
+		NAlliance al;
+		alliances.TryGetValue(u.ally, out al);
+		rep.mail = new NAttackMail { id = rep.id, attackReportId = rep.id, enemyUserId = me.id, enemyUserName = me.name, enemyUserLvl = me.lvl,
+			robGold = rep.loot[0], robElixir = rep.loot[1], robDarkElixir = rep.loot[2], robPoint = Math.Abs(won), star = rep.star, createTime = Now(),
+			point = me.points, allianceId = u.ally, allianceIcon = al != null ? al.icon : 0, allianceName = al != null ? al.name : string.Empty,
+			attackMailCharacters = rep.used, canRevenge = rep.revenge };
+	}
+
+	// A deploy goes into the attack's replay and its count of used troops (objType, objId).
+	static void Drop(User u, NAttackPoint p)
+	{
+		if (u.att == null) {
+			return;
+		}
+		u.att.r.attackPoints.Add(p);
+		NAttackMailObject o = u.att.used.Cast<NAttackMailObject>().FirstOrDefault(x => x.objType == p.objType && x.objId == p.objId);
+		if (o == null) {
+			u.att.used.Add(o = new NAttackMailObject { objType = p.objType, objId = p.objId, lvl = p.lvl });
+		}
+		o.num++;
+	}
+
+	// A village to attack built from the tables: the starting village with a wall round the town hall
+	// and, in a row below, one of each level 1 defence it lacks and one of each trap.
+	static User Fortify(User v)
+	{
+		List<Database.Building> b = Table<Database.Buildings>("buildings").Cast<Database.Building>().Where(x => x.Lvl == 1).ToList();
+		int id = v.u.maxBuildId, x = 6;
+		Database.Building wall = b.FirstOrDefault(r => r.Name == "Wall");
+		for (int i = 0; wall != null && i < 20; i++) {
+			int k = i % 5;
+			v.b.Add(new NBuilding { id = ++id, bid = wall.GID, uid = v.u.id, lvl = 1, x = i < 5 ? 17 + k : i < 10 ? 22 : i < 15 ? 22 - k : 17, y = i < 5 ? 17 : i < 10 ? 17 + k : i < 15 ? 22 : 22 - k });
+		}
+		foreach (Database.Building d in b.Where(r => r.BuildingClass == "Defense" && !v.b.Cast<NBuilding>().Any(o => o.bid == r.GID))) {
+			v.b.Add(new NBuilding { id = ++id, bid = d.GID, uid = v.u.id, lvl = 1, x = x, y = 31 });
+			x += d.Width + 1;
+		}
+		x = 6;
+		foreach (Database.Trap t in File.Exists(Path.Combine(pbs, "traps.pb")) ? Table<Database.Traps>("traps") : new ArrayList()) {
+			v.t.Add(new NTrap { id = ++id, trapId = t.ID, uid = v.u.id, x = x, y = 7 });
+			x += 3;
+		}
+		v.u.maxBuildId = id;
+		return v;
+	}
+
 	static int Session(User u)
 	{
 		sessions[++lastSession] = u;
@@ -1157,7 +1330,10 @@ static class GameServer
 
 	static User NewUser(string key, int serverId, string uuid, int language)
 	{
-		User v = Village(new User(), ++lastId, serverId, language);
+		// Player ids lie above the campaign's stage ids: a stage fought under the player's own id is
+		// the lost caravan (UIPAttackTarget). The names count from 1.
+		User v = Village(new User(), 10000 + ++lastId, serverId, language);
+		v.u.name = v.u.randomName = newName + lastId;
 		v.key = key;
 		v.u.guide = guide;
 		if (guide > 0 && guide < 100) {
@@ -1168,8 +1344,10 @@ static class GameServer
 			v.b.Cast<NBuilding>().First(b => b.bid == 16).x = 26;
 		}
 		// A 10-character invite code, as the activation of a code asks.
-		v.u.invitationCode = (1000000000 + v.u.id).ToString();
+		v.u.invitationCode = (1000000000 + lastId).ToString();
 		v.u.uuid = uuid ?? string.Empty;
+		// The campaign's first stage is open.
+		v.npcs.AddRange(Table<Database.Npcs>("npcs").Cast<Database.Npc>().Take(1).Select(x => new NNpc { npcId = x.ID }).ToList());
 		v.lastLogin = Now();
 		users[v.u.id] = v;
 		if (key != null) {
@@ -1279,7 +1457,7 @@ static class GameServer
 		if (l.Count > 0) {
 			return l[nextTarget++ % l.Count];
 		}
-		return bot ?? (bot = NewUser(null, u.u.serverId, string.Empty, u.u.language));
+		return bot ?? (bot = Fortify(NewUser(null, u.u.serverId, string.Empty, u.u.language)));
 	}
 
 	static User ByName(string name)
@@ -1367,6 +1545,13 @@ static class GameServer
 				break;
 			case NHeros x:
 				x.heros.AddRange(v.heroes.Values.ToList());
+				break;
+			case NNpcs x:
+				x.npcs = v.npcs;
+				break;
+			case OutIntVal x:
+				// cdTime of login and goHome: how long an attack on this village still runs.
+				x.val = (int)reports.Where(p => p.to == v && p.mail == null && p.by.att == p).Select(p => p.begin + Global(37) * 1000L - Now()).DefaultIfEmpty().Max();
 				break;
 			case NSpellfactorys x:
 				foreach (int[] q in v.spellQ) {

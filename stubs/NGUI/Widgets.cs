@@ -94,8 +94,9 @@ public class UISprite : UIWidget
 
 	public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
 	public string spriteName { get { return mSpriteName; } set { mSpriteName = value ?? ""; } }
-	/// <summary>The atlas entry named spriteName, or null when the atlas has none.</summary>
-	public UIAtlas.Sprite sprite { get { return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null; } }
+	/// <summary>The atlas entry named spriteName; a sprite given no atlas draws from a blank placeholder one.</summary>
+	public UIAtlas.Sprite sprite { get { return (mAtlas != null ? mAtlas : blank).GetSprite(mSpriteName); } }
+	static readonly UIAtlas blank = new UIAtlas();
 }
 
 public class UISlicedSprite : UISprite { }
@@ -117,11 +118,13 @@ public class UIAtlas : MonoBehaviour
 
 	public List<Sprite> spriteList = new List<Sprite>();
 
+	/// <summary>There is no art here: a blank entry stands for each name asked.</summary>
 	public Sprite GetSprite(string name)
 	{
 		if (string.IsNullOrEmpty(name)) return null;
 		foreach (Sprite s in spriteList) if (s.name == name) return s;
-		return null;
+		spriteList.Add(new Sprite { name = name });
+		return spriteList[spriteList.Count - 1];
 	}
 }
 

@@ -46,7 +46,7 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = ~4;
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
-		/// <summary>Against every active BoxCollider's world box (rotation ignored); the nearest hit wins.</summary>
+		/// <summary>Against every active BoxCollider's world box (the box around it where it is turned); the nearest hit wins.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			hitInfo = new RaycastHit();
@@ -97,8 +97,17 @@ namespace UnityEngine
 		{
 			get
 			{
-				Vector3 s = Vector3.Scale(size, transform.lossyScale);
-				return new Bounds(transform.TransformPoint(center), new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
+				// The world box around the turned box.
+				Vector3 s = Vector3.Scale(size, transform.lossyScale) / 2f, e = Vector3.zero;
+				Quaternion r = transform.rotation;
+				for (int i = 0; i < 3; i++)
+				{
+					Vector3 a = Vector3.zero;
+					a[i] = s[i];
+					a = r * a;
+					e += new Vector3(Mathf.Abs(a.x), Mathf.Abs(a.y), Mathf.Abs(a.z));
+				}
+				return new Bounds(transform.TransformPoint(center), e * 2f);
 			}
 		}
 	}

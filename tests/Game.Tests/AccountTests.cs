@@ -79,13 +79,13 @@ public class AccountTests
 			p.run("click UI Root/UIPAlert/clickSureBtn\nclick UI Root/PanelLoading/OnClickChangServer\nwait 0.2\nclick UI Root/UIPServers/grid/00001\n");
 			Assert.Equal("East(繁忙)", UIPLoading.self().LabelServerName.text);
 			Assert.True(enter(p));
-			Assert.Equal(1, StorageStruct.my.id);
+			Assert.Equal(10001, StorageStruct.my.id);
 
 			p.restart();
 			p.run("wait 2\nclick UI Root/PanelLoading/OnClickChangServer\nwait 0.2\nclick UI Root/UIPServers/grid/00000\n");
 			Assert.True(enter(p));
 			// A village of its own on the other server.
-			Assert.Equal(2, StorageStruct.my.id);
+			Assert.Equal(10002, StorageStruct.my.id);
 
 			p.restart();
 			string last = p.run("wait 2\nclick UI Root/PanelLoading/OnClickChangServer\nwait 0.2\nscreen UI Root/UIPServers\n");
@@ -139,12 +139,12 @@ public class AccountTests
 				Assert.True(p.until(() => UIPAlert.self.gameObject.activeSelf));
 				Assert.Matches("账号: 8\\d+\n密码: \\d{6}", UIPAlert.self.conLab.text);
 				p.run("click UI Root/UIPAlert/clickSureBtn\n");
-				Assert.True(p.until(() => GLVar.isLogined && StorageStruct.my.id == 1));
+				Assert.True(p.until(() => GLVar.isLogined && StorageStruct.my.id == 10001));
 
 				for (int i = 0; i < 2; i++) {
 					p.restart(true);
 					p.run("wait 2\nclick UI Root/PanelLoading/clickCMToRegist\ntype " + Form + "inp_ID bob\ntype " + Form + "inp_PWD pw1234\nclick UI Root/UIPAnnouncement/clickSureBtn\n");
-					Assert.True(p.until(() => GLVar.isLogined && StorageStruct.my.id == 2 + i));
+					Assert.True(p.until(() => GLVar.isLogined && StorageStruct.my.id == 10002 + i));
 				}
 
 				p.restart(true);
@@ -153,7 +153,7 @@ public class AccountTests
 				p.run("click UI Root/UIPAlert/clickSureBtn\nclick UI Root/PanelLoading/clickCMToLogin\ntype " + Form + "inp_PWD 34\nclick UI Root/UIPAnnouncement/clickSureBtn\n");
 				Assert.True(p.until(() => UIPLoading.self().UPlayerUG.transform.childCount == 2));
 				p.run("click UI Root/PanelLoading/UPlayerUG/00001\n");
-				Assert.True(p.until(() => GLVar.isLogined && StorageStruct.my.id == 3));
+				Assert.True(p.until(() => GLVar.isLogined && StorageStruct.my.id == 10003));
 			}
 		} finally {
 			SCfg.channel = "mi";

@@ -95,6 +95,6 @@ public class Play : IDisposable
 	public void login()
 	{
 		run("wait 2\nclick UI Root/PanelLoading/OnClickButtonLogin\n");
-		until(() => NPanelManager.topPanel == UIPMyAnchor.self && STown.buildings.Count > 0);
+		until(() => GLVar.isLogined && NPanelManager.topPanel == UIPMyAnchor.self && STown.buildings.Count > 0);
 	}
 }
