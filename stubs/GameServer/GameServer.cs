@@ -65,6 +65,8 @@ class Report
 	public NAttackReport r = new NAttackReport { attackPoints = new ArrayList() };
 	public ArrayList used = new ArrayList();
 	public NAttackMail mail;
+	public NAllianceCharacters clan = new NAllianceCharacters { characters = new ArrayList() };
+	public NHeros heroes = new NHeros { heros = new ArrayList() };
 }
 
 class Chat
@@ -800,14 +802,17 @@ static class GameServer
 			break;
 		}
 		case "viewReport2": {
-			// The defender's village, the attack's deploys, and the attacker's heroes (fromHeros).
+			// The defender's village, the attack's deploys, the clan troops and heroes the attacker sent.
 			Report rep = reports.Find(x => x.id == I(0) && x.to == u);
 			if (rep == null) {
 				st.succ = -2;
 				break;
 			}
-			Fill(r, u, 1, r.Length, 0);
+			Fill(r, u, 1, 8, 0);
+			Fill(r, u, 10, 11, 0);
 			r[0] = rep.r;
+			r[8] = rep.clan;
+			r[9] = rep.heroes;
 			break;
 		}
 		case "attackHistory":
@@ -848,12 +853,18 @@ static class GameServer
 			Drop(u, new NAttackPoint { objType = 2, objId = I(1), lvl = Lvl(u.spellLvl, I(1)), lazyTimeMs = I(2), x = (double)a[3], y = (double)a[4] });
 			break;
 		case "dropHero":
-			if (u.att != null) {
+			if (u.att != null && u.heroes.ContainsKey(I(1))) {
 				u.att.hero = true;
+				u.att.heroes.heros.Add(u.heroes[I(1)]);
 			}
-			Drop(u, new NAttackPoint { objType = 4, objId = I(1), lvl = 1, x = (double)a[2], y = (double)a[3], lazyTimeMs = I(4) });
+			Drop(u, new NAttackPoint { objType = 4, objId = I(1), lvl = u.heroes.ContainsKey(I(1)) ? u.heroes[I(1)].lvl : 1, x = (double)a[2], y = (double)a[3], lazyTimeMs = I(4) });
 			break;
 		case "dropAlliance":
+			// The clan castle's troops leave it for the battle.
+			if (u.att != null) {
+				Fill(new object[] { u.att.clan }, u, 0, 1, 0);
+			}
+			u.allyChars.Clear();
 			Drop(u, new NAttackPoint { objType = 3, objId = alliances.TryGetValue(u.ally, out al) ? al.icon : 0, lazyTimeMs = I(1), x = (double)a[2], y = (double)a[3] });
 			break;
 		case "harvest": {

@@ -6,8 +6,13 @@ using Xunit;
 
 public class BattleTests : Play
 {
-	/// <summary>Trains troops as a barrack does (buildCharacter, finished at once with gems) and goes home for them.</summary>
-	void army(int barbarians, int archers)
+	const string Barbarian = "armys_icon_barbarian", Archer = "armys_icon_archer";
+
+	/// <summary>
+	/// Trains troops as a barrack does (buildCharacter, finished at once with gems), and with spells
+	/// brews a lightning and a healing spell as the forge does and buys the barbarian king; then goes home for them.
+	/// </summary>
+	void army(int barbarians, int archers, bool spells = false)
 	{
 		int barrack = StorageStruct.my.buildings.Cast<StBuilding>().First(b => b.building().Name == "Barrack").id;
 		BuildCharacter order = new BuildCharacter { items = new ArrayList() };
@@ -15,6 +20,12 @@ public class BattleTests : Play
 		order.items.Add(new BuildCharacterItem { characterId = 2, buildNum = archers });
 		Net.Client().buildCharacter(barrack, false, order);
 		Net.Client().fastBuildCharacter(barrack, 0, StorageStruct.my.diamond);
+		if (spells) {
+			Net.Client().buildSpell(1, false, 1, "Elixir", 1500);
+			Net.Client().buildSpell(2, false, 1, "Elixir", 2500);
+			Net.Client().fastBuildSpell(0, StorageStruct.my.diamond);
+			Net.Client().buyHero(1);
+		}
 		home();
 	}
 
@@ -39,10 +50,10 @@ public class BattleTests : Play
 		Assert.True(until(() => NPanelManager.topPanel == UIPAttackTarget.self && !UIPCloud.self.gameObject.activeSelf, 15), clicked + run("screen UI Root/UIPMyAnchor/unameLab\n"));
 	}
 
-	/// <summary>Taps the map n times around the point (dx, dy) map units from unit's middle, with the troop (gid) chosen.</summary>
-	void deploy(int gid, int n, Component unit, float dx, float dy)
+	/// <summary>Taps the map n times around the point (dx, dy) map units from unit's middle, with the army cell of that icon chosen.</summary>
+	void deploy(string icon, int n, Component unit, float dx, float dy)
 	{
-		Transform cell = UIPAttackTarget.self.armyGrid.transform.Cast<Transform>().First(c => c.GetComponent<CellAttArmy>().uade.StAttA?.gid == gid);
+		Transform cell = UIPAttackTarget.self.armyGrid.transform.Cast<Transform>().First(c => c.GetComponent<CellAttArmy>().armySpr.spriteName == icon);
 		run("click UI Root/UIPAttackTarget/armyGrid/" + cell.name + "\n");
 		Vector3 p = Camera.main.WorldToScreenPoint(unit.transform.parent.TransformPoint(unit.transform.localPosition + new Vector3(dx, dy, 0)));
 		for (int i = 0; i < n; i++) {
@@ -62,6 +73,11 @@ public class BattleTests : Play
 		return c == null ? 0 : c.num;
 	}
 
+	int spells(int gid)
+	{
+		return StorageStruct.my.spells.Cast<StSpell>().Where(s => s.spellGid == gid).Sum(s => s.num);
+	}
+
 	/// <summary>
 	/// Another player (this device on another channel) attacks this one with barbarians by the
 	/// town hall, and ends the attack unless told to leave it running; then this player starts again.
@@ -76,7 +92,7 @@ public class BattleTests : Play
 			army(10, 0);
 			attackMap();
 			fight("UI Root/UIPAttackMap/clickLtNormalBtn");
-			deploy(1, 10, GLVar.town_Hall, 60, 0);
+			deploy(Barbarian, 10, GLVar.town_Hall, 60, 0);
 			if (end) {
 				Assert.True(until(() => StorageStruct.attLoot.attGetGold > 0, 30));
 				surrender();
@@ -93,7 +109,7 @@ public class BattleTests : Play
 	{
 		login();
 		attackMap();
-		Assert.Contains("hud: You have no troops!", run("screen UI Root/UIPMyAnchor/medalLab\n"));
+		Assert.Contains("hud: You have no troops", run("screen UI Root/UIPMyAnchor/medalLab\n"));
 		Assert.Same(UIPMyAnchor.self, NPanelManager.topPanel);
 
 		army(5, 0);
@@ -114,22 +130,32 @@ public class BattleTests : Play
 	}
 
 	[Fact]
-	public void DeployedTroopsAreReportedAndUsedUp()
+	public void DeployedTroopsSpellsAndHeroesAreReportedAndUsedUp()
 	{
 		login();
-		army(5, 3);
+		army(5, 3, true);
 		attackMap();
 		fight("UI Root/UIPAttackMap/clickLtNormalBtn");
-		deploy(1, 2, GLVar.town_Hall, -200, 150);
-		deploy(2, 1, GLVar.town_Hall, 200, 150);
+		deploy(Barbarian, 2, GLVar.town_Hall, -200, 150);
+		deploy(Archer, 1, GLVar.town_Hall, 200, 150);
+		string grid = run("screen UI Root/UIPAttackTarget/armyGrid\n").Replace("\r", "");
+		Assert.Contains("numLab \"3\"\n    armySpr [armys_icon_barbarian]", grid);
+		Assert.Contains("armySpr [hero_king]", grid);
+		deploy(Barbarian, 1, GLVar.town_Hall, 100, 0);
+		deploy("hero_king", 1, GLVar.town_Hall, 0, 150);
+		deploy("icon_lighningStorm_100x100", 1, GLVar.town_Hall, 0, 0);
 
-		Assert.Equal(3, SCfg.self.battle.offense.runCharacters.Count);
-		Assert.Contains("numLab \"3\"\n    armySpr [armys_icon_barbarian]", run("screen UI Root/UIPAttackTarget/armyGrid\n").Replace("\r", ""));
+		Assert.Equal(5, SCfg.self.battle.offense.runCharacters.Count);
+		Assert.Single(SCfg.self.battle.offense.heros);
 		surrender();
-		Assert.Contains("lostVal \"2\"", run("screen UI Root/UIPAttackEnd/gridWrap\n"));
+		string end = run("screen UI Root/UIPAttackEnd/gridWrap\n");
+		Assert.Contains("lostVal \"3\"", end);
+		Assert.Contains("armySpr [icon_lighningStorm_100x100]", end);
 		home();
-		Assert.Equal(3, troops(1));
+		Assert.Equal(2, troops(1));
 		Assert.Equal(2, troops(2));
+		Assert.Equal(0, spells(1));
+		Assert.Equal(1, spells(2));
 	}
 
 	[Fact]
@@ -139,7 +165,7 @@ public class BattleTests : Play
 		army(20, 0);
 		attackMap();
 		fight("UI Root/UIPAttackMap/clickLtNormalBtn");
-		deploy(1, 20, GLVar.town_Hall, 60, 0);
+		deploy(Barbarian, 20, GLVar.town_Hall, 60, 0);
 
 		Assert.True(until(() => StorageStruct.attLoot.attStarNum > 0, 40));
 		Assert.True(GLVar.town_Hall.isDead);
@@ -157,7 +183,7 @@ public class BattleTests : Play
 		attackMap();
 		fight("UI Root/UIPAttackMap/clickLtNormalBtn");
 		SBuilding cannon = SCfg.self.battle.defense.buildings.Cast<SBuilding>().First(b => b is SCannon);
-		deploy(2, 1, cannon, -150, 0);
+		deploy(Archer, 1, cannon, -150, 0);
 
 		Assert.True(until(() => NPanelManager.topPanel == UIPAttackEnd.self, 30));
 		string end = run("screen UI Root/UIPAttackEnd\n");
@@ -182,7 +208,7 @@ public class BattleTests : Play
 		fight("UI Root/UIPAttackMap/pveBtnBoxObj/stage0/clickToAttackPvE");
 		Assert.Contains("nameLab \"Goblin Outpost\"", run("screen UI Root/UIPAttackTarget\n"));
 		Assert.True(StorageStruct.targert.isPVE);
-		deploy(1, 20, GLVar.town_Hall, 60, 0);
+		deploy(Barbarian, 20, GLVar.town_Hall, 60, 0);
 		Assert.True(until(() => StorageStruct.attLoot.attStarNum > 0, 40));
 		surrender();
 		home();
