@@ -153,6 +153,8 @@ namespace UnityEngine
 					{
 						Type ft = f.FieldType;
 						if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.IsNotSerialized) continue;
+						// A prefab's serialized curve is never null: a blank one, as Unity gives it.
+						if (ft == typeof(AnimationCurve) && f.GetValue(c) == null) f.SetValue(c, new AnimationCurve());
 						if (!(ft == typeof(GameObject) || ft == typeof(Transform) || typeof(Component).IsAssignableFrom(ft) && IsStandIn(ft) && !ft.IsAbstract)) continue;
 						if (f.GetValue(c) != null) continue;
 						// A child the prefab already holds under the field's name is the one it links.
@@ -379,7 +381,8 @@ namespace UnityEngine
 			foreach (Call c in all)
 			{
 				if (c.gone || c.at > Time.t) continue;
-				bool stop = c.mb.destroyed || !c.mb.go.activeInHierarchy;
+				// As in Unity, an invoke still fires while its object is inactive; a destroyed one drops it.
+				bool stop = c.mb.destroyed;
 				if (stop || c.rate < 0f) { c.gone = true; lock (sync) invokes.Remove(c); }
 				else c.at += c.rate;
 				if (!stop) Invoke(c.m, c.mb, null);
