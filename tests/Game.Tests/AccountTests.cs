@@ -370,4 +370,24 @@ public class AccountTests
 			Assert.Contains("http sample", log);
 		}
 	}
+
+	[Fact]
+	public void TheTutorialBattleSendsTheEngineerToTheDefence()
+	{
+		using (Play p = new Play("--guide 111")) {
+			Assert.True(enter(p));
+			Assert.Equal("Now we strike at their camp.", UIPGuide.self.labelContext.text);
+			p.run("click UI Root/UIPGuide\n");
+			// The camp (pve) is attacked by the guide's eight scripted P.E.K.K.As; the guide goes on over it.
+			Assert.True(p.until(() => StorageStruct.my.newbie == 112 && NPanelManager.topPanel == UIPGuide.self, 15));
+			Assert.Equal(8, SCfg.self.battle.offense.runCharacters.Count);
+			p.run("click UI Root/UIPGuide\nclick UI Root/UIPGuide\nwait 0.2\n");
+			Assert.Equal("Send in the engineer.", UIPGuide.self.labelContext.text);
+			p.run("click UI Root/UIPGuide\n");
+			// Ten seconds on, with the guide closed, its arrow points at the engineer in the army bar.
+			Assert.True(p.until(() => UIPGuide.self.twpos.activeSelf && UIPGuide.self.twpos.transform.parent.GetComponent<CellAttArmy>() != null, 15));
+			p.run("click UI Root/UIPAttackTarget/armyGrid/00000\ntap 480 320\n");
+			Assert.IsType<SFGnomeEngineer>(Assert.Single(SCfg.self.battle.defense.heros));
+		}
+	}
 }
