@@ -59,6 +59,7 @@ public class ObjectPool<T> where T : Component
 			if (f != null && f.GetValue(t) as Object == null) {
 				GameObject part = new GameObject(name);
 				part.transform.parent = t.transform;
+				part.transform.localPosition = Vector3.zero;
 				f.SetValue(t, part.AddComponent(f.FieldType));
 			}
 		}

@@ -297,6 +297,10 @@ public static class Scene
 	/// </summary>
 	static void prefabMade(string path, GameObject prefab)
 	{
+		if (path.StartsWith("characters/")) {
+			// A walker's path ends on the ground (x/z): its height is its depth, as a building's is.
+			prefab.AddComponent<SAIPath>().ignoreDirection = AIPath2.IgnoreDirection.Y;
+		}
 		if (path == "characters/worker") {
 			// The builder's prefab holds its figure and its shadow beside the walker.
 			SFWorker worker = prefab.AddComponent<SFWorker>();

@@ -50,12 +50,30 @@ public class BattleTests : Play
 		Assert.True(until(() => NPanelManager.topPanel == UIPAttackTarget.self && !UIPCloud.self.gameObject.activeSelf, 15), clicked + run("screen UI Root/UIPMyAnchor/unameLab\n"));
 	}
 
-	/// <summary>Taps the map n times around the point (dx, dy) map units from unit's middle, with the army cell of that icon chosen.</summary>
+	/// <summary>Whether a tap at screen point p meets the ground where troops may land.</summary>
+	static bool free(Vector3 p)
+	{
+		RaycastHit hit;
+		if (!Physics.Raycast(Camera.main.ScreenPointToRay(p), out hit) || hit.collider.gameObject != SCfg.self.background.gameObject) {
+			return false;
+		}
+		SCfg.self.emptyObj.transform.position = hit.point;
+		return STown.putDown(SCfg.self.emptyObj.transform.localPosition.x, SCfg.self.emptyObj.transform.localPosition.y);
+	}
+
+	/// <summary>
+	/// Taps the map n times around the point (dx, dy) map units from unit's middle, with the army cell of that icon chosen;
+	/// a point on a unit or too near one moves right to ground where troops may land.
+	/// </summary>
 	void deploy(string icon, int n, Component unit, float dx, float dy)
 	{
 		Transform cell = UIPAttackTarget.self.armyGrid.transform.Cast<Transform>().First(c => c.GetComponent<CellAttArmy>().armySpr.spriteName == icon);
 		run("click UI Root/UIPAttackTarget/armyGrid/" + cell.name + "\n");
 		Vector3 p = Camera.main.WorldToScreenPoint(unit.transform.parent.TransformPoint(unit.transform.localPosition + new Vector3(dx, dy, 0)));
+		Vector3 away = (p - Camera.main.WorldToScreenPoint(unit.transform.position)).normalized;
+		for (int k = 0; k < 200 && !(free(p) && free(p + Vector3.right * n)); k++) {
+			p += (away == Vector3.zero ? Vector3.right : away) * 5;
+		}
 		for (int i = 0; i < n; i++) {
 			run("tap " + (int)(p.x + i) + " " + (int)p.y + "\n");
 		}
