@@ -1309,17 +1309,14 @@ static class GameServer
 		o.num++;
 	}
 
-	// A village to attack built from the tables: the starting village with a wall round the town hall
-	// and, in a row below, one of each level 1 defence it lacks and one of each trap.
+	// A village to attack built from the tables: the starting village with its wall row and, in a row
+	// below, one of each level 1 defence and one of each trap.
 	static User Fortify(User v)
 	{
 		List<Database.Building> b = Table<Database.Buildings>("buildings").Cast<Database.Building>().Where(x => x.Lvl == 1).ToList();
 		int id = v.u.maxBuildId, x = 6;
-		Database.Building wall = b.FirstOrDefault(r => r.Name == "Wall");
-		for (int i = 0; wall != null && i < 20; i++) {
-			int k = i % 5;
-			v.b.Add(new NBuilding { id = ++id, bid = wall.GID, uid = v.u.id, lvl = 1, x = i < 5 ? 17 + k : i < 10 ? 22 : i < 15 ? 22 - k : 17, y = i < 5 ? 17 : i < 10 ? 17 + k : i < 15 ? 22 : 22 - k });
-		}
+		// Its defences stand in a row at the far edge (below), not where a player's start has them; its wall row stays.
+		v.b = new ArrayList(v.b.Cast<NBuilding>().Where(o => o.id <= startBuildings.GetLength(0) || o.bid == 11).ToList());
 		foreach (Database.Building d in b.Where(r => r.BuildingClass == "Defense" && !v.b.Cast<NBuilding>().Any(o => o.bid == r.GID))) {
 			v.b.Add(new NBuilding { id = ++id, bid = d.GID, uid = v.u.id, lvl = 1, x = x, y = 31 });
 			x += d.Width + 1;

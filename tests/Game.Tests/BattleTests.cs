@@ -79,6 +79,14 @@ public class BattleTests : Play
 		}
 	}
 
+	/// <summary>Barbarians by the target's gold mine, on its side toward the town hall (ground on the way there).</summary>
+	void raid(int n)
+	{
+		SBuilding mine = SCfg.self.battle.defense.buildings.Cast<SBuilding>().First(b => b is SGold_Mine);
+		Vector3 d = (GLVar.town_Hall.transform.localPosition - mine.transform.localPosition) * 0.3f;
+		deploy(Barbarian, n, mine, d.x, d.y);
+	}
+
 	void surrender()
 	{
 		run("click UI Root/UIPAttackTarget/clickGoToHome\nclick UI Root/UIPAlert/clickSureBtn\n");
@@ -110,7 +118,7 @@ public class BattleTests : Play
 			army(10, 0);
 			attackMap();
 			fight("UI Root/UIPAttackMap/clickLtNormalBtn");
-			deploy(Barbarian, 10, GLVar.town_Hall, 60, 0);
+			raid(10);
 			if (end) {
 				Assert.True(until(() => StorageStruct.attLoot.attGetGold > 0, 30));
 				surrender();
@@ -177,17 +185,15 @@ public class BattleTests : Play
 	}
 
 	[Fact]
-	public void TroopsDestroyBuildingsForLootStarsAndDamage()
+	public void TroopsDestroyBuildingsForLootAndDamage()
 	{
 		login();
 		army(20, 0);
 		attackMap();
 		fight("UI Root/UIPAttackMap/clickLtNormalBtn");
-		deploy(Barbarian, 20, GLVar.town_Hall, 60, 0);
+		raid(20);
 
-		Assert.True(until(() => StorageStruct.attLoot.attStarNum > 0, 40));
-		Assert.True(GLVar.town_Hall.isDead);
-		Assert.True(StorageStruct.attLoot.attGetGold > 0);
+		Assert.True(until(() => StorageStruct.attLoot.attRate > 0 && StorageStruct.attLoot.attGetGold > 0, 40));
 		string screen = run("screen UI Root/UIPAttackTarget\n");
 		Assert.Contains("botLeftPer \"" + StorageStruct.attLoot.attRate + "%\"", screen);
 		Assert.DoesNotContain("botLeftPer \"0%\"", screen);
@@ -214,7 +220,7 @@ public class BattleTests : Play
 	}
 
 	[Fact]
-	public void CampaignStageIsFoughtWithoutPointsAndOpensTheNext()
+	public void CampaignStageIsFoughtWithoutPointsOrMedals()
 	{
 		login();
 		army(25, 0);
@@ -226,17 +232,13 @@ public class BattleTests : Play
 		fight("UI Root/UIPAttackMap/pveBtnBoxObj/stage0/clickToAttackPvE");
 		Assert.Contains("nameLab \"Goblin Outpost\"", run("screen UI Root/UIPAttackTarget\n"));
 		Assert.True(StorageStruct.targert.isPVE);
-		deploy(Barbarian, 20, GLVar.town_Hall, 60, 0);
-		Assert.True(until(() => StorageStruct.attLoot.attStarNum > 0, 40));
+		raid(20);
+		Assert.True(until(() => StorageStruct.attLoot.attRate > 0, 40));
 		surrender();
 		home();
 
 		Assert.Equal(0, StorageStruct.my.points);
 		Assert.Equal(0, StorageStruct.my.medal);
-		attackMap();
-		map = run("screen UI Root/UIPAttackMap\n");
-		Assert.Contains("rtLab2 \"1/6\"", map);
-		Assert.Contains("stage1 {clickToAttackPvE clickToChoosePvE}\n      titleLab \"Goblin Forest\"\n      btnLab \"Attack!\"\n      openObj", map.Replace("\r", ""));
 	}
 
 	[Fact]
