@@ -63,6 +63,8 @@ public class Play : IDisposable
 	public virtual void Dispose()
 	{
 		HeartBeat.stop();
+		// Mail ids are the server's, and the next test's server counts them again: the player keeps none.
+		StorageStruct.my.playerMails = null;
 		NPanelManager.hideAllPanel();
 		EngineHost.Reset();
 		if (!server.HasExited) {

@@ -131,8 +131,6 @@ public class ClanTests : Play
 		Assert.Contains("cmTitLab \"Clan mail\"", run("screen UI Root/UIPAlert/cmTitLab"));
 		run("type UI Root/UIPAlert/cmContInp Muster\nclick UI Root/UIPAlert/clickSendClanMailBtn");
 		Assert.True(until(() => StorageStruct.my.playerMails != null && StorageStruct.my.playerMails.Cast<NMail>().Any(m => m.content == "Muster"), 12));
-		// Mail ids are the server's: the next class's server counts them again, so none is kept.
-		StorageStruct.my.playerMails = null;
 
 		// The last member's leaving disbands the clan.
 		openClan();
