@@ -120,7 +120,9 @@ public class ArmyTests : Play
 		run("click UI Root/UITrHResearch/researchGrid/00000\nwait 0.3\nclick UI Root/UITrHResearch/boxWrapObj/Panel_Character/clickUpgradeBtn\nwait 0.2\n");
 		Assert.Equal(4000, StorageStruct.my.elixir);
 		Assert.True(until(() => StorageStruct.my.getStCharacterLvlByCharacterGid(1) == 2));
-		run("wait 1.2\nclick UI Root/UITrHResearch/researchGrid/00002\nwait 0.3\nclick UI Root/UITrHResearch/boxWrapObj/Panel_SpellInfo/clickUpgradeBtn\nwait 1.2\n");
+		// The lightning spell's cell, after the troops'.
+		string spell = UITrHResearch.self.researchGrid.transform.Cast<Transform>().First(c => c.GetComponentsInChildren<UISprite>().Any(sp => sp.spriteName == "icon_lighningStorm_100x100")).name;
+		run("wait 1.2\nclick UI Root/UITrHResearch/researchGrid/" + spell + "\nwait 0.3\nclick UI Root/UITrHResearch/boxWrapObj/Panel_SpellInfo/clickUpgradeBtn\nwait 1.2\n");
 		Assert.Equal(1, StorageStruct.my.laboratoryfactory.objectType);
 		Assert.Contains("finishLab \"20\"", run("screen UI Root/UITrHResearch\n"));
 		run("click UI Root/UITrHResearch/clickTopBtnToFinishResearch\nwait 0.2\n");
