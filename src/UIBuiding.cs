@@ -67,11 +67,12 @@ public class UIBuiding : UIPBase
 	{
 		bool started = uide.isCanUpgrade();
 		clickCloseView();
-		if (started) {
-		} else if (!UIDataUtil.isEnoughOrder()) {
-			uide.costDiaBuyBuilderView();
-		} else {
-			uide.costDiaBuyResView();
+		if (!started) {
+			if (!UIDataUtil.isEnoughOrder()) {
+				uide.costDiaBuyBuilderView();
+			} else {
+				uide.costDiaBuyResView();
+			}
 		}
 	}
 }
