@@ -37,18 +37,24 @@ public class ObjectPool<T> where T : Component
 		addParts(t);
 		SMapUnit unit = t as SMapUnit;
 		if (unit != null && unit.areaPanel != null && unit.areaPanel.transform.childCount == 0) {
-			// The area panel holds the points round the footprint where attackers stand: the corners
-			// of its diamond and the middles of its sides (a cell spans 54 by 42 on the map).
+			// The area panel holds the points round the footprint where attackers stand: along the sides of
+			// its diamond (a cell spans 54 by 42 on the map), half a cell apart, so an attacker's next
+			// points (FPublic.getArrivePoint) lie within its reach of the one it stands at.
 			int n = unit.tiled != null ? unit.tiled._num : 1;
-			for (int i = 0; i < 8; i++) {
-				float f = i % 2 == 0 ? 1f : 0.5f;
+			for (int i = 0; i < 8 * n; i++) {
+				Vector3 a = corner(i / (2 * n), n), b = corner(i / (2 * n) + 1, n);
 				GameObject point = new GameObject("point" + i);
 				point.transform.parent = unit.areaPanel.transform;
-				point.transform.localPosition = new Vector3(Mathf.Round(Mathf.Cos(i * Mathf.PI / 4f)) * 27f * n * f, Mathf.Round(Mathf.Sin(i * Mathf.PI / 4f)) * 21f * n * f, 0f);
+				point.transform.localPosition = Vector3.Lerp(a, b, (i % (2 * n)) / (2f * n));
 			}
 		}
 		all.Add(t);
 		return t;
+	}
+
+	static Vector3 corner(int k, int n)
+	{
+		return new Vector3(Mathf.Round(Mathf.Cos(k * Mathf.PI / 2f)) * 27f * n, Mathf.Round(Mathf.Sin(k * Mathf.PI / 2f)) * 21f * n, 0f);
 	}
 
 	/// <summary>Gives a unit the prefab parts it lacks, each on a child named after its field.</summary>

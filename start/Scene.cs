@@ -224,7 +224,7 @@ public static class Scene
 			}
 		}
 		// The cloud's blank clip plays at the prefab's rate: its opening outlasts the white flash's 1 s fade.
-		UIPCloud.self.clound.fps = 6;
+		UIPCloud.self.clound.fps = 2;
 		// The cloud covers the screen only while it changes scene.
 		UIPCloud.self.gameObject.SetActive(false);
 		// The tick and the cross over a unit being placed.
@@ -292,8 +292,8 @@ public static class Scene
 	/// footprint's middle, 777 above the map's top corner less half the footprint (as
 	/// initLocalPosition puts the buildings). It holds the unit's class (named after the unit, or
 	/// with an S before it) with the parts the pools give theirs and its boost effect hidden, and a
-	/// player may drag it unless it is an obstacle. The builder's prefab (characters/worker) holds
-	/// its figure, the building site's fence its work points.
+	/// player may drag it unless it is an obstacle. The builder's prefab (characters/worker) and the
+	/// engineer's run (characters/gnomeEngineerRun) hold their figures, the building site's fence its work points.
 	/// </summary>
 	static void prefabMade(string path, GameObject prefab)
 	{
@@ -306,6 +306,13 @@ public static class Scene
 			SFWorker worker = prefab.AddComponent<SFWorker>();
 			worker.role = part<ERole>(prefab, "role");
 			worker.shadow = part<SShadow>(prefab, "shadow");
+			return;
+		}
+		if (path == "characters/gnomeEngineerRun") {
+			// The engineer running off after his last skill: his figure, moved by a Reposition.
+			SFGnomeEngineerRun run = prefab.AddComponent<SFGnomeEngineerRun>();
+			run.role = part<ERole>(prefab, "role");
+			run.moveing = prefab.AddComponent<Reposition>();
 			return;
 		}
 		if (path == "ui/prefab/Fence_const") {

@@ -412,6 +412,11 @@ static class GameServer
 		NUser me = u.u;
 		switch (n) {
 		case "goHome":
+			// The client reports no step of the guide's battles (from 100); their last one goes home
+			// through here (step 115), and the guide goes on at its last step.
+			if (me.guide >= 100) {
+				me.guide = 116;
+			}
 			Fill(r, u, 0, r.Length, sk);
 			break;
 		case "heartbeat": {

@@ -129,8 +129,9 @@ namespace pumpkin.swf
 	{
 		public enum PlayState { stop, play }
 
-		// Length of every symbol, there being no SWF to say otherwise.
-		public const int FRAMES = 8;
+		// Length of every symbol, there being no SWF to say otherwise: short enough that a unit's swing at
+		// ERole's 4 fps (0.75 s) ends within the quickest attack speed of the tables, which then sets the pace.
+		public const int FRAMES = 4;
 
 		string symbol;
 		internal int fps = 24;

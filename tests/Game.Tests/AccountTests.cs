@@ -372,7 +372,7 @@ public class AccountTests
 	}
 
 	[Fact]
-	public void TheTutorialBattleSendsTheEngineerToTheDefence()
+	public void TheTutorialBattleSendsTheEngineerToTheDefenceAndWins()
 	{
 		using (Play p = new Play("--guide 111")) {
 			Assert.True(enter(p));
@@ -388,6 +388,13 @@ public class AccountTests
 			Assert.True(p.until(() => UIPGuide.self.twpos.activeSelf && UIPGuide.self.twpos.transform.parent.GetComponent<CellAttArmy>() != null, 15));
 			p.run("click UI Root/UIPAttackTarget/armyGrid/00000\ntap 480 320\n");
 			Assert.IsType<SFGnomeEngineer>(Assert.Single(SCfg.self.battle.defense.heros));
+			// The defence wins; home again, the guide goes on at its last step and then to the village.
+			Assert.True(p.until(() => StorageStruct.my.newbie == 115 && NPanelManager.topPanel == UIPGuide.self, 60));
+			Assert.Equal("Victory! Let us go home and build your own village.", UIPGuide.self.labelContext.text);
+			p.run("click UI Root/UIPGuide\n");
+			Assert.True(p.until(() => StorageStruct.my.newbie == 116 && GLVar.currMode == GLVar.Mode.normal && NPanelManager.topPanel == UIPGuide.self, 15));
+			p.run("click UI Root/UIPGuide\n");
+			Assert.Contains("blackLabel \"Long ago, goblins took these lands. Now a new chief has come.\"", p.run("screen UI Root/UIPGuide\n"));
 		}
 	}
 }

@@ -185,7 +185,7 @@ public class BattleTests : Play
 	}
 
 	[Fact]
-	public void TroopsDestroyBuildingsForLootAndDamage()
+	public void TroopsDestroyBuildingsForLootStarsAndDamage()
 	{
 		login();
 		army(20, 0);
@@ -193,7 +193,9 @@ public class BattleTests : Play
 		fight("UI Root/UIPAttackMap/clickLtNormalBtn");
 		raid(20);
 
-		Assert.True(until(() => StorageStruct.attLoot.attRate > 0 && StorageStruct.attLoot.attGetGold > 0, 40));
+		Assert.True(until(() => StorageStruct.attLoot.attStarNum > 0, 40));
+		Assert.True(GLVar.town_Hall.isDead);
+		Assert.True(StorageStruct.attLoot.attGetGold > 0);
 		string screen = run("screen UI Root/UIPAttackTarget\n");
 		Assert.Contains("botLeftPer \"" + StorageStruct.attLoot.attRate + "%\"", screen);
 		Assert.DoesNotContain("botLeftPer \"0%\"", screen);
@@ -220,7 +222,7 @@ public class BattleTests : Play
 	}
 
 	[Fact]
-	public void CampaignStageIsFoughtWithoutPointsOrMedals()
+	public void CampaignStageIsFoughtWithoutPointsAndOpensTheNext()
 	{
 		login();
 		army(25, 0);
@@ -233,12 +235,16 @@ public class BattleTests : Play
 		Assert.Contains("nameLab \"Goblin Outpost\"", run("screen UI Root/UIPAttackTarget\n"));
 		Assert.True(StorageStruct.targert.isPVE);
 		raid(20);
-		Assert.True(until(() => StorageStruct.attLoot.attRate > 0, 40));
+		Assert.True(until(() => StorageStruct.attLoot.attStarNum > 0, 40));
 		surrender();
 		home();
 
 		Assert.Equal(0, StorageStruct.my.points);
 		Assert.Equal(0, StorageStruct.my.medal);
+		attackMap();
+		map = run("screen UI Root/UIPAttackMap\n");
+		Assert.Contains("rtLab2 \"1/6\"", map);
+		Assert.Contains("stage1 {clickToAttackPvE clickToChoosePvE}\n      titleLab \"Goblin Forest\"\n      btnLab \"Attack!\"\n      openObj", map.Replace("\r", ""));
 	}
 
 	[Fact]
