@@ -174,6 +174,11 @@ public static class Program
 				string[] d = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				drag(float.Parse(d[1]), float.Parse(d[2]), float.Parse(d[3]), float.Parse(d[4]));
 				return 0;
+			case "slide":
+				// A finger moves the slider at PATH to VALUE (0 empty .. 1 full).
+				int at = line.Trim().LastIndexOf(' ');
+				target(line.Trim().Substring(6, at - 6).Trim()).GetComponent<UISlider>().sliderValue = float.Parse(line.Trim().Substring(at + 1), System.Globalization.CultureInfo.InvariantCulture);
+				return 0;
 			case "zoom":
 				UICamera.Notify(SCfg.self.panelScreemProc, "OnScroll", float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
 				return 0;

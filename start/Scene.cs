@@ -189,6 +189,10 @@ public static class Scene
 			btn.transform.parent = l.transform.parent;
 			l.transform.parent = btn.transform;
 		}
+		// A skill's uses bar tells the hero view when a finger moves it.
+		UIPHero.self.sk1NumBar.eventReceiver = UIPHero.self.sk2NumBar.eventReceiver = UIPHero.self.gameObject;
+		UIPHero.self.sk1NumBar.functionName = "Skill01SliderChange";
+		UIPHero.self.sk2NumBar.functionName = "Skill02SliderChange";
 		// The training queues, their times and finish buttons sit in the top part the panels hide when empty.
 		UIBarrackTrain train = UIBarrackTrain.self;
 		foreach (Component part in new Component[] { train.finishBtn.transform, train.trainTopGrid.transform, train.totalTime, train.totalTimeVal, train.finishTrain, train.finishBtnLab }) {

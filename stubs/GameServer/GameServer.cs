@@ -723,9 +723,14 @@ static class GameServer
 			if (u.heroes.ContainsKey(I(0))) {
 				NHero h = u.heroes[I(0)];
 				h.lvl += n == "upgradeHero" ? 1 : 0;
-				Database.Hero d = Hero(h.heroId, h.lvl);
+				Database.Hero d = Hero(h.heroId, h.lvl), born = Hero(h.heroId, 5);
 				h.life = d == null ? h.life : d.Hitpoints;
 				h.supHHTime = 0;
+				// From level 5 the hero has the skill of its level-5 row (the client shows it as skill 1).
+				Database.HeroSkill k = born == null ? null : Table("hero_skill").Cast<Database.HeroSkill>().FirstOrDefault(x => x.ID == born.HeroSkills);
+				if (h.lvl >= 5 && k != null) {
+					Skill(h, k.GID);
+				}
 			}
 			break;
 		case "upgradeHeroSkill":
@@ -1248,8 +1253,7 @@ static class GameServer
 		return Table("hero").Cast<Database.Hero>().FirstOrDefault(h => h.GID == gid && h.LV == lvl);
 	}
 
-	// A hero's skill by GID. The client makes the one a hero is born with at level 5, so the server
-	// first hears of it in a later request.
+	// A hero's skill by GID; one it does not have yet is its first (the level-5 row's, upgradeHero).
 	static NHeroSkill Skill(NHero h, int gid)
 	{
 		NHeroSkill k = h.skills.Cast<NHeroSkill>().FirstOrDefault(x => x.skillId == gid);

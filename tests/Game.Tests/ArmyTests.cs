@@ -191,7 +191,7 @@ public class ArmyTests : Play
 		Assert.True(until(() => king().life == UIDataUtil.getHeroFullHitpoints(king())));
 		Assert.True(StorageStruct.my.diamond < gems);
 
-		UIPHero.self.sk2NumBar.sliderValue = 1f;
+		Assert.Contains("sk2NumLab \"3/3\"", run("slide UI Root/UIPHero/sk2NumBar 1\nscreen UI Root/UIPHero\n"));
 		run("click UI Root/UIPHero/clickAddSkill2Num\nwait 0.3\nclick UI Root/UIPAlert/clickCostDiaBuyResBtn\n");
 		Assert.True(until(() => king().skill2.useCount == 0));
 	}

@@ -202,6 +202,27 @@ public class BattleTests : Play
 	}
 
 	[Fact]
+	public void AKingOfLevelFiveSpendsAUseOfHisSkillInBattle()
+	{
+		login();
+		Net.Client().buyHero(1);
+		for (int i = 0; i < 4; i++) {
+			Net.Client().upgradeHero(1);
+		}
+		army(2, 0);
+		attackMap();
+		fight("UI Root/UIPAttackMap/clickLtNormalBtn");
+		SBuilding mine = SCfg.self.battle.defense.buildings.Cast<SBuilding>().First(b => b is SGold_Mine);
+		Vector3 d = (GLVar.town_Hall.transform.localPosition - mine.transform.localPosition) * 0.3f;
+		deploy("hero_king", 1, mine, d.x, d.y);
+		StHeroSkill fist = StorageStruct.my.heros.Cast<StHero>().Single().skill1;
+		Assert.True(until(() => fist.useCount == 1, 60));
+		surrender();
+		home();
+		Assert.Equal(1, StorageStruct.my.heros.Cast<StHero>().Single().skill1.useCount);
+	}
+
+	[Fact]
 	public void BattleEndsWhenTheLastTroopFallsAndHomeIsRebuilt()
 	{
 		login();
