@@ -176,8 +176,9 @@ public static class Program
 				return 0;
 			case "slide":
 				// A finger moves the slider at PATH to VALUE (0 empty .. 1 full).
-				int at = line.Trim().LastIndexOf(' ');
-				target(line.Trim().Substring(6, at - 6).Trim()).GetComponent<UISlider>().sliderValue = float.Parse(line.Trim().Substring(at + 1), System.Globalization.CultureInfo.InvariantCulture);
+				string slide = line.Trim();
+				int at = slide.LastIndexOf(' ');
+				target(slide.Substring(6, at - 6).Trim()).GetComponent<UISlider>().sliderValue = float.Parse(slide.Substring(at + 1), System.Globalization.CultureInfo.InvariantCulture);
 				return 0;
 			case "zoom":
 				UICamera.Notify(SCfg.self.panelScreemProc, "OnScroll", float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));

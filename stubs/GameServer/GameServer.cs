@@ -723,12 +723,13 @@ static class GameServer
 			if (u.heroes.ContainsKey(I(0))) {
 				NHero h = u.heroes[I(0)];
 				h.lvl += n == "upgradeHero" ? 1 : 0;
-				Database.Hero d = Hero(h.heroId, h.lvl), born = Hero(h.heroId, 5);
+				Database.Hero d = Hero(h.heroId, h.lvl);
 				h.life = d == null ? h.life : d.Hitpoints;
 				h.supHHTime = 0;
 				// From level 5 the hero has the skill of its level-5 row (the client shows it as skill 1).
+				Database.Hero born = h.lvl >= 5 ? Hero(h.heroId, 5) : null;
 				Database.HeroSkill k = born == null ? null : Table("hero_skill").Cast<Database.HeroSkill>().FirstOrDefault(x => x.ID == born.HeroSkills);
-				if (h.lvl >= 5 && k != null) {
+				if (k != null) {
 					Skill(h, k.GID);
 				}
 			}
