@@ -47,7 +47,8 @@ public static class Scene
 		// The ground takes the touches that meet no unit, over the whole map and round it.
 		cfg.background.gameObject.AddComponent<BoxCollider>().size = new Vector3(4000, 3000, 0);
 		add<MyUIDragObject>(cfg.panelScreemProc, null);
-		add<AstarPath>(null, "AstarPath");
+		// The A* graph's obstacles are the map units' ground boxes, on the Ignore Raycast layer (2).
+		add<AstarPath>(null, "AstarPath").mask = 1 << 2;
 		GameObject sdk = new GameObject("SDK");
 		foreach (Type t in sdkHolders) {
 			add(sdk, t.Name, t);
@@ -343,6 +344,9 @@ public static class Scene
 		t = t != null && t.IsSubclassOf(typeof(SMapUnit)) ? t : p[0] == "decos" ? typeof(SDeco) : p[0] == "traps" ? typeof(STrap) : typeof(SObstacle);
 		SMapUnit unit = (SMapUnit)prefab.AddComponent(t);
 		unit.isDrag = p[0] != "obstacies";
+		// Its obstacle child holds the A* graph's box, on the layer taps pass through; it is hidden when the unit falls.
+		unit.Obstacle.AddComponent<BoxCollider>().size = prefab.GetComponent<BoxCollider>().size;
+		unit.Obstacle.layer = 2;
 		unit.accelerationEffects.SetActive(false);
 		ObjectPool<SMapUnit>.addParts(unit);
 	}

@@ -1319,8 +1319,8 @@ static class GameServer
 		o.num++;
 	}
 
-	// A village to attack built from the tables: the starting village with its wall row and, in a row
-	// below, one of each level 1 defence and one of each trap.
+	// A village to attack built from the tables: the starting village with its wall row closed into a ring
+	// and, in a row below, one of each level 1 defence and one of each trap.
 	static User Fortify(User v)
 	{
 		List<Database.Building> b = Table<Database.Buildings>("buildings").Cast<Database.Building>().Where(x => x.Lvl == 1).ToList();
@@ -1330,6 +1330,14 @@ static class GameServer
 		foreach (Database.Building d in b.Where(r => r.BuildingClass == "Defense" && !v.b.Cast<NBuilding>().Any(o => o.bid == r.GID))) {
 			v.b.Add(new NBuilding { id = ++id, bid = d.GID, uid = v.u.id, lvl = 1, x = x, y = 31 });
 			x += d.Width + 1;
+		}
+		// The wall row closes into a ring round the builder's hut, a cell off its sides (cells 23 to 28, 16 to 21).
+		for (int i = 23; i <= 28; i++) {
+			for (int j = 16; j <= 21; j++) {
+				if ((i == 23 || i == 28 || j == 16 || j == 21) && !v.b.Cast<NBuilding>().Any(o => o.x == i && o.y == j)) {
+					v.b.Add(new NBuilding { id = ++id, bid = 11, uid = v.u.id, lvl = 1, x = i, y = j });
+				}
+			}
 		}
 		x = 6;
 		foreach (Database.Trap t in File.Exists(Path.Combine(pbs, "traps.pb")) ? Table<Database.Traps>("traps") : new ArrayList()) {

@@ -323,4 +323,20 @@ public class BattleTests : Play
 		Assert.False(((StAttackMail)StorageStruct.my.attackMails[0]).isShowRevenge);
 		Assert.Equal(gold, StorageStruct.my.gold);
 	}
+
+	[Fact]
+	public void TroopsBreakAWallOfTheRingRoundTheirTargetAndWalkInThroughTheGap()
+	{
+		login();
+		army(20, 0);
+		attackMap();
+		fight("UI Root/UIPAttackMap/clickLtNormalBtn");
+		SBuilding hut = SCfg.self.battle.defense.buildings.Cast<SBuilding>().First(b => b is SWorker_Building);
+		SBuilding[] walls = SCfg.self.battle.defense.buildings.Cast<SBuilding>().Where(b => b.isWall).ToArray();
+		Vector3 d = (hut.transform.localPosition - GLVar.town_Hall.transform.localPosition) * 0.7f;
+		deploy(Barbarian, 20, hut, d.x, d.y);
+
+		Assert.True(until(() => hut.currHitpoints < hut.stBuilding.building().Hitpoints, 40));
+		Assert.Contains(walls, w => w.isDead);
+	}
 }
