@@ -99,8 +99,8 @@ public class FPublic
 	}
     /// <summary>
     /// Characters may hit buildings only with GroundTargets set, and hit characters by flying state
-    /// (AirTargets or GroundTargets). Buildings hit characters only. Any other pairing returns
-    /// false.
+    /// (AirTargets or GroundTargets). Buildings hit characters only, and traps are set off by
+    /// characters by flying state (AirTrigger or GroundTrigger). Any other pairing returns false.
     /// </summary>
     public static bool isAttackTarget(SFUnit attacker, SFUnit target)
     {
@@ -133,6 +133,11 @@ public class FPublic
             }
             else
                 return false;
+        }
+        else if (attacker.isTrap && target.isCharacter)
+        {
+            Database.Trap trap = ((STrap)attacker).stTrap.trap();
+            return ((SFCharacter)target).mAttr.isFlying ? trap.AirTrigger : trap.GroundTrigger;
         }
         else
             return false;

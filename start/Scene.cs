@@ -344,9 +344,12 @@ public static class Scene
 		t = t != null && t.IsSubclassOf(typeof(SMapUnit)) ? t : p[0] == "decos" ? typeof(SDeco) : p[0] == "traps" ? typeof(STrap) : typeof(SObstacle);
 		SMapUnit unit = (SMapUnit)prefab.AddComponent(t);
 		unit.isDrag = p[0] != "obstacies";
-		// Its obstacle child holds the A* graph's box, on the layer taps pass through; it is hidden when the unit falls.
-		unit.Obstacle.AddComponent<BoxCollider>().size = prefab.GetComponent<BoxCollider>().size;
-		unit.Obstacle.layer = 2;
+		// Its obstacle child holds the A* graph's box (none for a trap, which troops walk over), on the layer taps
+		// pass through; it is hidden when the unit falls.
+		if (p[0] != "traps") {
+			unit.Obstacle.AddComponent<BoxCollider>().size = prefab.GetComponent<BoxCollider>().size;
+			unit.Obstacle.layer = 2;
+		}
 		unit.accelerationEffects.SetActive(false);
 		ObjectPool<SMapUnit>.addParts(unit);
 	}

@@ -156,6 +156,28 @@ public class BattleTests : Play
 	}
 
 	[Fact]
+	public void AMedalAttackTakesAPlayerFoughtBeforeByNameFromTheHistory()
+	{
+		login();
+		army(2, 0);
+		attackMap();
+		fight("UI Root/UIPAttackMap/clickLtNormalBtn");
+		string target = StorageStruct.targert.name;
+		deploy(Barbarian, 1, GLVar.town_Hall, -200, 150);
+		surrender();
+		home();
+		StorageStruct.my.medal = 1;
+
+		attackMap();
+		string alert = run("click UI Root/UIPAttackMap/clickLtMedalBtn\nwait 0.1\nscreen UI Root/UIPAlert\n");
+		Assert.Contains("asaTitLab \"Attack by name\"", alert);
+		Assert.Contains("targetName \"" + target + "\"", alert);
+		run("click UI Root/UIPAlert/asaTargetTable/00000\n");
+		fight("UI Root/UIPAlert/clickSureASABtn");
+		Assert.Contains("nameLab \"" + target + "\"", run("screen UI Root/UIPAttackTarget\n"));
+	}
+
+	[Fact]
 	public void DeployedTroopsSpellsAndHeroesAreReportedAndUsedUp()
 	{
 		login();
@@ -338,5 +360,18 @@ public class BattleTests : Play
 
 		Assert.True(until(() => hut.currHitpoints < hut.stBuilding.building().Hitpoints, 40));
 		Assert.Contains(walls, w => w.isDead);
+	}
+
+	[Fact]
+	public void AMineGoesOffUnderTroopsThatComeWithinItsTriggerRadius()
+	{
+		login();
+		army(5, 0);
+		attackMap();
+		fight("UI Root/UIPAttackMap/clickLtNormalBtn");
+		STrap mine = SCfg.self.battle.defense.traps.Cast<STrap>().First(t => t is Mine);
+		deploy(Barbarian, 5, mine, 0, -60);
+
+		Assert.True(until(() => mine.isDead, 10));
 	}
 }
