@@ -79,12 +79,12 @@ public class BattleTests : Play
 		}
 	}
 
-	/// <summary>Barbarians by the target's gold mine, on its side toward the town hall (ground on the way there).</summary>
-	void raid(int n)
+	/// <summary>Barbarians (or the army cell of that icon) by the target's gold mine, on its side toward the town hall (ground on the way there).</summary>
+	void raid(int n, string icon = Barbarian)
 	{
 		SBuilding mine = SCfg.self.battle.defense.buildings.Cast<SBuilding>().First(b => b is SGold_Mine);
 		Vector3 d = (GLVar.town_Hall.transform.localPosition - mine.transform.localPosition) * 0.3f;
-		deploy(Barbarian, n, mine, d.x, d.y);
+		deploy(icon, n, mine, d.x, d.y);
 	}
 
 	void surrender()
@@ -234,9 +234,7 @@ public class BattleTests : Play
 		army(2, 0);
 		attackMap();
 		fight("UI Root/UIPAttackMap/clickLtNormalBtn");
-		SBuilding mine = SCfg.self.battle.defense.buildings.Cast<SBuilding>().First(b => b is SGold_Mine);
-		Vector3 d = (GLVar.town_Hall.transform.localPosition - mine.transform.localPosition) * 0.3f;
-		deploy("hero_king", 1, mine, d.x, d.y);
+		raid(1, "hero_king");
 		StHeroSkill fist = StorageStruct.my.heros.Cast<StHero>().Single().skill1;
 		Assert.True(until(() => fist.useCount == 1, 60));
 		surrender();
