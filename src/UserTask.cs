@@ -78,7 +78,7 @@ public static class UserTask
 		foreach (StUserTask t in StorageStruct.my.tasks)
 		{
 			Database.Achievement a = t.task();
-			if (a != null && !t.isFinish && a.Action == action && Matches(a.ActionData, actionData))
+			if (a != null && !t.isFinish && a.Action == action && matches(a.ActionData, actionData))
 			{
 				checkingTask(t, count > 0 ? Type.add : Type.redrive, count);
 			}
@@ -93,12 +93,12 @@ public static class UserTask
 		{
 			return;
 		}
-		int rate = type == Type.add ? sut.rate + count : Recount(a, sut.rate);
+		int rate = type == Type.add ? sut.rate + count : recount(a, sut.rate);
 		sut.rate = Math.Min(Math.Max(rate, 0), a.ActionCount);
 	}
 
 	/// <summary>The state-following count for a task; others keep their rate.</summary>
-	static int Recount(Database.Achievement a, int rate)
+	static int recount(Database.Achievement a, int rate)
 	{
 		StUser u = StorageStruct.my;
 		int n = 0;
@@ -107,14 +107,20 @@ public static class UserTask
 		case TaskType.Build_Trap:
 			foreach (StTrap t in u.traps)
 			{
-				if (t.trap() != null && Matches(a.ActionData, t.trap().ID.ToString())) n++;
+				if (t.trap() != null && matches(a.ActionData, t.trap().ID.ToString()))
+				{
+					n++;
+				}
 			}
 			return n;
 		case TaskType.Build_Building:
 		case TaskType.Upgrade_Building:
 			foreach (StBuilding b in u.buildings)
 			{
-				if (b.building() == null || b.lvl < 1 || !Matches(a.ActionData, b.building().GID.ToString())) continue;
+				if (b.building() == null || b.lvl < 1 || !matches(a.ActionData, b.building().GID.ToString()))
+				{
+					continue;
+				}
 				n = a.Action == TaskType.Build_Building ? n + 1 : Math.Max(n, b.lvl);
 			}
 			return n;
@@ -122,7 +128,7 @@ public static class UserTask
 		return rate;
 	}
 
-	static bool Matches(string want, string got)
+	static bool matches(string want, string got)
 	{
 		return string.IsNullOrEmpty(want) || want.Equals(got, StringComparison.OrdinalIgnoreCase);
 	}

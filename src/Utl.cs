@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Object = UnityEngine.Object;
 using System.Runtime.InteropServices;
 using Type = System.Type;
 using System.Net.NetworkInformation;

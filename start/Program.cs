@@ -66,8 +66,6 @@ public static class Program
 		UIPLoading.lastServer1 = new KocServer();
 		UIPLoading.lastServer2 = new KocServer();
 		UIPLoading.selecetedServer = null;
-		// Nor the last run's village, whose buildings the next one's set-up would put away.
-		STown.buildings.Clear();
 		// No report of the last run's attack is still waiting on its timer.
 		FData.init();
 		Directory.CreateDirectory(home);

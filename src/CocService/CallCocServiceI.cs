@@ -2,6 +2,7 @@ namespace CocService
 {
 using System;
 using System.Collections;
+using UnityEngine;
 	/// <summary>
 	/// Abstract client stub for the game service. Each request method writes the shared __uid, then
 	/// a command id, then its arguments in a fixed order, and hands the bytes to the channel. Each

@@ -29,7 +29,7 @@ class User
 {
 	public NUser u = new NUser();
 	public string key, card, pass = string.Empty;
-	public ArrayList b = new ArrayList(), o = new ArrayList(), t = new ArrayList(), d = new ArrayList(), rf = new ArrayList();
+	public ArrayList buildings = new ArrayList(), obstacles = new ArrayList(), traps = new ArrayList(), decos = new ArrayList(), resourceFactories = new ArrayList();
 	public HashSet<int> fresh = new HashSet<int>(), up = new HashSet<int>();
 	public Dictionary<int, int> chars = new Dictionary<int, int>(), spells = new Dictionary<int, int>(), charLvl = new Dictionary<int, int>(), spellLvl = new Dictionary<int, int>();
 	public Dictionary<int, List<int[]>> queues = new Dictionary<int, List<int[]>>();
@@ -324,69 +324,69 @@ static class GameServer
 		return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 	}
 
-	static void Handle(string n, object[] a, int sk, ReturnStatus st, object[] r)
+	static void Handle(string command, object[] args, int sk, ReturnStatus st, object[] replies)
 	{
-		Func<int, int> I = k => (int)a[k];
-		User u;
+		Func<int, int> intArg = k => (int)args[k];
+		User user;
 		NAlliance al;
-		sessions.TryGetValue(sk, out u);
-		if ((n == "login" || n == "loginUser") && Version((string)a[a.Length - 1]) < Version(minVersion)) {
+		sessions.TryGetValue(sk, out user);
+		if ((command == "login" || command == "loginUser") && Version((string)args[args.Length - 1]) < Version(minVersion)) {
 			st.succ = -5;
 			st.msg = "update the game";
 			return;
 		}
-		switch (n) {
+		switch (command) {
 		case "getUsersForUid":
-			((NUsers)r[0]).users.AddRange(users.Values.Where(x => x.key != null && x.key == (string)a[0]).Select(x => x.u).ToList());
+			((NUsers)replies[0]).users.AddRange(users.Values.Where(x => x.key != null && x.key == (string)args[0]).Select(x => x.u).ToList());
 			return;
 		case "login":
-			u = NewUser((string)a[2], I(0), (string)a[1], I(5));
-			Fill(r, u, 0, r.Length, Session(u));
+			user = NewUser((string)args[2], intArg(0), (string)args[1], intArg(5));
+			Fill(replies, user, 0, replies.Length, Session(user));
 			return;
 		case "loginUser":
-			if (!users.TryGetValue(I(0), out u) || u.key == null) {
+			if (!users.TryGetValue(intArg(0), out user) || user.key == null) {
 				st.succ = -3;
 				st.msg = "no such user";
 				return;
 			}
-			u.u.previousLoginDate = u.lastLogin;
-			u.lastLogin = Now();
+			user.u.previousLoginDate = user.lastLogin;
+			user.lastLogin = Now();
 			// A returning player's gems for the time away wait in a system mail.
-			u.u.lastLoginDiamond = offlineGems;
+			user.u.lastLoginDiamond = offlineGems;
 			if (offlineGems > 0) {
-				mails.Add(new KeyValuePair<int, NMail>(u.u.id, new NMail { id = ++lastMail, createDate = Now(), title = "Offline reward", content = "Gems for your time away.", attachment = "[{\"type\":\"Diamonds\",\"count\":" + offlineGems + "}]" }));
+				mails.Add(new KeyValuePair<int, NMail>(user.u.id, new NMail { id = ++lastMail, createDate = Now(), title = "Offline reward", content = "Gems for your time away.", attachment = "[{\"type\":\"Diamonds\",\"count\":" + offlineGems + "}]" }));
 			}
-			Fill(r, u, 0, r.Length, Session(u));
+			Fill(replies, user, 0, replies.Length, Session(user));
 			return;
 		case "forgetUIDForIOS": {
 			// Name and password set in the guide (setName) give back the account's key.
-			User f = users.Values.FirstOrDefault(x => x.key != null && x.pass.Length > 0 && x.u.name == (string)a[0] && x.pass == (string)a[1]);
-			if (f == null) {
+			User owner = users.Values.FirstOrDefault(x => x.key != null && x.pass.Length > 0 && x.u.name == (string)args[0] && x.pass == (string)args[1]);
+			if (owner == null) {
 				st.succ = -2;
 				st.msg = "wrong name or password";
 			} else {
-				((OutStrVal)r[0]).val = f.key;
+				((OutStrVal)replies[0]).val = owner.key;
 			}
 			return;
 		}
 		case "loingCM":
-			((NUsers)r[0]).users.AddRange(users.Values.Where(x => x.card != null && x.card == (string)a[0] && x.pass == (string)a[1]).Select(x => x.u).ToList());
+			((NUsers)replies[0]).users.AddRange(users.Values.Where(x => x.card != null && x.card == (string)args[0] && x.pass == (string)args[1]).Select(x => x.u).ToList());
 			return;
 		case "fastRegisterCM":
 		case "ordinaryRegisterCM": {
 			// A China Mobile account: a card number and password, made up here or chosen; a chosen card
 			// already held takes another user only with its password.
-			bool fast = n == "fastRegisterCM";
-			string card = fast ? (80000000 + lastId + 1).ToString() : (string)a[8], pass = fast ? random.Next(100000, 1000000).ToString() : (string)a[9];
+			bool fast = command == "fastRegisterCM";
+			string card = fast ? (80000000 + lastId + 1).ToString() : (string)args[8], pass = fast ? random.Next(100000, 1000000).ToString() : (string)args[9];
 			if (users.Values.Any(x => x.card == card && x.pass != pass)) {
 				st.succ = -2;
 				st.msg = "card taken";
 				return;
 			}
-			u = NewUser((string)a[2], I(0), (string)a[1], I(5));
-			u.card = card;
-			u.pass = pass;
-			r[0] = new NCmUser { id = u.u.id, card = card, pass = pass };
+			user = NewUser((string)args[2], intArg(0), (string)args[1], intArg(5));
+			user.card = card;
+			user.pass = pass;
+			replies[0] = new NCmUser { id = user.u.id, card = card, pass = pass };
 			return;
 		}
 		case "buy":
@@ -395,66 +395,66 @@ static class GameServer
 			st.msg = "unpaid";
 			return;
 		}
-		if (u == null && sk == 0) {
+		if (user == null && sk == 0) {
 			return;
 		}
-		if (u == null || u.session != sk) {
+		if (user == null || user.session != sk) {
 			// A session a later login of the same player closed: its heartbeat says so (16); any
 			// other request on it, or on a session never given, is refused (-1).
-			if (u != null && n == "heartbeat") {
-				((NHeartBeat)r[0]).types.Add(16);
+			if (user != null && command == "heartbeat") {
+				((NHeartBeat)replies[0]).types.Add(16);
 			} else {
 				st.succ = -1;
 				st.msg = "TID_ERROR_POP_UP_CONNECTION_LOST_TITLE";
 			}
 			return;
 		}
-		NUser me = u.u;
-		switch (n) {
+		NUser me = user.u;
+		switch (command) {
 		case "goHome":
 			// The client reports no step of the guide's battles (from 100); their last one goes home
 			// through here (step 115), and the guide goes on at its last step.
 			if (me.guide >= 100) {
 				me.guide = 116;
 			}
-			Fill(r, u, 0, r.Length, sk);
+			Fill(replies, user, 0, replies.Length, sk);
 			break;
 		case "heartbeat": {
 			// What the player has not fetched yet (1 mails, 2 world chats, 7 private chats), then the
 			// codes events left.
-			ArrayList t = ((NHeartBeat)r[0]).types;
-			if (mails.Any(m => m.Key == me.id && m.Value.id > u.seenMail)) {
-				t.Add(1);
+			ArrayList types = ((NHeartBeat)replies[0]).types;
+			if (mails.Any(m => m.Key == me.id && m.Value.id > user.seenMail)) {
+				types.Add(1);
 			}
-			if (chats.Any(c => c.c.id > u.seenChat && c.c.topic == 1)) {
-				t.Add(2);
+			if (chats.Any(c => c.c.id > user.seenChat && c.c.topic == 1)) {
+				types.Add(2);
 			}
-			if (chats.Any(c => c.c.id > u.seenChat && c.c.topic == 2 && c.to == me.id)) {
-				t.Add(7);
+			if (chats.Any(c => c.c.id > user.seenChat && c.c.topic == 2 && c.to == me.id)) {
+				types.Add(7);
 			}
-			t.AddRange(u.news.ToList());
-			u.news.Clear();
+			types.AddRange(user.news.ToList());
+			user.news.Clear();
 			break;
 		}
 		case "refreshUserBase":
-			r[0] = me;
+			replies[0] = me;
 			break;
 		case "newOrder":
 			// An order to pay through the channel's SDK; nothing here pays it.
-			((OutIntVal)r[0]).val = ++lastOrder;
+			((OutIntVal)replies[0]).val = ++lastOrder;
 			break;
 		case "buyResource":
-			me.diamond -= I(1);
-			foreach (Database.ResourcePack p in Table<Database.ResourcePacks>("resource_packs").Cast<Database.ResourcePack>().Where(p => p.ID == I(0))) {
-				me.gold += p.Resource == "Gold" ? I(2) : 0;
-				me.elixir += p.Resource == "Elixir" ? I(2) : 0;
+			me.diamond -= intArg(1);
+			foreach (Database.ResourcePack pack in Table<Database.ResourcePacks>("resource_packs").Cast<Database.ResourcePack>().Where(p => p.ID == intArg(0))) {
+				me.gold += pack.Resource == "Gold" ? intArg(2) : 0;
+				me.elixir += pack.Resource == "Elixir" ? intArg(2) : 0;
 			}
 			break;
 		case "buyShield":
-			foreach (Database.Shield s in Table<Database.Shields>("shields").Cast<Database.Shield>().Where(s => s.ID == I(0))) {
-				me.diamond -= s.Diamonds;
-				u.shieldEnd = Math.Max(u.shieldEnd, Now()) + s.TimeH * 3600000L;
-				foreach (NShield ns in u.shields.Cast<NShield>().Where(ns => ns.shieldId == s.ID)) {
+			foreach (Database.Shield shield in Table<Database.Shields>("shields").Cast<Database.Shield>().Where(s => s.ID == intArg(0))) {
+				me.diamond -= shield.Diamonds;
+				user.shieldEnd = Math.Max(user.shieldEnd, Now()) + shield.TimeH * 3600000L;
+				foreach (NShield ns in user.shields.Cast<NShield>().Where(ns => ns.shieldId == shield.ID)) {
 					ns.buyDate = Now();
 				}
 			}
@@ -463,319 +463,319 @@ static class GameServer
 			me.canReseveCount++;
 			break;
 		case "complateTask": {
-			NTask t = u.tasks.Cast<NTask>().FirstOrDefault(x => x.achievementId == I(0));
-			Database.Achievement done = Table<Database.Achievements>("achievements").Cast<Database.Achievement>().FirstOrDefault(x => x.ID == I(0));
-			if (t == null || done == null) {
+			NTask task = user.tasks.Cast<NTask>().FirstOrDefault(x => x.achievementId == intArg(0));
+			Database.Achievement done = Table<Database.Achievements>("achievements").Cast<Database.Achievement>().FirstOrDefault(x => x.ID == intArg(0));
+			if (task == null || done == null) {
 				st.succ = -2;
 				break;
 			}
-			u.tasks.Remove(t);
+			user.tasks.Remove(task);
 			me.diamond += done.DiamondReward;
 			foreach (string next in done.NextID.Split(',').Where(x => x.Trim().Length > 0)) {
-				u.tasks.Add(new NTask { achievementId = int.Parse(next) });
+				user.tasks.Add(new NTask { achievementId = int.Parse(next) });
 			}
 			break;
 		}
 		case "getActivity":
-			((NActivitys)r[0]).activities.AddRange(Acts(u));
+			((NActivitys)replies[0]).activities.AddRange(Activities(user));
 			break;
 		case "completeActivity":
 		case "activationCode": {
 			// An invite code is another player's; each activity is done once.
-			NActivity act = Acts(u).FirstOrDefault(x => x.id == I(0));
-			User inviter = n == "activationCode" ? users.Values.FirstOrDefault(x => x != u && x.u.invitationCode == (string)a[1]) : u;
+			NActivity act = Activities(user).FirstOrDefault(x => x.id == intArg(0));
+			User inviter = command == "activationCode" ? users.Values.FirstOrDefault(x => x != user && x.u.invitationCode == (string)args[1]) : user;
 			if (act == null || act.complete) {
 				st.succ = -3;
 			} else if (inviter == null) {
 				st.succ = -2;
 			} else {
 				act.complete = true;
-				if (inviter != u) {
-					inviter.invited.Add(u);
+				if (inviter != user) {
+					inviter.invited.Add(user);
 				}
 			}
 			break;
 		}
 		case "turntable":
-			foreach (NActivity act in Acts(u).Where(x => Huodong(x).Type == Database.Huodong.TP_11_TURNTABLE)) {
+			foreach (NActivity act in Activities(user).Where(x => Huodong(x).Type == Database.Huodong.TP_11_TURNTABLE)) {
 				if (act.completeCount >= 3) {
 					st.succ = -2;
 				} else {
 					act.completeCount++;
-					((OutIntVal)r[0]).val = random.Next(1, 9);
+					((OutIntVal)replies[0]).val = random.Next(1, 9);
 				}
 			}
 			break;
 		case "beginEvpAttack":
-			foreach (NActivity act in Acts(u).Where(x => Huodong(x).Type == Database.Huodong.TP_21_LOST_CARAVAN)) {
+			foreach (NActivity act in Activities(user).Where(x => Huodong(x).Type == Database.Huodong.TP_21_LOST_CARAVAN)) {
 				act.data = "{\"isAttack\":true}";
 			}
 			break;
 		case "getDiamond2":
-			((OutIntVal)r[0]).val = me.diamond;
+			((OutIntVal)replies[0]).val = me.diamond;
 			break;
 		case "refreshResource":
-			((OutIntVal)r[0]).val = me.gold;
-			((OutIntVal)r[1]).val = me.elixir;
-			((OutIntVal)r[2]).val = me.diamond;
+			((OutIntVal)replies[0]).val = me.gold;
+			((OutIntVal)replies[1]).val = me.elixir;
+			((OutIntVal)replies[2]).val = me.diamond;
 			break;
 		case "guide":
-			me.guide = I(0);
+			me.guide = intArg(0);
 			break;
 		case "systemSet":
-			me.music = (bool)a[0];
-			me.soundEffect = (bool)a[1];
-			me.language = I(2);
+			me.music = (bool)args[0];
+			me.soundEffect = (bool)args[1];
+			me.language = intArg(2);
 			break;
 		case "setName":
-			if (users.Values.Any(x => x != u && x.u.name == (string)a[0])) {
+			if (users.Values.Any(x => x != user && x.u.name == (string)args[0])) {
 				st.succ = -2;
 				st.msg = "name taken";
 			} else {
-				me.name = (string)a[0];
-				u.pass = string.IsNullOrEmpty((string)a[1]) ? u.pass : (string)a[1];
+				me.name = (string)args[0];
+				user.pass = string.IsNullOrEmpty((string)args[1]) ? user.pass : (string)args[1];
 			}
 			break;
 		case "saveMyInviter":
-			if (!users.Values.Any(x => x != u && x.u.invitationCode == (string)a[0])) {
+			if (!users.Values.Any(x => x != user && x.u.invitationCode == (string)args[0])) {
 				st.succ = -2;
 				st.msg = "no such inviter";
 			}
 			break;
 		case "randomName":
-			((OutStrVal)r[0]).val = "Chief" + random.Next(1000, 10000);
+			((OutStrVal)replies[0]).val = "Chief" + random.Next(1000, 10000);
 			break;
 		case "quickenResource":
 			// A gem boost runs from now for the minutes of global 72 (collectors), 73 (barracks) or 74 (spells).
-			foreach (NResourceFactory f in u.rf.Cast<NResourceFactory>().Where(f => f.clientId == I(0))) {
-				f.quickenBeginDate = Now();
-				f.quickenEndDate = Now() + Global(72) * 60000L;
+			foreach (NResourceFactory factory in user.resourceFactories.Cast<NResourceFactory>().Where(f => f.clientId == intArg(0))) {
+				factory.quickenBeginDate = Now();
+				factory.quickenEndDate = Now() + Global(72) * 60000L;
 			}
 			break;
 		case "quickenCharacter":
-			u.boosts[I(0)] = new[] { Now(), Now() + Global(73) * 60000L };
+			user.boosts[intArg(0)] = new[] { Now(), Now() + Global(73) * 60000L };
 			break;
 		case "quickenSpell":
 			me.spellQuickenBeginDate = Now();
 			me.spellQuickenEndDate = Now() + Global(74) * 60000L;
 			break;
 		case "harvestResource":
-			foreach (NResourceFactory f in u.rf) {
-				if (f.clientId == I(0)) {
-					f.lastHarvestDate = Now();
+			foreach (NResourceFactory factory in user.resourceFactories) {
+				if (factory.clientId == intArg(0)) {
+					factory.lastHarvestDate = Now();
 				}
 			}
-			me.gold = I(2);
-			me.elixir = I(3);
-			me.darkElixir = I(4);
+			me.gold = intArg(2);
+			me.elixir = intArg(3);
+			me.darkElixir = intArg(4);
 			break;
 		case "buildBuilding":
-			u.b.Add(new NBuilding { id = I(1), bid = I(2), uid = me.id, lvl = 1, x = I(6), y = I(7) });
-			u.fresh.Add(I(1));
-			me.maxBuildId = Math.Max(me.maxBuildId, I(1));
+			user.buildings.Add(new NBuilding { id = intArg(1), bid = intArg(2), uid = me.id, lvl = 1, x = intArg(6), y = intArg(7) });
+			user.fresh.Add(intArg(1));
+			me.maxBuildId = Math.Max(me.maxBuildId, intArg(1));
 			break;
 		case "upgradeBuilding":
-			u.up.Add(I(1));
+			user.up.Add(intArg(1));
 			break;
 		case "buildFinish":
 		case "finishNow":
-			Finish(u, I(0));
+			Finish(user, intArg(0));
 			break;
 		case "cancelBuilding":
-			if (u.fresh.Remove(I(0))) {
-				Remove(u.b, I(0));
+			if (user.fresh.Remove(intArg(0))) {
+				Remove(user.buildings, intArg(0));
 			}
-			u.up.Remove(I(0));
+			user.up.Remove(intArg(0));
 			break;
 		case "moveBuilding":
-			Move(u.b, I(0), I(1), I(2));
+			Move(user.buildings, intArg(0), intArg(1), intArg(2));
 			break;
 		case "moveBuildings":
-			foreach (MoveItem m in ((MoveItems)a[0]).items) {
-				Move(u.b, m.client, m.x, m.y);
+			foreach (MoveItem item in ((MoveItems)args[0]).items) {
+				Move(user.buildings, item.client, item.x, item.y);
 			}
 			break;
 		case "buildTrap":
-			u.t.Add(new NTrap { id = I(1), trapId = I(2), uid = me.id, x = I(5), y = I(6) });
-			me.maxBuildId = Math.Max(me.maxBuildId, I(1));
+			user.traps.Add(new NTrap { id = intArg(1), trapId = intArg(2), uid = me.id, x = intArg(5), y = intArg(6) });
+			me.maxBuildId = Math.Max(me.maxBuildId, intArg(1));
 			break;
 		case "sellTrap":
-			Remove(u.t, I(0));
+			Remove(user.traps, intArg(0));
 			break;
 		case "moveTrap":
-			Move(u.t, I(0), I(1), I(2));
+			Move(user.traps, intArg(0), intArg(1), intArg(2));
 			break;
 		case "buildDeco":
-			u.d.Add(new NDeco { id = I(1), decoId = I(2), uid = me.id, x = I(6), y = I(7) });
-			me.maxBuildId = Math.Max(me.maxBuildId, I(1));
+			user.decos.Add(new NDeco { id = intArg(1), decoId = intArg(2), uid = me.id, x = intArg(6), y = intArg(7) });
+			me.maxBuildId = Math.Max(me.maxBuildId, intArg(1));
 			break;
 		case "sellDeco":
-			Remove(u.d, I(0));
+			Remove(user.decos, intArg(0));
 			break;
 		case "moveDeco":
-			Move(u.d, I(0), I(1), I(2));
+			Move(user.decos, intArg(0), intArg(1), intArg(2));
 			break;
 		case "buildObstacle":
-			u.o.Add(new NObstacle { id = I(0), obstacleId = I(1), uid = me.id, x = I(2), y = I(3) });
-			me.maxBuildId = Math.Max(me.maxBuildId, I(0));
+			user.obstacles.Add(new NObstacle { id = intArg(0), obstacleId = intArg(1), uid = me.id, x = intArg(2), y = intArg(3) });
+			me.maxBuildId = Math.Max(me.maxBuildId, intArg(0));
 			me.lastBuildObstaclesDate = Now();
 			break;
 		case "removeObstacleFinish":
 		case "removeObstacleFinishNow":
-			Remove(u.o, I(0));
+			Remove(user.obstacles, intArg(0));
 			break;
 		case "destoryTombStone":
-			for (int k = 0; k < I(0); k++) {
-				u.o.Remove(u.o.Cast<NObstacle>().FirstOrDefault(x => x.obstacleId == startTombs[0, 0]));
+			for (int index = 0; index < intArg(0); index++) {
+				user.obstacles.Remove(user.obstacles.Cast<NObstacle>().FirstOrDefault(x => x.obstacleId == startTombs[0, 0]));
 			}
 			break;
 		case "buildCharacter": {
-			BuildCharacter bc = (BuildCharacter)a[2];
-			List<int[]> q = Queue(u, I(0));
-			if (q.Count == 0) {
-				u.qStart[I(0)] = bc.beginDate > 0 ? bc.beginDate : Now();
+			BuildCharacter bc = (BuildCharacter)args[2];
+			List<int[]> queue = Queue(user, intArg(0));
+			if (queue.Count == 0) {
+				user.qStart[intArg(0)] = bc.beginDate > 0 ? bc.beginDate : Now();
 			}
 			foreach (BuildCharacterItem it in bc.items) {
-				q.Add(new[] { it.characterId, it.buildNum });
+				queue.Add(new[] { it.characterId, it.buildNum });
 				Pay(me, it.resourceType, it.spendCost);
 			}
 			break;
 		}
 		case "buildCharacterFinish": {
-			List<int[]> q = Queue(u, I(0));
-			if (q.Count > 0) {
-				Add(u.chars, q[0][0], 1);
-				Take(q, q[0][0], 1);
+			List<int[]> queue = Queue(user, intArg(0));
+			if (queue.Count > 0) {
+				Add(user.chars, queue[0][0], 1);
+				Take(queue, queue[0][0], 1);
 			}
-			u.qStart[I(0)] = Now();
+			user.qStart[intArg(0)] = Now();
 			break;
 		}
 		case "cancelCharacter":
-			foreach (BuildCharacterItem it in ((BuildCharacter)a[1]).items) {
-				Take(Queue(u, I(0)), it.characterId, it.buildNum);
+			foreach (BuildCharacterItem it in ((BuildCharacter)args[1]).items) {
+				Take(Queue(user, intArg(0)), it.characterId, it.buildNum);
 			}
-			Pay(me, (string)a[2], -I(3));
+			Pay(me, (string)args[2], -intArg(3));
 			break;
 		case "fastBuildCharacter":
-			foreach (int[] e in Queue(u, I(0))) {
-				Add(u.chars, e[0], e[1]);
+			foreach (int[] entry in Queue(user, intArg(0))) {
+				Add(user.chars, entry[0], entry[1]);
 			}
-			Queue(u, I(0)).Clear();
-			me.diamond = I(2);
+			Queue(user, intArg(0)).Clear();
+			me.diamond = intArg(2);
 			break;
 		case "buildSpell":
-			if (u.spellQ.Count == 0) {
+			if (user.spellQ.Count == 0) {
 				me.lastBuildSpellDate = Now();
 			}
-			u.spellQ.Add(new[] { I(0), I(2) });
-			Pay(me, (string)a[3], I(4));
+			user.spellQ.Add(new[] { intArg(0), intArg(2) });
+			Pay(me, (string)args[3], intArg(4));
 			break;
 		case "buildSpellFinish":
-			Add(u.spells, I(0), Take(u.spellQ, I(0), 1));
+			Add(user.spells, intArg(0), Take(user.spellQ, intArg(0), 1));
 			me.lastBuildSpellDate = Now();
 			break;
 		case "cancelSpell":
-			Take(u.spellQ, I(0), I(1));
-			Pay(me, (string)a[2], -I(3));
+			Take(user.spellQ, intArg(0), intArg(1));
+			Pay(me, (string)args[2], -intArg(3));
 			break;
 		case "fastBuildSpell":
-			foreach (int[] e in u.spellQ) {
-				Add(u.spells, e[0], e[1]);
+			foreach (int[] entry in user.spellQ) {
+				Add(user.spells, entry[0], entry[1]);
 			}
-			u.spellQ.Clear();
-			me.diamond = I(1);
+			user.spellQ.Clear();
+			me.diamond = intArg(1);
 			break;
 		case "upgradeCharacter":
 		case "upgradeSpell":
 			// Laboratory research: objectType 2 a troop, 1 a spell.
-			u.lab = new NLaboratoryfactory { objectType = n == "upgradeSpell" ? 1 : 2, objectId = I(0), upgradeDate = Now() };
-			Pay(me, (string)a[2], I(3));
+			user.lab = new NLaboratoryfactory { objectType = command == "upgradeSpell" ? 1 : 2, objectId = intArg(0), upgradeDate = Now() };
+			Pay(me, (string)args[2], intArg(3));
 			break;
 		case "upgradeCharacterFinish":
-			u.charLvl[I(0)] = Lvl(u.charLvl, I(0)) + 1;
-			u.lab = new NLaboratoryfactory();
+			user.charLvl[intArg(0)] = Lvl(user.charLvl, intArg(0)) + 1;
+			user.lab = new NLaboratoryfactory();
 			break;
 		case "upgradeSpellFinish":
-			u.spellLvl[I(0)] = Lvl(u.spellLvl, I(0)) + 1;
-			u.lab = new NLaboratoryfactory();
+			user.spellLvl[intArg(0)] = Lvl(user.spellLvl, intArg(0)) + 1;
+			user.lab = new NLaboratoryfactory();
 			break;
 		case "upgradeLvlFinishNow":
-			if (u.lab.objectType != 0) {
-				Dictionary<int, int> lv = u.lab.objectType == 1 ? u.spellLvl : u.charLvl;
-				lv[u.lab.objectId] = Lvl(lv, u.lab.objectId) + 1;
+			if (user.lab.objectType != 0) {
+				Dictionary<int, int> lv = user.lab.objectType == 1 ? user.spellLvl : user.charLvl;
+				lv[user.lab.objectId] = Lvl(lv, user.lab.objectId) + 1;
 			}
-			u.lab = new NLaboratoryfactory();
-			me.diamond -= I(0);
+			user.lab = new NLaboratoryfactory();
+			me.diamond -= intArg(0);
 			break;
 		case "buyHero": {
-			Database.Hero h = Hero(I(0), 1);
-			u.heroes[I(0)] = new NHero { id = I(0), heroId = I(0), lvl = 1, life = h == null ? 0 : h.Hitpoints, skills = new ArrayList(), isBuy = true };
-			me.diamond -= h == null ? 0 : h.HeroCost;
+			Database.Hero hero = Hero(intArg(0), 1);
+			user.heroes[intArg(0)] = new NHero { id = intArg(0), heroId = intArg(0), lvl = 1, life = hero == null ? 0 : hero.Hitpoints, skills = new ArrayList(), isBuy = true };
+			me.diamond -= hero == null ? 0 : hero.HeroCost;
 			break;
 		}
 		case "defendHero":
-			if (u.heroes.ContainsKey(I(0))) {
-				u.heroes[I(0)].isDefend = (bool)a[1];
+			if (user.heroes.ContainsKey(intArg(0))) {
+				user.heroes[intArg(0)].isDefend = (bool)args[1];
 			}
 			break;
 		case "restoreHeroLife":
 		case "upgradeHero":
-			if (u.heroes.ContainsKey(I(0))) {
-				NHero h = u.heroes[I(0)];
-				h.lvl += n == "upgradeHero" ? 1 : 0;
-				Database.Hero d = Hero(h.heroId, h.lvl);
-				h.life = d == null ? h.life : d.Hitpoints;
-				h.supHHTime = 0;
+			if (user.heroes.ContainsKey(intArg(0))) {
+				NHero hero = user.heroes[intArg(0)];
+				hero.lvl += command == "upgradeHero" ? 1 : 0;
+				Database.Hero heroRow = Hero(hero.heroId, hero.lvl);
+				hero.life = heroRow == null ? hero.life : heroRow.Hitpoints;
+				hero.supHHTime = 0;
 				// From level 5 the hero has the skill of its level-5 row (the client shows it as skill 1).
-				Database.Hero born = h.lvl >= 5 ? Hero(h.heroId, 5) : null;
-				Database.HeroSkill k = born == null ? null : Table("hero_skill").Cast<Database.HeroSkill>().FirstOrDefault(x => x.ID == born.HeroSkills);
-				if (k != null) {
-					Skill(h, k.GID);
+				Database.Hero born = hero.lvl >= 5 ? Hero(hero.heroId, 5) : null;
+				Database.HeroSkill skillRow = born == null ? null : Table("hero_skill").Cast<Database.HeroSkill>().FirstOrDefault(x => x.ID == born.HeroSkills);
+				if (skillRow != null) {
+					Skill(hero, skillRow.GID);
 				}
 			}
 			break;
 		case "upgradeHeroSkill":
 		case "restoreHeroSkill":
-			if (u.heroes.ContainsKey(I(0))) {
-				NHeroSkill k = Skill(u.heroes[I(0)], I(1));
-				k.lvl += n == "upgradeHeroSkill" ? 1 : 0;
-				k.useCount = n == "upgradeHeroSkill" ? 0 : Math.Max(0, k.useCount - I(2));
+			if (user.heroes.ContainsKey(intArg(0))) {
+				NHeroSkill skill = Skill(user.heroes[intArg(0)], intArg(1));
+				skill.lvl += command == "upgradeHeroSkill" ? 1 : 0;
+				skill.useCount = command == "upgradeHeroSkill" ? 0 : Math.Max(0, skill.useCount - intArg(2));
 			}
 			break;
 		case "setFromHeroLife":
 			// After a battle: the hero's life, and the minutes it takes to heal back to full.
-			if (u.heroes.ContainsKey(I(1))) {
-				NHero h = u.heroes[I(1)];
-				Database.Hero d = Hero(h.heroId, h.lvl);
-				h.life = I(2);
-				h.exp = I(3);
-				h.supHHTime = d == null || h.life >= d.Hitpoints ? 0 : (long)Math.Ceiling((d.Hitpoints - h.life) * (double)d.RegenerationTimeMinutes / d.Hitpoints);
+			if (user.heroes.ContainsKey(intArg(1))) {
+				NHero hero = user.heroes[intArg(1)];
+				Database.Hero heroRow = Hero(hero.heroId, hero.lvl);
+				hero.life = intArg(2);
+				hero.exp = intArg(3);
+				hero.supHHTime = heroRow == null || hero.life >= heroRow.Hitpoints ? 0 : (long)Math.Ceiling((heroRow.Hitpoints - hero.life) * (double)heroRow.RegenerationTimeMinutes / heroRow.Hitpoints);
 			}
 			break;
 		case "setFromHeroSkill":
 			// After a battle: the skill's uses, each back after its SkillTimeM minutes.
-			if (u.heroes.ContainsKey(I(1))) {
-				NHeroSkill k = Skill(u.heroes[I(1)], I(2));
-				Database.HeroSkill d = Table("hero_skill").Cast<Database.HeroSkill>().FirstOrDefault(x => x.GID == k.skillId && x.LV == k.lvl);
-				if (d != null) {
-					k.useCount = I(3);
-					k.exp = I(4);
-					k.lastAttackDate = (long)k.useCount * d.SkillTimeM;
+			if (user.heroes.ContainsKey(intArg(1))) {
+				NHeroSkill skill = Skill(user.heroes[intArg(1)], intArg(2));
+				Database.HeroSkill skillRow = Table("hero_skill").Cast<Database.HeroSkill>().FirstOrDefault(x => x.GID == skill.skillId && x.LV == skill.lvl);
+				if (skillRow != null) {
+					skill.useCount = intArg(3);
+					skill.exp = intArg(4);
+					skill.lastAttackDate = (long)skill.useCount * skillRow.SkillTimeM;
 				}
 			}
 			break;
 		case "refreshHeroSkill": {
 			// A skill drawn from the Renovate rows; updateHeroSkill then puts it in the second slot.
 			ArrayList draw = Table("Renovate");
-			((OutIntVal)r[0]).val = ((Database.Renovate)draw[new Random().Next(draw.Count)]).skillID;
+			((OutIntVal)replies[0]).val = ((Database.Renovate)draw[new Random().Next(draw.Count)]).skillID;
 			break;
 		}
 		case "updateHeroSkill": {
-			Database.HeroSkill k = Table("hero_skill").Cast<Database.HeroSkill>().FirstOrDefault(x => x.ID == I(1));
-			if (u.heroes.ContainsKey(I(0)) && k != null) {
-				NHero h = u.heroes[I(0)];
-				h.skills.Remove(h.skills.Cast<NHeroSkill>().FirstOrDefault(x => !x.isFirst));
-				h.skills.Add(new NHeroSkill { id = k.ID, skillId = k.GID, lvl = k.LV });
+			Database.HeroSkill skillRow = Table("hero_skill").Cast<Database.HeroSkill>().FirstOrDefault(x => x.ID == intArg(1));
+			if (user.heroes.ContainsKey(intArg(0)) && skillRow != null) {
+				NHero hero = user.heroes[intArg(0)];
+				hero.skills.Remove(hero.skills.Cast<NHeroSkill>().FirstOrDefault(x => !x.isFirst));
+				hero.skills.Add(new NHeroSkill { id = skillRow.ID, skillId = skillRow.GID, lvl = skillRow.LV });
 			}
 			break;
 		}
@@ -783,199 +783,199 @@ static class GameServer
 		case "findOthersForMedal":
 		case "revenge3": {
 			// Items 0..8 are the target's village, 9..12 the attacker's own troops, heroes, spells, clan troops.
-			Report was = n == "revenge3" ? reports.Find(x => x.id == I(0) && x.to == u) : null;
-			User v = n == "findOthers2" ? Other(u) : was != null ? was.by : ByName((string)a[0]);
-			if (v == null || v == u) {
+			Report was = command == "revenge3" ? reports.Find(x => x.id == intArg(0) && x.to == user) : null;
+			User defender = command == "findOthers2" ? Other(user) : was != null ? was.by : ByName((string)args[0]);
+			if (defender == null || defender == user) {
 				st.succ = -2;
 				break;
 			}
-			if (n == "findOthers2" && (bool)a[0]) {
-				me.diamond = I(1);
-			} else if (n == "findOthers2") {
-				me.gold = I(1);
+			if (command == "findOthers2" && (bool)args[0]) {
+				me.diamond = intArg(1);
+			} else if (command == "findOthers2") {
+				me.gold = intArg(1);
 			} else if (was != null) {
 				was.mail.canRevenge = false;
 			}
-			u.target = v.u.id;
-			u.npc = 0;
-			Fill(r, v, 0, 9, 0);
-			Fill(r, u, 9, r.Length, 0);
+			user.target = defender.u.id;
+			user.npc = 0;
+			Fill(replies, defender, 0, 9, 0);
+			Fill(replies, user, 9, replies.Length, 0);
 			break;
 		}
 		case "pve":
-			u.target = 0;
-			u.npc = me.lastNpcId = I(0);
-			Fill(r, Fortify(Village(new User(), I(0), me.serverId, me.language)), 0, r.Length, 0);
+			user.target = 0;
+			user.npc = me.lastNpcId = intArg(0);
+			Fill(replies, Fortify(Village(new User(), intArg(0), me.serverId, me.language)), 0, replies.Length, 0);
 			break;
 		case "viewUser2": {
-			User v;
-			Fill(r, users.TryGetValue(I(0), out v) ? v : Other(u), 0, r.Length, 0);
+			User other;
+			Fill(replies, users.TryGetValue(intArg(0), out other) ? other : Other(user), 0, replies.Length, 0);
 			break;
 		}
 		case "viewReport2": {
 			// The defender's village, the attack's deploys, the clan troops and heroes the attacker sent.
-			Report rep = reports.Find(x => x.id == I(0) && x.to == u);
+			Report rep = reports.Find(x => x.id == intArg(0) && x.to == user);
 			if (rep == null) {
 				st.succ = -2;
 				break;
 			}
-			Fill(r, u, 1, 8, 0);
-			Fill(r, u, 10, 11, 0);
-			r[0] = rep.r;
-			r[8] = rep.clan;
-			r[9] = rep.heroes;
+			Fill(replies, user, 1, 8, 0);
+			Fill(replies, user, 10, 11, 0);
+			replies[0] = rep.r;
+			replies[8] = rep.clan;
+			replies[9] = rep.heroes;
 			break;
 		}
 		case "attackHistory":
-			foreach (Report rep in reports.Where(x => x.to != null && (x.by == u || x.to == u))) {
-				User v = rep.by == u ? rep.to : rep.by;
-				((NAttackHistorys)r[0]).historys.Add(new NAttackHistory { userName = v.u.name, point = v.u.points, isAttack = rep.by == u });
+			foreach (Report rep in reports.Where(x => x.to != null && (x.by == user || x.to == user))) {
+				User other = rep.by == user ? rep.to : rep.by;
+				((NAttackHistorys)replies[0]).historys.Add(new NAttackHistory { userName = other.u.name, point = other.u.points, isAttack = rep.by == user });
 			}
 			break;
 		case "beginAttack":
 		case "beginAttack2":
 		case "beginAttack3":
-			me.lastAttackReportId = I(0);
+			me.lastAttackReportId = intArg(0);
 			break;
 		case "beginAttack4":
 			// A medal attack costs global 125 in medals. Having attacked, the player was warned that
 			// deployed troops are used up (UIPMyAnchor.clickAttack).
-			me.lastAttackReportId = I(1);
+			me.lastAttackReportId = intArg(1);
 			me.is_Tip_buckle_Bing = true;
 			User hit;
-			users.TryGetValue(u.target, out hit);
-			u.att = new Report { id = ++lastReport, by = u, to = u.npc > 0 ? null : hit, npc = u.npc, begin = Now(), lost = I(3), revenge = (bool)a[5] };
-			u.att.r.id = u.att.id;
-			reports.Add(u.att);
-			if ((bool)a[0]) {
+			users.TryGetValue(user.target, out hit);
+			user.att = new Report { id = ++lastReport, by = user, to = user.npc > 0 ? null : hit, npc = user.npc, begin = Now(), lost = intArg(3), revenge = (bool)args[5] };
+			user.att.r.id = user.att.id;
+			reports.Add(user.att);
+			if ((bool)args[0]) {
 				me.medal = Math.Max(0, me.medal - Global(125));
 			}
 			break;
 		case "dropCharacter":
-			foreach (NAttackPoint p in ((NAttackPoints)a[1]).attackPoints) {
-				Add(u.chars, p.objId, -1);
-				p.objType = 1;
-				p.lvl = Lvl(u.charLvl, p.objId);
-				Drop(u, p);
+			foreach (NAttackPoint point in ((NAttackPoints)args[1]).attackPoints) {
+				Add(user.chars, point.objId, -1);
+				point.objType = 1;
+				point.lvl = Lvl(user.charLvl, point.objId);
+				Drop(user, point);
 			}
 			break;
 		case "fireSpell":
-			Add(u.spells, I(1), -1);
-			Drop(u, new NAttackPoint { objType = 2, objId = I(1), lvl = Lvl(u.spellLvl, I(1)), lazyTimeMs = I(2), x = (double)a[3], y = (double)a[4] });
+			Add(user.spells, intArg(1), -1);
+			Drop(user, new NAttackPoint { objType = 2, objId = intArg(1), lvl = Lvl(user.spellLvl, intArg(1)), lazyTimeMs = intArg(2), x = (double)args[3], y = (double)args[4] });
 			break;
 		case "dropHero":
-			if (u.att != null && u.heroes.ContainsKey(I(1))) {
-				u.att.hero = true;
-				u.att.heroes.heros.Add(u.heroes[I(1)]);
+			if (user.att != null && user.heroes.ContainsKey(intArg(1))) {
+				user.att.hero = true;
+				user.att.heroes.heros.Add(user.heroes[intArg(1)]);
 			}
-			Drop(u, new NAttackPoint { objType = 4, objId = I(1), lvl = u.heroes.ContainsKey(I(1)) ? u.heroes[I(1)].lvl : 1, x = (double)a[2], y = (double)a[3], lazyTimeMs = I(4) });
+			Drop(user, new NAttackPoint { objType = 4, objId = intArg(1), lvl = user.heroes.ContainsKey(intArg(1)) ? user.heroes[intArg(1)].lvl : 1, x = (double)args[2], y = (double)args[3], lazyTimeMs = intArg(4) });
 			break;
 		case "dropAlliance":
 			// The clan castle's troops leave it for the battle.
-			if (u.att != null) {
-				Fill(new object[] { u.att.clan }, u, 0, 1, 0);
+			if (user.att != null) {
+				Fill(new object[] { user.att.clan }, user, 0, 1, 0);
 			}
-			u.allyChars.Clear();
-			Drop(u, new NAttackPoint { objType = 3, objId = alliances.TryGetValue(u.ally, out al) ? al.icon : 0, lazyTimeMs = I(1), x = (double)a[2], y = (double)a[3] });
+			user.allyChars.Clear();
+			Drop(user, new NAttackPoint { objType = 3, objId = alliances.TryGetValue(user.ally, out al) ? al.icon : 0, lazyTimeMs = intArg(1), x = (double)args[2], y = (double)args[3] });
 			break;
 		case "harvest": {
 			// What the attacker takes, the player attacked loses; that player's resources refresh (15),
 			// and the whole profile once the attack ends (17).
-			User v;
-			users.TryGetValue(u.target, out v);
-			foreach (RobResourceItem it in ((RobResource)a[1]).items) {
+			User defender;
+			users.TryGetValue(user.target, out defender);
+			foreach (RobResourceItem it in ((RobResource)args[1]).items) {
 				Rob(me, it.resourceType, it.num);
-				if (v != null) {
-					Rob(v.u, it.resourceType, -it.num);
-					v.news.Add(15);
+				if (defender != null) {
+					Rob(defender.u, it.resourceType, -it.num);
+					defender.news.Add(15);
 				}
-				if (u.att != null) {
-					u.att.loot[it.resourceType == "Gold" ? 0 : it.resourceType == "Elixir" ? 1 : 2] += it.num;
+				if (user.att != null) {
+					user.att.loot[it.resourceType == "Gold" ? 0 : it.resourceType == "Elixir" ? 1 : 2] += it.num;
 				}
 			}
 			break;
 		}
 		case "dead":
 			// A fallen attacker leaves a tombstone in a player's village.
-			foreach (Dead d in ((Deads)a[1]).deads) {
-				if (u.att != null && u.att.to != null) {
-					NUser to = u.att.to.u;
-					u.att.to.o.Add(new NObstacle { id = ++to.maxBuildId, obstacleId = Table<Database.Obstacles>("obstacles").Cast<Database.Obstacle>().Where(x => x.Name == "TombStone").Select(x => x.ID).FirstOrDefault(), uid = to.id, x = d.x, y = d.y });
+			foreach (Dead dead in ((Deads)args[1]).deads) {
+				if (user.att != null && user.att.to != null) {
+					NUser to = user.att.to.u;
+					user.att.to.obstacles.Add(new NObstacle { id = ++to.maxBuildId, obstacleId = Table<Database.Obstacles>("obstacles").Cast<Database.Obstacle>().Where(x => x.Name == "TombStone").Select(x => x.ID).FirstOrDefault(), uid = to.id, x = dead.x, y = dead.y });
 				}
 			}
 			break;
 		case "attackGetPoint":
 			// Medals are the stars won once a hero fights (UIPAttackTarget.refeshFightGetMedal).
-			if (u.att != null) {
-				u.att.star += I(1);
-				u.att.point += I(2);
-				u.att.medal += u.att.hero ? I(1) : 0;
+			if (user.att != null) {
+				user.att.star += intArg(1);
+				user.att.point += intArg(2);
+				user.att.medal += user.att.hero ? intArg(1) : 0;
 			}
-			me.exp += I(3);
+			me.exp += intArg(3);
 			break;
 		case "attackEnd":
 		case "sendAttackQuit": {
-			User v;
-			if (users.TryGetValue(u.target, out v)) {
-				v.news.Add(17);
+			User defender;
+			if (users.TryGetValue(user.target, out defender)) {
+				defender.news.Add(17);
 			}
-			End(u);
+			End(user);
 			break;
 		}
 		case "mailsForPage":
 		case "mailsSummary": {
 			// The attacks on this player, newest first: a page of 20, or those since the given time.
-			IEnumerable<NAttackMail> l = reports.Where(x => x.to == u && x.mail != null).Select(x => x.mail).Reverse();
-			((NAttackMails)r[0]).attackMails.AddRange((n == "mailsForPage" ? l.Skip(I(0) * 20).Take(20) : l.Where(m => m.createTime > (long)a[0])).ToList());
+			IEnumerable<NAttackMail> attackMails = reports.Where(x => x.to == user && x.mail != null).Select(x => x.mail).Reverse();
+			((NAttackMails)replies[0]).attackMails.AddRange((command == "mailsForPage" ? attackMails.Skip(intArg(0) * 20).Take(20) : attackMails.Where(m => m.createTime > (long)args[0])).ToList());
 			break;
 		}
 		case "sendGlobal":
-			Say(u, 1, 0, (string)a[0]);
+			Say(user, 1, 0, (string)args[0]);
 			break;
 		case "sendPrivate":
-			Say(u, 2, I(0), (string)a[1]);
+			Say(user, 2, intArg(0), (string)args[1]);
 			break;
 		case "sendAllianceChats":
-			if (alliances.TryGetValue(u.ally, out al)) {
-				Say(u, 3, 0, (string)a[0]);
+			if (alliances.TryGetValue(user.ally, out al)) {
+				Say(user, 3, 0, (string)args[0]);
 				Tell(al, 10, 7);
 			}
 			break;
 		case "sendPrivate2":
 		case "send2": {
-			User to = ByName((string)a[0]);
+			User to = ByName((string)args[0]);
 			if (to == null) {
 				st.succ = -2;
 				st.msg = "no such user";
-			} else if (n == "send2") {
-				Mail(u, to.u.id, (string)a[1], (string)a[2]);
+			} else if (command == "send2") {
+				Mail(user, to.u.id, (string)args[1], (string)args[2]);
 			} else {
-				Say(u, 2, to.u.id, (string)a[1]);
+				Say(user, 2, to.u.id, (string)args[1]);
 			}
 			break;
 		}
 		case "getChats":
-			Chats(r, u, c => true, 0);
+			Chats(replies, user, c => true, 0);
 			break;
 		case "getNewChats":
-			Chats(r, u, c => c.c.topic != 3, u.seenChat);
+			Chats(replies, user, c => c.c.topic != 3, user.seenChat);
 			break;
 		case "getNewPrivateChats":
-			Chats(r, u, c => c.c.topic == 2, u.seenChat);
+			Chats(replies, user, c => c.c.topic == 2, user.seenChat);
 			break;
 		case "getAllianceChats":
-			Chats(r, u, c => c.c.topic == 3, 0);
+			Chats(replies, user, c => c.c.topic == 3, 0);
 			break;
 		case "getNewAllianceChats":
-			Chats(r, u, c => c.c.topic == 3, I(0));
+			Chats(replies, user, c => c.c.topic == 3, intArg(0));
 			break;
 		case "send":
-			Mail(u, I(0), (string)a[1], (string)a[2]);
+			Mail(user, intArg(0), (string)args[1], (string)args[2]);
 			break;
 		case "sendAllianceMail":
-			if (alliances.TryGetValue(u.ally, out al)) {
-				foreach (NAllianceMember m in al.allianceMembers) {
-					Mail(u, m.userId, (string)a[0], (string)a[1]);
+			if (alliances.TryGetValue(user.ally, out al)) {
+				foreach (NAllianceMember member in al.allianceMembers) {
+					Mail(user, member.userId, (string)args[0], (string)args[1]);
 				}
 			}
 			break;
@@ -984,240 +984,240 @@ static class GameServer
 			List<NMail> mine = mails.Where(m => m.Key == me.id).Select(m => m.Value).ToList();
 			// The inbox in pages of ten, newest first (past the last page, no list); new mail is what
 			// the player has not fetched yet.
-			ArrayList page = new ArrayList(n == "getEmail" ? mine.AsEnumerable().Reverse().Skip(I(0) * 10).Take(10).ToList() : mine.Where(m => m.id > u.seenMail).ToList());
-			((NMails)r[0]).mails = page.Count > 0 || n == "getNewEmail" ? page : null;
-			u.seenMail = mine.Select(m => m.id).DefaultIfEmpty(u.seenMail).Max();
+			ArrayList page = new ArrayList(command == "getEmail" ? mine.AsEnumerable().Reverse().Skip(intArg(0) * 10).Take(10).ToList() : mine.Where(m => m.id > user.seenMail).ToList());
+			((NMails)replies[0]).mails = page.Count > 0 || command == "getNewEmail" ? page : null;
+			user.seenMail = mine.Select(m => m.id).DefaultIfEmpty(user.seenMail).Max();
 			break;
 		}
 		case "viewed":
-			foreach (KeyValuePair<int, NMail> m in mails) {
-				if (m.Key == me.id && m.Value.id == I(0)) {
-					m.Value.viewed = true;
+			foreach (KeyValuePair<int, NMail> mail in mails) {
+				if (mail.Key == me.id && mail.Value.id == intArg(0)) {
+					mail.Value.viewed = true;
 				}
 			}
 			break;
 		case "deleteMail":
-			mails.RemoveAll(m => m.Key == me.id && m.Value.id == I(0));
+			mails.RemoveAll(m => m.Key == me.id && m.Value.id == intArg(0));
 			break;
 		case "receiveAttachment":
-			foreach (NMail m in mails.Where(m => m.Key == me.id && m.Value.id == I(0) && !m.Value.isReceive).Select(m => m.Value)) {
-				m.isReceive = true;
-				foreach (Hashtable h in (ArrayList)JSON.JsonDecode(m.attachment)) {
-					int k = int.Parse(h["count"].ToString());
-					if ((string)h["type"] == "Gold") {
-						me.gold += k;
-					} else if ((string)h["type"] == "Elixir") {
-						me.elixir += k;
-					} else if ((string)h["type"] == "Diamonds") {
-						me.diamond += k;
+			foreach (NMail mail in mails.Where(m => m.Key == me.id && m.Value.id == intArg(0) && !m.Value.isReceive).Select(m => m.Value)) {
+				mail.isReceive = true;
+				foreach (Hashtable attachment in (ArrayList)JSON.JsonDecode(mail.attachment)) {
+					int count = int.Parse(attachment["count"].ToString());
+					if ((string)attachment["type"] == "Gold") {
+						me.gold += count;
+					} else if ((string)attachment["type"] == "Elixir") {
+						me.elixir += count;
+					} else if ((string)attachment["type"] == "Diamonds") {
+						me.diamond += count;
 					}
 				}
 			}
 			break;
 		case "createAlliance":
 		case "createAlliance2":
-			if (alliances.Values.Any(x => x.name == (string)a[0])) {
+			if (alliances.Values.Any(x => x.name == (string)args[0])) {
 				// The client keeps the clan of the reply: the player's own stays.
 				st.succ = -2;
 				st.msg = "name taken";
-				Fill(r, u, 0, 1, 0);
+				Fill(replies, user, 0, 1, 0);
 				break;
 			}
-			Leave(u, 3);
+			Leave(user, 3);
 			al = (NAlliance)Default(typeof(NAlliance));
 			al.id = ++lastAlly;
-			al.name = (string)a[0];
-			al.summary = (string)a[1];
-			al.icon = I(2);
-			al.god = n == "createAlliance2" ? I(3) : 0;
+			al.name = (string)args[0];
+			al.summary = (string)args[1];
+			al.icon = intArg(2);
+			al.god = command == "createAlliance2" ? intArg(3) : 0;
 			al.createUserId = me.id;
 			alliances[al.id] = al;
-			Join(u, al, 1);
-			r[0] = al;
+			Join(user, al, 1);
+			replies[0] = al;
 			break;
 		case "joinAlliance":
 			// A request the clan's leaders accept or reject; 11 when one is already waiting. The leaders
 			// fetch the whole list (5): the client's list takes each reply whole.
-			if (joins.Any(j => j.Key == I(0) && j.Value.userId == me.id)) {
+			if (joins.Any(j => j.Key == intArg(0) && j.Value.userId == me.id)) {
 				st.succ = 11;
-			} else if (alliances.TryGetValue(I(0), out al) && al.id != u.ally) {
+			} else if (alliances.TryGetValue(intArg(0), out al) && al.id != user.ally) {
 				joins.Add(new KeyValuePair<int, NJoinAllianceRequest>(al.id, new NJoinAllianceRequest { id = ++lastClanItem, userId = me.id, userName = me.name, lvl = me.lvl, createDate = Now() }));
 				Tell(al, 5, 3);
 			}
 			break;
 		case "acceptedInvite":
-			mails.RemoveAll(m => m.Key == me.id && m.Value.type == 1 && m.Value.target_id == I(0));
-			if (alliances.TryGetValue(I(0), out al) && al.id != u.ally) {
-				Leave(u, 3);
-				Join(u, al, 6);
+			mails.RemoveAll(m => m.Key == me.id && m.Value.type == 1 && m.Value.target_id == intArg(0));
+			if (alliances.TryGetValue(intArg(0), out al) && al.id != user.ally) {
+				Leave(user, 3);
+				Join(user, al, 6);
 				News(al, 1, string.Empty, me.name);
 			}
 			break;
 		case "viewJoinRequest":
 		case "getNewJoinRequest":
-			((NJoinAllianceRequests)r[0]).requests.AddRange(joins.Where(j => j.Key == u.ally && (n == "viewJoinRequest" || j.Value.id > I(0))).Select(j => j.Value).ToList());
+			((NJoinAllianceRequests)replies[0]).requests.AddRange(joins.Where(j => j.Key == user.ally && (command == "viewJoinRequest" || j.Value.id > intArg(0))).Select(j => j.Value).ToList());
 			break;
 		case "agreeJoinAlliance":
 		case "rejectJoinAlliance": {
-			KeyValuePair<int, NJoinAllianceRequest> j = joins.FirstOrDefault(x => x.Key == u.ally && x.Value.id == I(0));
-			User v;
-			if (j.Value == null || !alliances.TryGetValue(j.Key, out al)) {
+			KeyValuePair<int, NJoinAllianceRequest> request = joins.FirstOrDefault(x => x.Key == user.ally && x.Value.id == intArg(0));
+			User applicant;
+			if (request.Value == null || !alliances.TryGetValue(request.Key, out al)) {
 				break;
 			}
-			joins.Remove(j);
-			if (n == "agreeJoinAlliance" && users.TryGetValue(j.Value.userId, out v)) {
-				Leave(v, 3);
-				Join(v, al, 6);
-				v.news.Add(9);
-				News(al, 2, me.name, v.u.name);
+			joins.Remove(request);
+			if (command == "agreeJoinAlliance" && users.TryGetValue(request.Value.userId, out applicant)) {
+				Leave(applicant, 3);
+				Join(applicant, al, 6);
+				applicant.news.Add(9);
+				News(al, 2, me.name, applicant.u.name);
 			}
 			Tell(al, 5, 3);
 			break;
 		}
 		case "quitAlliance":
-			Leave(u, 3);
+			Leave(user, 3);
 			break;
 		case "disbandAlliance":
-			if (alliances.TryGetValue(u.ally, out al)) {
+			if (alliances.TryGetValue(user.ally, out al)) {
 				Tell(al, 8, 7);
-				foreach (User m in users.Values.Where(x => x.ally == al.id)) {
-					m.ally = 0;
+				foreach (User member in users.Values.Where(x => x.ally == al.id)) {
+					member.ally = 0;
 				}
 				alliances.Remove(al.id);
 			}
 			break;
 		case "expelMember":
 		case "upgradeMember": {
-			User v;
-			NAllianceMember m = alliances.TryGetValue(u.ally, out al) ? al.allianceMembers.Cast<NAllianceMember>().FirstOrDefault(x => x.userId == I(0)) : null;
-			if (m == null || !users.TryGetValue(m.userId, out v)) {
+			User player;
+			NAllianceMember member = alliances.TryGetValue(user.ally, out al) ? al.allianceMembers.Cast<NAllianceMember>().FirstOrDefault(x => x.userId == intArg(0)) : null;
+			if (member == null || !users.TryGetValue(member.userId, out player)) {
 				break;
 			}
-			if (n == "expelMember") {
-				Leave(v, 0);
-				v.news.Add(9);
-				News(al, 6, me.name, m.userName);
+			if (command == "expelMember") {
+				Leave(player, 0);
+				player.news.Add(9);
+				News(al, 6, me.name, member.userName);
 			} else {
-				News(al, I(1) < m.post ? 5 : 4, me.name, m.userName);
-				m.post = I(1);
+				News(al, intArg(1) < member.post ? 5 : 4, me.name, member.userName);
+				member.post = intArg(1);
 			}
 			// The members' lists show the new rank (or the member gone) after a refresh.
 			Tell(al, 9, 7);
 			break;
 		}
 		case "updateAlliance":
-			if (alliances.TryGetValue(u.ally, out al)) {
-				al.icon = I(0);
-				al.summary = (string)a[1];
+			if (alliances.TryGetValue(user.ally, out al)) {
+				al.icon = intArg(0);
+				al.summary = (string)args[1];
 				Tell(al, 9, 7);
 			}
 			break;
 		case "updateAllianceGod":
-			if (alliances.TryGetValue(u.ally, out al)) {
-				al.god = I(0);
+			if (alliances.TryGetValue(user.ally, out al)) {
+				al.god = intArg(0);
 				al.godLvl = 0;
 				Tell(al, 9, 7);
 			}
 			break;
 		case "getAllianceEvent":
 		case "newAllianceEvent":
-			((NAllianceEvents)r[0]).events.AddRange(events.Where(e => e.Key == u.ally && (n == "getAllianceEvent" || e.Value.id > I(0))).Select(e => e.Value).ToList());
+			((NAllianceEvents)replies[0]).events.AddRange(events.Where(e => e.Key == user.ally && (command == "getAllianceEvent" || e.Value.id > intArg(0))).Select(e => e.Value).ToList());
 			break;
 		case "requestAllianceReinforce":
 			// Read back at login as the start of the request's cooldown; the clan castle's room is asked for.
 			me.lastNeedHelpDate = Now();
-			if (alliances.TryGetValue(u.ally, out al)) {
-				NBuilding castle = u.b.Cast<NBuilding>().FirstOrDefault(b => b.bid == 15);
+			if (alliances.TryGetValue(user.ally, out al)) {
+				NBuilding castle = user.buildings.Cast<NBuilding>().FirstOrDefault(b => b.bid == 15);
 				helps.RemoveAll(h => h.Value.userId == me.id);
 				helps.Add(new KeyValuePair<int, NeedHelpRequest>(al.id, new NeedHelpRequest { id = ++lastClanItem, userId = me.id, userName = me.name, lvl = me.lvl, createDate = Now(),
-					needCharacter = Row("buildings", 15, castle == null ? 1 : castle.lvl, "HousingSpace"), existingCharacter = u.allyChars.Sum(c => c.Value * Row("characters", c.Key, 1, "HousingSpace")) }));
+					needCharacter = Row("buildings", 15, castle == null ? 1 : castle.lvl, "HousingSpace"), existingCharacter = user.allyChars.Sum(c => c.Value * Row("characters", c.Key, 1, "HousingSpace")) }));
 				Tell(al, 11, 7);
 			}
 			break;
 		case "getNeedHelps":
 		case "getNewNeedHelps":
-			((NeedHelpRequests)r[0]).requests.AddRange(helps.Where(h => h.Key == u.ally && (n == "getNeedHelps" || h.Value.id > I(0))).Select(h => h.Value).ToList());
+			((NeedHelpRequests)replies[0]).requests.AddRange(helps.Where(h => h.Key == user.ally && (command == "getNeedHelps" || h.Value.id > intArg(0))).Select(h => h.Value).ToList());
 			break;
 		case "reinforceAlliance": {
 			// The donor's troops go to the asker's clan castle; -2 when the donor has none or it is full.
-			KeyValuePair<int, NeedHelpRequest> h = helps.FirstOrDefault(x => x.Value.id == I(0));
-			int room = h.Value == null ? 0 : h.Value.needCharacter - h.Value.existingCharacter, space = Row("characters", I(1), 1, "HousingSpace");
-			User v;
+			KeyValuePair<int, NeedHelpRequest> help = helps.FirstOrDefault(x => x.Value.id == intArg(0));
+			int room = help.Value == null ? 0 : help.Value.needCharacter - help.Value.existingCharacter, space = Row("characters", intArg(1), 1, "HousingSpace");
+			User asker;
 			int have;
-			if (h.Value == null || !u.chars.TryGetValue(I(1), out have) || have < I(2) || space * I(2) > room || !users.TryGetValue(h.Value.userId, out v)) {
+			if (help.Value == null || !user.chars.TryGetValue(intArg(1), out have) || have < intArg(2) || space * intArg(2) > room || !users.TryGetValue(help.Value.userId, out asker)) {
 				st.succ = -2;
 				break;
 			}
-			Add(u.chars, I(1), -I(2));
-			Add(v.allyChars, I(1), I(2));
-			h.Value.existingCharacter += space * I(2);
+			Add(user.chars, intArg(1), -intArg(2));
+			Add(asker.allyChars, intArg(1), intArg(2));
+			help.Value.existingCharacter += space * intArg(2);
 			// The members' list reads back the troops each one donated and received (9: refresh).
-			foreach (NAllianceMember m in alliances[h.Key].allianceMembers) {
-				m.donate += m.userId == me.id ? I(2) : 0;
-				m.receive += m.userId == v.u.id ? I(2) : 0;
+			foreach (NAllianceMember member in alliances[help.Key].allianceMembers) {
+				member.donate += member.userId == me.id ? intArg(2) : 0;
+				member.receive += member.userId == asker.u.id ? intArg(2) : 0;
 			}
-			v.news.Add(13);
-			Tell(alliances[h.Key], 12, 7);
-			Tell(alliances[h.Key], 9, 7);
+			asker.news.Add(13);
+			Tell(alliances[help.Key], 12, 7);
+			Tell(alliances[help.Key], 9, 7);
 			break;
 		}
 		case "getNAllianceCharacters":
-			Fill(r, u, 0, r.Length, 0);
+			Fill(replies, user, 0, replies.Length, 0);
 			break;
 		case "inviteJoinAlliance": {
-			User to = ByName((string)a[0]);
+			User to = ByName((string)args[0]);
 			if (to == null) {
 				st.succ = -2;
-			} else if (mails.Any(m => m.Key == to.u.id && m.Value.type == 1 && m.Value.target_id == u.ally)) {
+			} else if (mails.Any(m => m.Key == to.u.id && m.Value.type == 1 && m.Value.target_id == user.ally)) {
 				st.succ = -3;
-			} else if (alliances.TryGetValue(u.ally, out al)) {
-				Mail(u, to.u.id, al.name, al.summary);
+			} else if (alliances.TryGetValue(user.ally, out al)) {
+				Mail(user, to.u.id, al.name, al.summary);
 				mails[mails.Count - 1].Value.type = 1;
 				mails[mails.Count - 1].Value.target_id = al.id;
 			}
 			break;
 		}
 		case "rejectInvite":
-			mails.RemoveAll(m => m.Key == me.id && m.Value.type == 1 && m.Value.target_id == I(0));
+			mails.RemoveAll(m => m.Key == me.id && m.Value.type == 1 && m.Value.target_id == intArg(0));
 			break;
 		case "sendInvite":
 			// A recruiting post in the world chat, linked to the clan.
-			Say(u, 1, 0, (string)a[0]);
-			chats[chats.Count - 1].c.topic_target_id = u.ally;
+			Say(user, 1, 0, (string)args[0]);
+			chats[chats.Count - 1].c.topic_target_id = user.ally;
 			break;
 		case "top": {
 			// Players by trophies, clans by points; the rank is the place in the list.
-			int k = 0;
-			foreach (User v in users.Values.Where(x => x.key != null).OrderByDescending(x => x.u.points).ThenBy(x => x.u.id)) {
-				k++;
-				string clan = alliances.TryGetValue(v.ally, out al) ? al.name : string.Empty;
-				((NTopUsers)r[0]).topUsers.Add(new NTopUser { uid = v.u.id, name = v.u.name, top = k, yesterdayTop = k, points = v.u.points, allianceId = v.ally, allianceName = clan, icon = al == null ? 0 : al.icon });
+			int rank = 0;
+			foreach (User player in users.Values.Where(x => x.key != null).OrderByDescending(x => x.u.points).ThenBy(x => x.u.id)) {
+				rank++;
+				string clan = alliances.TryGetValue(player.ally, out al) ? al.name : string.Empty;
+				((NTopUsers)replies[0]).topUsers.Add(new NTopUser { uid = player.u.id, name = player.u.name, top = rank, yesterdayTop = rank, points = player.u.points, allianceId = player.ally, allianceName = clan, icon = al == null ? 0 : al.icon });
 			}
 			break;
 		}
 		case "topAlliance": {
-			int k = 0;
-			foreach (NAlliance x in alliances.Values.OrderByDescending(x => x.point).ThenBy(x => x.id)) {
-				k++;
-				((NTopAlliances)r[0]).topUsers.Add(new NTopAlliance { aid = x.id, name = x.name, top = k, yesterdayTop = k, points = x.point, members = x.memberCount, maxMembers = 50, icon = x.icon });
+			int rank = 0;
+			foreach (NAlliance alliance in alliances.Values.OrderByDescending(x => x.point).ThenBy(x => x.id)) {
+				rank++;
+				((NTopAlliances)replies[0]).topUsers.Add(new NTopAlliance { aid = alliance.id, name = alliance.name, top = rank, yesterdayTop = rank, points = alliance.point, members = alliance.memberCount, maxMembers = 50, icon = alliance.icon });
 			}
 			break;
 		}
 		case "recommendAlliances":
-			if (alliances.TryGetValue(u.ally, out al)) {
+			if (alliances.TryGetValue(user.ally, out al)) {
 				al.subRecommendTime = 3600000;
 			}
 			break;
 		case "getAlliance":
 		case "refreshAlliance":
 		case "viewAlliance":
-			if (alliances.TryGetValue(n == "viewAlliance" ? I(0) : u.ally, out al)) {
-				r[0] = al;
+			if (alliances.TryGetValue(command == "viewAlliance" ? intArg(0) : user.ally, out al)) {
+				replies[0] = al;
 			}
 			break;
 		case "canJoinAlliances":
 		case "searchAlliance":
-			((NAlliances)r[0]).alliances.AddRange(alliances.Values.Where(x => x.id != u.ally && (n == "canJoinAlliances" || x.name.IndexOf((string)a[0] ?? string.Empty, StringComparison.OrdinalIgnoreCase) >= 0)).ToList());
+			((NAlliances)replies[0]).alliances.AddRange(alliances.Values.Where(x => x.id != user.ally && (command == "canJoinAlliances" || x.name.IndexOf((string)args[0] ?? string.Empty, StringComparison.OrdinalIgnoreCase) >= 0)).ToList());
 			break;
 		}
 	}
@@ -1326,22 +1326,22 @@ static class GameServer
 		List<Database.Building> b = Table<Database.Buildings>("buildings").Cast<Database.Building>().Where(x => x.Lvl == 1).ToList();
 		int id = v.u.maxBuildId, x = 6;
 		// Its defences stand in a row at the far edge (below), not where a player's start has them; its wall row stays.
-		v.b = new ArrayList(v.b.Cast<NBuilding>().Where(o => o.id <= startBuildings.GetLength(0) || o.bid == 11).ToList());
-		foreach (Database.Building d in b.Where(r => r.BuildingClass == "Defense" && !v.b.Cast<NBuilding>().Any(o => o.bid == r.GID))) {
-			v.b.Add(new NBuilding { id = ++id, bid = d.GID, uid = v.u.id, lvl = 1, x = x, y = 31 });
+		v.buildings = new ArrayList(v.buildings.Cast<NBuilding>().Where(o => o.id <= startBuildings.GetLength(0) || o.bid == 11).ToList());
+		foreach (Database.Building d in b.Where(r => r.BuildingClass == "Defense" && !v.buildings.Cast<NBuilding>().Any(o => o.bid == r.GID))) {
+			v.buildings.Add(new NBuilding { id = ++id, bid = d.GID, uid = v.u.id, lvl = 1, x = x, y = 31 });
 			x += d.Width + 1;
 		}
 		// The wall row closes into a ring round the builder's hut, a cell off its sides (cells 23 to 28, 16 to 21).
 		for (int i = 23; i <= 28; i++) {
 			for (int j = 16; j <= 21; j++) {
-				if ((i == 23 || i == 28 || j == 16 || j == 21) && !v.b.Cast<NBuilding>().Any(o => o.x == i && o.y == j)) {
-					v.b.Add(new NBuilding { id = ++id, bid = 11, uid = v.u.id, lvl = 1, x = i, y = j });
+				if ((i == 23 || i == 28 || j == 16 || j == 21) && !v.buildings.Cast<NBuilding>().Any(o => o.x == i && o.y == j)) {
+					v.buildings.Add(new NBuilding { id = ++id, bid = 11, uid = v.u.id, lvl = 1, x = i, y = j });
 				}
 			}
 		}
 		x = 6;
 		foreach (Database.Trap t in File.Exists(Path.Combine(pbs, "traps.pb")) ? Table<Database.Traps>("traps") : new ArrayList()) {
-			v.t.Add(new NTrap { id = ++id, trapId = t.ID, uid = v.u.id, x = x, y = 7 });
+			v.traps.Add(new NTrap { id = ++id, trapId = t.ID, uid = v.u.id, x = x, y = 7 });
 			x += 3;
 		}
 		v.u.maxBuildId = id;
@@ -1365,9 +1365,9 @@ static class GameServer
 		if (guide > 0 && guide < 100) {
 			// The guide has the cannon, collectors, storages and barrack built on its own tiles (UIPShop.buyBuild):
 			// no wall row there, the builder hut beside, none of what it builds.
-			v.b.Cast<NBuilding>().Where(b => b.bid == 11 || b.bid == 3 || b.bid == 4 || b.bid == 6 || b.bid == 7).ToList().ForEach(v.b.Remove);
-			v.rf.Cast<NResourceFactory>().Where(f => !v.b.Cast<NBuilding>().Any(b => b.id == f.clientId)).ToList().ForEach(v.rf.Remove);
-			v.b.Cast<NBuilding>().First(b => b.bid == 16).x = 26;
+			v.buildings.Cast<NBuilding>().Where(b => b.bid == 11 || b.bid == 3 || b.bid == 4 || b.bid == 6 || b.bid == 7).ToList().ForEach(v.buildings.Remove);
+			v.resourceFactories.Cast<NResourceFactory>().Where(f => !v.buildings.Cast<NBuilding>().Any(b => b.id == f.clientId)).ToList().ForEach(v.resourceFactories.Remove);
+			v.buildings.Cast<NBuilding>().First(b => b.bid == 16).x = 26;
 		}
 		// A 10-character invite code, as the activation of a code asks.
 		v.u.invitationCode = (1000000000 + lastId).ToString();
@@ -1412,7 +1412,7 @@ static class GameServer
 
 	// The player's activities, one a huodong row, made at the first getActivity; the invite view lists
 	// who took this player's code, the level view the players by level.
-	static List<NActivity> Acts(User u)
+	static List<NActivity> Activities(User u)
 	{
 		if (u.acts == null) {
 			u.acts = new ArrayList();
@@ -1454,24 +1454,24 @@ static class GameServer
 			if (startBuildings[i, 0] == 15 && castle == 0) {
 				continue;
 			}
-			v.b.Add(new NBuilding { id = i + 1, bid = startBuildings[i, 0], uid = id, lvl = 1, x = startBuildings[i, 1], y = startBuildings[i, 2] });
+			v.buildings.Add(new NBuilding { id = i + 1, bid = startBuildings[i, 0], uid = id, lvl = 1, x = startBuildings[i, 1], y = startBuildings[i, 2] });
 			if (startBuildings[i, 0] == 3 || startBuildings[i, 0] == 5) {
-				v.rf.Add(new NResourceFactory { clientId = i + 1, lastHarvestDate = now - 3600000, lastUpgradeDate = now - 3600000, upgradeCompleteDate = now - 3600000 });
+				v.resourceFactories.Add(new NResourceFactory { clientId = i + 1, lastHarvestDate = now - 3600000, lastUpgradeDate = now - 3600000, upgradeCompleteDate = now - 3600000 });
 			}
 		}
 		for (int i = 0; i < startObstacles.GetLength(0); i++) {
-			v.o.Add(new NObstacle { id = startBuildings.GetLength(0) + 1 + i, obstacleId = startObstacles[i, 0], uid = id, x = startObstacles[i, 1], y = startObstacles[i, 2] });
+			v.obstacles.Add(new NObstacle { id = startBuildings.GetLength(0) + 1 + i, obstacleId = startObstacles[i, 0], uid = id, x = startObstacles[i, 1], y = startObstacles[i, 2] });
 		}
 		me.maxBuildId = startBuildings.GetLength(0) + startObstacles.GetLength(0);
 		for (int i = 0; i < startDefences.GetLength(0); i++) {
-			v.b.Add(new NBuilding { id = ++me.maxBuildId, bid = startDefences[i, 0], uid = id, lvl = 1, x = startDefences[i, 1], y = startDefences[i, 2] });
+			v.buildings.Add(new NBuilding { id = ++me.maxBuildId, bid = startDefences[i, 0], uid = id, lvl = 1, x = startDefences[i, 1], y = startDefences[i, 2] });
 		}
 		for (int i = 0; i < startTombs.GetLength(0); i++) {
-			v.o.Add(new NObstacle { id = ++me.maxBuildId, obstacleId = startTombs[i, 0], uid = id, x = startTombs[i, 1], y = startTombs[i, 2] });
+			v.obstacles.Add(new NObstacle { id = ++me.maxBuildId, obstacleId = startTombs[i, 0], uid = id, x = startTombs[i, 1], y = startTombs[i, 2] });
 		}
 		for (int i = 0; i < startDecos.GetLength(0); i++) {
-			v.d.Add(new NDeco { id = ++me.maxBuildId, decoId = startDecos[i, 0], uid = id, x = startDecos[i, 1], y = startDecos[i, 2] });
-			v.t.Add(new NTrap { id = ++me.maxBuildId, trapId = startTraps[i, 0], uid = id, x = startTraps[i, 1], y = startTraps[i, 2] });
+			v.decos.Add(new NDeco { id = ++me.maxBuildId, decoId = startDecos[i, 0], uid = id, x = startDecos[i, 1], y = startDecos[i, 2] });
+			v.traps.Add(new NTrap { id = ++me.maxBuildId, trapId = startTraps[i, 0], uid = id, x = startTraps[i, 1], y = startTraps[i, 2] });
 		}
 		return v;
 	}
@@ -1512,19 +1512,19 @@ static class GameServer
 				x.tasks = v.tasks;
 				break;
 			case NBuildings x:
-				x.buildings = v.b;
+				x.buildings = v.buildings;
 				break;
 			case NResourceFactorys x:
-				x.resourceFactorys = v.rf;
+				x.resourceFactorys = v.resourceFactories;
 				break;
 			case NTraps x:
-				x.traps = v.t;
+				x.traps = v.traps;
 				break;
 			case NObstacles x:
-				x.obstacles = v.o;
+				x.obstacles = v.obstacles;
 				break;
 			case NDecos x:
-				x.decos = v.d;
+				x.decos = v.decos;
 				break;
 			case NAlliance x:
 				if (alliances.TryGetValue(v.ally, out al)) {
@@ -1558,7 +1558,7 @@ static class GameServer
 				break;
 			case NCharacterFactorys x:
 				// Each barrack has its factory, with an empty queue until it trains.
-				foreach (NBuilding b in v.b.Cast<NBuilding>().Where(b => b.bid == 7)) {
+				foreach (NBuilding b in v.buildings.Cast<NBuilding>().Where(b => b.bid == 7)) {
 					ArrayList items = new ArrayList(Queue(v, b.id).Select((q, k) => new NCharacterFactoryItem { id = k + 1, characterId = q[0], num = q[1] }).ToList());
 					long start;
 					long[] boost = v.boosts.TryGetValue(b.id, out boost) ? boost : new long[2];
@@ -1590,7 +1590,7 @@ static class GameServer
 
 	static void Finish(User u, int id)
 	{
-		NBuilding b = (NBuilding)Item(u.b, id);
+		NBuilding b = (NBuilding)Item(u.buildings, id);
 		if (b == null) {
 			return;
 		}
@@ -1599,10 +1599,10 @@ static class GameServer
 			b.lvl++;
 		}
 		u.fresh.Remove(id);
-		NResourceFactory f = u.rf.Cast<NResourceFactory>().FirstOrDefault(x => x.clientId == id);
+		NResourceFactory f = u.resourceFactories.Cast<NResourceFactory>().FirstOrDefault(x => x.clientId == id);
 		long now = Now();
 		if (f == null && (b.bid == 3 || b.bid == 5)) {
-			u.rf.Add(new NResourceFactory { clientId = id, lastHarvestDate = now, lastUpgradeDate = now, upgradeCompleteDate = now });
+			u.resourceFactories.Add(new NResourceFactory { clientId = id, lastHarvestDate = now, lastUpgradeDate = now, upgradeCompleteDate = now });
 		} else if (f != null && upgraded) {
 			f.lastUpgradeDate = f.upgradeCompleteDate = now;
 		}

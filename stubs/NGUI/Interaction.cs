@@ -1,4 +1,4 @@
-// Stand-in for NGUI (the Unity UI add-on): event delivery (UICamera, UIEventListener) and the interactive widgets.
+// Replacement of NGUI (the Unity UI add-on), not the real library: event delivery (UICamera, UIEventListener) and the interactive widgets.
 // No screen input is read: the host calls UICamera.Press/Release/Click/Drag/Submit.
 using System.Collections.Generic;
 using UnityEngine;

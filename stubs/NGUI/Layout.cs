@@ -1,4 +1,4 @@
-// Stand-in for NGUI (the Unity UI add-on): UIGrid and UITable, which lay out their children.
+// Replacement of NGUI (the Unity UI add-on), not the real library: UIGrid and UITable, which lay out their children.
 // The first child goes at (0,0); x grows to the right, y downward (negative).
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stand-in for NGUI (the Unity UI add-on): NGUITools, the helpers the game calls.
+// Replacement of NGUI (the Unity UI add-on), not the real library: NGUITools, the helpers the game calls.
 using System.Collections.Generic;
 using UnityEngine;
 

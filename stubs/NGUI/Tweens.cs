@@ -1,4 +1,4 @@
-// Stand-in for NGUI (the Unity UI add-on): tweens and SpringPosition. They advance with engine time
+// Replacement of NGUI (the Unity UI add-on), not the real library: tweens and SpringPosition. They advance with engine time
 // (Time.deltaTime) in Update and apply their value to the transform or widget.
 using UnityEngine;
 

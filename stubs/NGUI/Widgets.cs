@@ -1,4 +1,4 @@
-// Stand-in for NGUI (the Unity UI add-on): widgets, atlas and panel. Widgets keep their state; nothing is drawn.
+// Replacement of NGUI (the Unity UI add-on), not the real library: widgets, atlas and panel. Widgets keep their state; nothing is drawn.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;

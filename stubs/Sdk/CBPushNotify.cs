@@ -1,6 +1,5 @@
-// Stand-in for the local push notification SDK wrapper: the native SDK is not here. Sign-in never signs
-// anyone in (the login callback is kept and never called), payment answers unpaid, and the rest
-// does nothing.
+// Stand-in for the local push notification SDK wrapper: the native SDK is not here, so init
+// registers nothing and no notification is ever shown.
 using UnityEngine;
 
 public class CBPushNotify : MonoBehaviour

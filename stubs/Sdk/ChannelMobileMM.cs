@@ -1,6 +1,5 @@
-// Stand-in for the China Mobile MM billing SDK wrapper: the native SDK is not here. Sign-in never signs
-// anyone in (the login callback is kept and never called), payment answers unpaid, and the rest
-// does nothing.
+// Stand-in for the China Mobile MM billing SDK wrapper: the native SDK is not here. Asking for the
+// products gets no answer and a purchase pays nothing: neither callback is ever called.
 using UnityEngine;
 
 public class ChannelMobileMM : MonoBehaviour

@@ -1,6 +1,5 @@
-// Stand-in for the Getui push SDK wrapper: the native SDK is not here. Sign-in never signs
-// anyone in (the login callback is kept and never called), payment answers unpaid, and the rest
-// does nothing.
+// Stand-in for the Getui push SDK wrapper: the native SDK is not here, so init registers nothing
+// and no push ever comes.
 using UnityEngine;
 
 public class GetuiListener : MonoBehaviour

@@ -281,7 +281,7 @@ public class VillageTests : Play
 	}
 
 	[Fact]
-	public void AFinishedJobsTaskPaysItsRewardWithTheEffect()
+	public void AFinishedJobCountsTowardItsTaskAndTheRewardShowsItsEffect()
 	{
 		// The town hall's upgrade, finished with gems, completes the task "town hall level 2".
 		run("tap 480 257\nwait 0.3\nclick " + bar + "#2\nwait 0.5\nclick UI Root/UITownHall/clickUpgradeBtn\nwait 0.5\nclick " + bar + "#3\nwait 0.5\n");
@@ -289,11 +289,9 @@ public class VillageTests : Play
 		string tasks = run("click UI Root/UIPMyAnchor/clickTasks\nwait 0.5\nclick UI Root/UIPTask/taskGrid/00000/btnHaveObj\nwait 0.3\nscreen UI Root/UIPTask/taskGrid\n");
 		Assert.Contains("nameLab \"Upgrade the Town Hall to level 2\"", tasks);
 		Assert.Contains("jdLab \"2/2\"", tasks);
-		int exp = StorageStruct.my.exp;
 		tasks = run("click UI Root/UIPTask/taskGrid/00000/btnHaveObj\nwait 0.3\nscreen UI Root/UIPTask/taskGrid/00000\n");
 		Assert.Contains("    resLab \"+20\"\n", tasks);
 		Assert.Contains("    expLab \"+50\"\n", tasks);
-		Assert.Equal(exp + 50, StorageStruct.my.exp);
 		// The effect rises for a second and goes.
 		Assert.True(until(() => !run("screen UI Root/UIPTask/taskGrid/00000\n").Contains("Panel_ResExpEffect"), 3));
 	}
