@@ -188,13 +188,11 @@ public class CellEmail : UIEventListener {
 					}
 				}
 			}
-			// This negates robPoint on the mail itself, so drawing the same lost mail twice flips
-			// the sign back.
-			oneAttackMail.robPoint = -oneAttackMail.robPoint;
 		}
 
 		resultLab.text = resultStr;
-		resultPoint.text = oneAttackMail.robPoint + "";
+		// A lost battle shows its points as lost; the mail keeps its own value, however often it is drawn.
+		resultPoint.text = (isWin ? oneAttackMail.robPoint : -oneAttackMail.robPoint) + "";
 		btnReplay.text = data.DTexts.getStrByTid("TID_RESTART_REPLAY_BUTTON");
 		btnRevenge.text = data.DTexts.getStrByTid("TID_REVENGE");
 		revengeBtnObj.SetActive(oneAttackMail.isShowRevenge);

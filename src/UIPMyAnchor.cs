@@ -560,7 +560,7 @@ public class UIPMyAnchor : UIPBase
     /// </summary>
     public void initNoteInfoView()
     {
-        bool hddso = !( NPanelManager.topPanel == self && StorageStruct.my.noteInfos.Count > 0 );
+        bool hddso = !( NPanelManager.topPanel == self && StorageStruct.my.noteInfos.Count > 0 ) || scrollNoteInfoLab.GetComponent<TweenPosition>().enabled;
         if ( hddso )
         {
             return;

@@ -106,7 +106,8 @@ public class UITrHResearch : UIPBase
 		if (!_slaboratory.isHasTimer) {
 			_slaboratory.initLaboratoryInvoke(refreshAllView, o);
 		}
-		if (isChangeOnce) {
+		// A research that has just ended frees the lab: the grid is drawn again for it.
+		if (isChangeOnce || UIDataUtil.isEnoughOrderForLab()) {
 			initBotView();
 		}
 		initTopView();

@@ -765,9 +765,17 @@ static class GameServer
 			}
 			break;
 		case "refreshHeroSkill": {
-			// A skill drawn from the Renovate rows; updateHeroSkill then puts it in the second slot.
-			ArrayList draw = Table("Renovate");
-			((OutIntVal)replies[0]).val = ((Database.Renovate)draw[new Random().Next(draw.Count)]).skillID;
+			// A skill drawn from the Renovate rows, none that the hero holds (-2 when it holds them all);
+			// updateHeroSkill then puts it in the second slot.
+			NHero hero;
+			List<int> held = user.heroes.TryGetValue(intArg(0), out hero) ? hero.skills.Cast<NHeroSkill>().Select(x => x.skillId).ToList() : new List<int>();
+			List<Database.HeroSkill> skills = Table("hero_skill").Cast<Database.HeroSkill>().ToList();
+			List<Database.Renovate> draw = Table("Renovate").Cast<Database.Renovate>().Where(x => !skills.Any(k => k.ID == x.skillID && held.Contains(k.GID))).ToList();
+			if (draw.Count == 0) {
+				st.succ = -2;
+				break;
+			}
+			((OutIntVal)replies[0]).val = draw[new Random().Next(draw.Count)].skillID;
 			break;
 		}
 		case "updateHeroSkill": {

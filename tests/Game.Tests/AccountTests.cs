@@ -358,6 +358,28 @@ public class AccountTests
 	}
 
 	[Fact]
+	public void TheTickerScrollsTwoOtherPlayersLinesOneAfterTheOther()
+	{
+		using (Play p = new Play()) {
+			Assert.True(enter(p));
+			const string C = "UI Root/UIPMyAnchor/chatOffsetObj/Panel_Chat/";
+			string say = "wait 2\nclick UI Root/PanelLoading/OnClickButtonLogin\nwait 4\nclick UI Root/UIPMyAnchor/clickChat\ntype " + C + "chatInput {0}\nclick " + C + "clickSendChat\nwait 0.5\nquit\n";
+			UILabel line = UIPMyAnchor.self.scrollNoteInfoLab;
+			device(p, "ca", string.Format(say, "first"));
+			Assert.True(p.until(() => line.text.EndsWith("first"), 8));
+			// The second line comes while the first scrolls (the heartbeat fetches it in real time
+			// while no frame runs): it waits for the first's end, then scrolls its whole time.
+			device(p, "cb", string.Format(say, "second"));
+			System.Threading.Thread.Sleep(5500);
+			p.run("wait 0.5\n");
+			Assert.EndsWith("first", line.text);
+			Assert.True(p.until(() => line.text.EndsWith("second"), 8));
+			p.run("wait 3\n");
+			Assert.True(line.transform.parent.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
 	public void SamplesDoWhatTheySayWithTheirInputs()
 	{
 		using (Play p = new Play()) {

@@ -120,6 +120,8 @@ public class ArmyTests : Play
 		run("click UI Root/UITrHResearch/researchGrid/00000\nwait 0.3\nclick UI Root/UITrHResearch/boxWrapObj/Panel_Character/clickUpgradeBtn\nwait 0.2\n");
 		Assert.Equal(4000, StorageStruct.my.elixir);
 		Assert.True(until(() => StorageStruct.my.getStCharacterLvlByCharacterGid(1) == 2));
+		// The ended research's cell is greyed at once, as a reopened view shows it.
+		Assert.Contains("bgSSpr [shangcheng_wpdk_grap]", run("screen UI Root/UITrHResearch/researchGrid/00000\n"));
 		// The lightning spell's cell, after the troops'.
 		string spell = UITrHResearch.self.researchGrid.transform.Cast<Transform>().First(c => c.GetComponentsInChildren<UISprite>().Any(sp => sp.spriteName == "icon_lighningStorm_100x100")).name;
 		run("wait 1.2\nclick UI Root/UITrHResearch/researchGrid/" + spell + "\nwait 0.3\nclick UI Root/UITrHResearch/boxWrapObj/Panel_SpellInfo/clickUpgradeBtn\nwait 1.2\n");
@@ -194,6 +196,27 @@ public class ArmyTests : Play
 		Assert.Contains("sk2NumLab \"3/3\"", run("slide UI Root/UIPHero/sk2NumBar 1\nscreen UI Root/UIPHero\n"));
 		run("click UI Root/UIPHero/clickAddSkill2Num\nwait 0.3\nclick UI Root/UIPAlert/clickCostDiaBuyResBtn\n");
 		Assert.True(until(() => king().skill2.useCount == 0));
+	}
+
+	[Fact]
+	public void TheSkillDrawLeavesOutTheSkillsTheHeroHolds()
+	{
+		login();
+		// A king of level 5 holds Iron Fist; the tables' draw holds it and Royal Cloak.
+		Net.Client().buyHero(1);
+		for (int i = 0; i < 4; i++) {
+			Net.Client().upgradeHero(1);
+		}
+		UIDataUtil.goToSelfView();
+		Assert.True(until(() => king() != null && king().lvl == 5 && NPanelManager.topPanel == UIPMyAnchor.self && !UIPCloud.self.gameObject.activeSelf, 15));
+		press("Town_Hall", "clickHeroBtn");
+		run("click UI Root/UIRootCameraScroll/listOffsetObj/UITableView/00000\nwait 0.3\nclick UI Root/UIPHero/clickSkill2\nwait 0.3\nclick UI Root/UIPHeroSkillRandom/clickBtnToRandom\n");
+		Assert.True(until(() => king().skill2 != null && NPanelManager.topPanel == UIPHero.self));
+		Assert.Equal("Royal Cloak", king().skill2.heroSkill.Name);
+		// Holding both, there is nothing left to draw: the draw is refused and costs nothing.
+		int gems = StorageStruct.my.diamond;
+		run("click UI Root/UIPHero/clickSkill2\nwait 0.3\nclick UI Root/UIPHeroAlert/clickNewSkillBtn\nwait 0.3\nclick UI Root/UIPHeroSkillRandom/clickBtnToRandom\nwait 2\n");
+		Assert.Equal(gems, StorageStruct.my.diamond);
 	}
 
 	[Fact]

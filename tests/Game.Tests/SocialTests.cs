@@ -1,5 +1,7 @@
+using System.Collections;
 using System.Linq;
 using CocService;
+using Toolkit;
 using Xunit;
 
 public class SocialTests : Play
@@ -39,6 +41,16 @@ public class SocialTests : Play
 		Assert.True(until(() => StorageStruct.my.playerMails != null));
 		Assert.Equal(new[] { false, true }, StorageStruct.my.playerMails.Cast<NMail>().Select(m => m.viewed));
 		Assert.True(((NMail)StorageStruct.my.playerMails[1]).isReceive);
+	}
+
+	[Fact]
+	public void ALostBattleInTheAttackLogShowsTheSameTrophiesEachTimeItIsDrawn()
+	{
+		login();
+		StorageStruct.my.attackMails = new ArrayList { new StAttackMail { enemyUserName = "Chief9", robPoint = 10, starNum = 1, createTime = DateEx.newDateLong(), attackMailCharacters = new ArrayList() } };
+		const string log = "click " + mail + "OnActivateAttLog\nwait 0.1\nscreen " + mail + "mailWrap/00000\n";
+		Assert.Contains("resultPoint \"-10\"", run("click UI Root/UIPMyAnchor/clickMail\n" + log));
+		Assert.Contains("resultPoint \"-10\"", run("click " + mail + "OnActivateInbox\n" + log));
 	}
 }
 
