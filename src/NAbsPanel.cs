@@ -40,6 +40,17 @@ public class NAbsPanel : MonoBehaviour
 		hideWithEffect(true);
 	}
 
+	/// <summary>
+	/// A frame after the panel over this one closed, once the code that closed it is done: shown
+	/// anew unless that code hid this one too.
+	/// </summary>
+	private void showAgain()
+	{
+		if (isActive) {
+			showPanel();
+		}
+	}
+
 	public virtual void refreshPanel()
 	{
 	}

@@ -3,12 +3,15 @@ using System.Collections.Generic;
 /// <summary>
 /// Keeps the stack of shown panels. showTopPanel(p) replaces the top panel with p;
 /// showTopPanel(p, true, true) opens p over the top one, which stays visible and is on top again
-/// when p is hidden. showPanel/hidePanel show and hide an overlay without touching the stack.
+/// when p is hidden (a view under it drawn anew). showPanel/hidePanel show and hide an overlay
+/// without touching the stack.
 /// </summary>
 public class NPanelManager
 {
 	private static List<NAbsPanel> panels = new List<NAbsPanel>();
 	private static List<NAbsPanel> stack = new List<NAbsPanel>();
+	// Panels opened over the one under them, which stayed shown.
+	private static HashSet<NAbsPanel> overlays = new HashSet<NAbsPanel>();
 
 	public static NAbsPanel topPanel
 	{
@@ -60,6 +63,11 @@ public class NPanelManager
 		lock (stack) {
 			stack.Remove(panel);
 			stack.Add(panel);
+			if (keepPrevious) {
+				overlays.Add(panel);
+			} else {
+				overlays.Remove(panel);
+			}
 		}
 		panel.showPanel();
 	}
@@ -75,7 +83,10 @@ public class NPanelManager
 	}
 
 	/// <summary>
-	/// Hides the top panel; the one under it is top again, shown if it was hidden.
+	/// Hides the top panel; the one under it is top again, shown if it was hidden. A view (not an
+	/// overlay, which holds what was chosen in it) that stayed shown under it is drawn anew from its
+	/// data, so it shows what the closed one did; in a battle, visit or replay the screen under is
+	/// the mode's own and goes on as it is.
 	/// </summary>
 	public static void hideTopPanel()
 	{
@@ -88,6 +99,8 @@ public class NPanelManager
 		NAbsPanel prev = topPanel;
 		if (prev != null && !prev.isActive) {
 			prev.showPanel();
+		} else if (prev != null && !overlays.Contains(prev) && GLVar.currMode == GLVar.Mode.normal) {
+			prev.Invoke("showAgain", 0f);
 		}
 	}
 

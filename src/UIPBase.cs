@@ -343,7 +343,7 @@ public class UIPBase : NAbsPanel
                 if (StorageStruct.my.beFigthed != null && StorageStruct.my.beFigthed.lst.Count > 0)
                 {
                     UIPBeFightedNote.self.isFighted = true;
-                    NPanelManager.showTopPanel(UIPBeFightedNote.self);
+                    NPanelManager.showTopPanel(UIPBeFightedNote.self, true, true);
                 }
                 break;
             case "onPlayerTopsBack":

@@ -132,7 +132,8 @@ public class ArmyTests : Play
 		Assert.Equal(2, StorageStruct.my.getStSpellLvlBySpellGid(1));
 		Assert.Equal(480, StorageStruct.my.diamond);
 		Assert.True(UIDataUtil.isEnoughOrderForLab());
-		run("click UI Root/UITrHResearch/clickCloseView\nwait 0.3\n");
+		// Back on the HUD, under the closed view, the gems paid show.
+		Assert.Contains("bsLab \"480\"", run("click UI Root/UITrHResearch/clickCloseView\nwait 0.3\nscreen UI Root/UIPMyAnchor/bsLab\n"));
 		press("Barrack", "clickTrainBtn");
 		Assert.Contains("costLab \"40\"", run("screen UI Root/UIBarrackTrain/createGrid/00000\n"));
 	}

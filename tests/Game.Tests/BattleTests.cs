@@ -311,9 +311,9 @@ public class BattleTests : Play
 		string note = run("screen UI Root/UIPBeFightedNote\n");
 		Assert.Contains("namLab \"Chief2\"", note);
 		Assert.Contains("bfdTit \"You have been attacked!\"", note);
+		// OK goes back to the HUD under the notice.
 		run("click UI Root/UIPBeFightedNote/clickBtnSure\n");
-		restart();
-		login();
+		Assert.True(until(() => NPanelManager.topPanel == UIPMyAnchor.self && UIPMyAnchor.self.isActive));
 		Assert.True(until(() => StorageStruct.my.attackMails != null && StorageStruct.my.attackMails.Count == 1));
 		int gold = StorageStruct.my.gold;
 		run("click UI Root/UIPMyAnchor/clickMail\nclick UI Root/UIPMail/OnActivateAttLog\nwait 0.1\n");
