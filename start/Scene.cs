@@ -142,6 +142,38 @@ public static class Scene
 		clan.tag3Obj = clanTabs[2];
 		clan.tag4Obj = clanTabs[3];
 		clan.tag5Obj = clanTabs[4];
+		// The rankings' tabs, the players' on when it starts (as NGUI's startsChecked); the top-up tab,
+		// with its label, shown only in a top-up contest.
+		UIPRank rank = UIPRank.self;
+		GameObject[] rankTabs = tabs(new GameObject("tags"), rank.gameObject, "OnActivatePlayer", "OnActivateClan", "OnActivateSearch", "OnActivateMoney");
+		rankTabs[0].transform.parent.parent = rank.transform;
+		rankTabs[0].AddComponent<StartsChecked>();
+		UnityEngine.Object.Destroy(rank.tagMoneyObj);
+		rank.tagMoneyObj = rankTabs[3];
+		rank.tagMoneyLab.transform.parent = rankTabs[3].transform;
+		rankTabs[3].SetActive(false);
+		// A shop cell's labels sit in the parts that the view of its kind of goods shows (CellShop2.viewModel);
+		// the time part holds its clock first, which the shields' view hides. The cell the list copies is hidden.
+		CellShop2 shop = UIPShop.self.prefabOneShop.AddComponent<CellShop2>();
+		part<UISprite>(shop.timeObj, "clock");
+		shop.viewTimeMs.transform.parent = shop.viewTimeVal.transform.parent = shop.viewOrdVal.transform.parent = shop.timeObj.transform;
+		shop.viewTit.transform.parent = shop.topOther.transform;
+		shop.needVal.transform.parent = shop.nedObj.transform;
+		shop.viewDiaTit.transform.parent = shop.viewDiaVal.transform.parent = shop.topBuyDia.transform;
+		shop.viewResTit.transform.parent = shop.viewResVal.transform.parent = shop.viewResOrignVal.transform.parent = shop.topBuyRes.transform;
+		shop.topChannelMS.transform.parent = shop.topChannelObj.transform;
+		shop.infoName.transform.parent = shop.infoVal.transform.parent = shop.infoObj.transform;
+		UIPShop.self.prefabOneShop.SetActive(false);
+		// The alert's labels sit in the part its view type shows (UIPAlert.exceInitView), the buttons' on
+		// their buttons (a one-button alert hides Cancel), the medal search's note in the empty history's part.
+		UIPAlert alert = UIPAlert.self;
+		alert.titlLab.transform.parent = alert.conLab.transform.parent = alert.alertViewObj.transform;
+		alert.btnSureLab.transform.parent = alert.alertBtnOkObj.transform;
+		alert.btnCancelLab.transform.parent = alert.alertBtnCancelObj.transform;
+		alert.costTitLab.transform.parent = alert.cosConLab.transform.parent = alert.costDiaValLab.transform.parent = alert.costDiaObj.transform;
+		alert.diaTitLab.transform.parent = alert.diaConLab.transform.parent = alert.diaBtnLab.transform.parent = alert.diaNotEnoughObj.transform;
+		alert.asaNoneMSLab.transform.parent = alert.noneTargetObj.transform;
+		alert.asaTitLab.transform.parent = alert.asaMSLab.transform.parent = alert.asaBtnLab.transform.parent = alert.inp_asa_name.transform.parent = alert.noneTargetObj.transform.parent = alert.asaObj.transform;
 		Resources.Load<GameObject>("ui/prefab/Twpos").AddComponent<UIPanel>();
 		// Buttons the prefabs link to a method not named click*, and the guide's name and password
 		// labels, which sit in inputs; the guide's name form starts hidden.
@@ -184,7 +216,21 @@ public static class Scene
 		foreach (Component part in new Component[] { an.musicMs, an.btnMusicLab, an.soundMs, an.btnSoundLab, an.btnMusicSSpr, an.btnSoundSSpr }) {
 			part.transform.parent = an.cmSetObj.transform;
 		}
-		// The hero popup's upgrade labels sit on their buttons, which it hides at the top level.
+		// The hero popup's labels, pictures and bars sit in the view that fills them (UIPHeroAlert.initObjState):
+		// the level-up's, the owned skill's and the drawn skill's (with its Replace button) apart.
+		UIPHeroAlert ha = UIPHeroAlert.self;
+		foreach (Component part in new Component[] { ha.atackLab, ha.bloodLab, ha.expLab, ha.needLvlLab, ha.upBtnLab, ha.heroSpr, ha.bloodBar, ha.expBar, ha.ataBar }) {
+			part.transform.parent = ha.upHeroObj.transform;
+		}
+		foreach (Component part in new Component[] { ha.hasSkillName, ha.hasSkillMS, ha.btnUpSkillLab, ha.hasSkillSpr, ha.hasGradeSpr }) {
+			part.transform.parent = ha.hasSkillObj.transform;
+		}
+		foreach (Component part in new Component[] { ha.reSkillName, ha.reSkillMS, ha.btnNewSkillLab, ha.reSkillSpr, ha.reGradeSpr, ha.btnReplaceObj.transform }) {
+			part.transform.parent = ha.reSkillObj.transform;
+		}
+		ha.btnReplaceLab.transform.parent = ha.btnReplaceObj.transform;
+		ha.hasSkillObj.transform.parent = ha.reSkillObj.transform.parent = ha.heroSkillObj.transform;
+		// The hero popup's upgrade labels sit on their buttons, which it hides through the label's parent.
 		foreach (UILabel l in new[] { UIPHeroAlert.self.upBtnLab, UIPHeroAlert.self.btnUpSkillLab }) {
 			GameObject btn = new GameObject(l.name + "Btn");
 			btn.transform.parent = l.transform.parent;
@@ -280,6 +326,15 @@ public static class Scene
 			tab.radioButtonRoot = wrap.transform;
 		}
 		return r;
+	}
+
+	/// <summary>A tab the prefab starts checked: it checks itself when it first starts, telling its receiver.</summary>
+	class StartsChecked : MonoBehaviour
+	{
+		void Start()
+		{
+			GetComponent<UICheckbox>().isChecked = true;
+		}
 	}
 
 	/// <summary>A button of the missing prefab: a click on go calls method on target.</summary>
