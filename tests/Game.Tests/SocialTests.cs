@@ -179,4 +179,12 @@ public class RankTests : Play
 		Assert.Contains("descLab \"We fight\"", clan);
 		Assert.Contains("nameLab \"" + StorageStruct.my.name + "\"", clan);
 	}
+
+	[Fact]
+	public void RankingsOpenOnThePlayersList()
+	{
+		login();
+		Assert.True(until(() => StorageStruct.my.playerTops != null && StorageStruct.my.playerTops.Count == 1));
+		Assert.Contains("labelName \"" + StorageStruct.my.name + "\"", run("click UI Root/UIPMyAnchor/clickTops\nwait 0.5\nscreen " + rank + "gridPlayer"));
+	}
 }
