@@ -142,12 +142,12 @@ public static class Scene
 		clan.tag3Obj = clanTabs[2];
 		clan.tag4Obj = clanTabs[3];
 		clan.tag5Obj = clanTabs[4];
-		// The rankings' tabs, the players' on when it starts (as NGUI's startsChecked); the top-up tab,
+		// The rankings' tabs, the players' on when it starts; the top-up tab,
 		// with its label, shown only in a top-up contest.
 		UIPRank rank = UIPRank.self;
 		GameObject[] rankTabs = tabs(new GameObject("tags"), rank.gameObject, "OnActivatePlayer", "OnActivateClan", "OnActivateSearch", "OnActivateMoney");
 		rankTabs[0].transform.parent.parent = rank.transform;
-		rankTabs[0].AddComponent<StartsChecked>();
+		rankTabs[0].GetComponent<UICheckbox>().startsChecked = true;
 		UnityEngine.Object.Destroy(rank.tagMoneyObj);
 		rank.tagMoneyObj = rankTabs[3];
 		rank.tagMoneyLab.transform.parent = rankTabs[3].transform;
@@ -326,15 +326,6 @@ public static class Scene
 			tab.radioButtonRoot = wrap.transform;
 		}
 		return r;
-	}
-
-	/// <summary>A tab the prefab starts checked: it checks itself when it first starts, telling its receiver.</summary>
-	class StartsChecked : MonoBehaviour
-	{
-		void Start()
-		{
-			GetComponent<UICheckbox>().isChecked = true;
-		}
 	}
 
 	/// <summary>A button of the missing prefab: a click on go calls method on target.</summary>

@@ -144,9 +144,13 @@ public class UICheckbox : MonoBehaviour
 	public GameObject eventReceiver { get; set; }
 	public string functionName = "OnActivate";
 	public OnStateChange onStateChange;
+	/// <summary>Checked when it starts, telling its receiver (the prefab's setting).</summary>
+	public bool startsChecked;
 	bool mChecked;
 
 	public bool isChecked { get { return mChecked; } set { Set(value); } }
+
+	void Start() { if (startsChecked) Set(true); }
 
 	void OnClick() { if (enabled) isChecked = !isChecked; }
 
