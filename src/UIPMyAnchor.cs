@@ -560,7 +560,8 @@ public class UIPMyAnchor : UIPBase
     /// </summary>
     public void initNoteInfoView()
     {
-        bool hddso = !( NPanelManager.topPanel == self && StorageStruct.my.noteInfos.Count > 0 ) || scrollNoteInfoLab.GetComponent<TweenPosition>().enabled;
+        TweenPosition tw = scrollNoteInfoLab.GetComponent<TweenPosition>();
+        bool hddso = !( NPanelManager.topPanel == self && StorageStruct.my.noteInfos.Count > 0 ) || tw.enabled;
         if ( hddso )
         {
             return;
@@ -577,7 +578,6 @@ public class UIPMyAnchor : UIPBase
         Vector3 toP = Vector3.zero;
         toP.z = -5f;
 		toP.x =  -200 - slableW;
-        TweenPosition tw = scrollNoteInfoLab.GetComponent<TweenPosition>();
         tw.to = toP;
         tw.duration = playTime;
 		tw.Play (true);

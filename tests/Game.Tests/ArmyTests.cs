@@ -204,10 +204,7 @@ public class ArmyTests : Play
 	{
 		login();
 		// A king of level 5 holds Iron Fist; the tables' draw holds it and Royal Cloak.
-		Net.Client().buyHero(1);
-		for (int i = 0; i < 4; i++) {
-			Net.Client().upgradeHero(1);
-		}
+		kingOfLevelFive();
 		UIDataUtil.goToSelfView();
 		Assert.True(until(() => king() != null && king().lvl == 5 && NPanelManager.topPanel == UIPMyAnchor.self && !UIPCloud.self.gameObject.activeSelf, 15));
 		press("Town_Hall", "clickHeroBtn");

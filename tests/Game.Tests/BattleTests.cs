@@ -227,10 +227,7 @@ public class BattleTests : Play
 	public void AKingOfLevelFiveSpendsAUseOfHisSkillInBattle()
 	{
 		login();
-		Net.Client().buyHero(1);
-		for (int i = 0; i < 4; i++) {
-			Net.Client().upgradeHero(1);
-		}
+		kingOfLevelFive();
 		army(2, 0);
 		attackMap();
 		fight("UI Root/UIPAttackMap/clickLtNormalBtn");

@@ -93,6 +93,16 @@ public class Play : IDisposable
 		return cond();
 	}
 
+	/// <summary>Buys the barbarian king on the server and raises him to level 5, where he holds his skill;
+	/// the game reads him on its next way home.</summary>
+	public static void kingOfLevelFive()
+	{
+		Net.Client().buyHero(1);
+		for (int i = 0; i < 4; i++) {
+			Net.Client().upgradeHero(1);
+		}
+	}
+
 	/// <summary>Logs a new player in through the login button and waits for the home village.</summary>
 	public void login()
 	{
