@@ -65,6 +65,7 @@ public class Play : IDisposable
 		HeartBeat.stop();
 		// Mail ids are the server's, and the next test's server counts them again: the player keeps none.
 		StorageStruct.my.playerMails = null;
+		StorageStruct.my.attackMails = null;
 		NPanelManager.hideAllPanel();
 		EngineHost.Reset();
 		if (!server.HasExited) {
