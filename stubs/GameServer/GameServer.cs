@@ -775,7 +775,7 @@ static class GameServer
 				st.succ = -2;
 				break;
 			}
-			((OutIntVal)replies[0]).val = draw[new Random().Next(draw.Count)].skillID;
+			((OutIntVal)replies[0]).val = draw[random.Next(draw.Count)].skillID;
 			break;
 		}
 		case "updateHeroSkill": {
