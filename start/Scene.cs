@@ -152,6 +152,10 @@ public static class Scene
 		rank.tagMoneyObj = rankTabs[3];
 		rank.tagMoneyLab.transform.parent = rankTabs[3].transform;
 		rankTabs[3].SetActive(false);
+		// Each tab's list, with its next-page button, sits in the panel its tab shows; the clans' starts hidden.
+		rank.gridPlayer.transform.parent = rank.nextPagePlayer.transform.parent = rank.panel_Player.transform;
+		rank.gridClan.transform.parent = rank.nextPageClan.transform.parent = rank.panel_Clan.transform;
+		rank.panel_Clan.gameObject.SetActive(false);
 		// A shop cell's labels sit in the parts that the view of its kind of goods shows (CellShop2.viewModel);
 		// the time part holds its clock first, which the shields' view hides. The cell the list copies is hidden.
 		CellShop2 shop = UIPShop.self.prefabOneShop.AddComponent<CellShop2>();

@@ -200,10 +200,10 @@ public class ArmyTests : Play
 	}
 
 	[Fact]
-	public void TheSkillDrawLeavesOutTheSkillsTheHeroHolds()
+	public void TheSkillDrawLeavesOutOnlyTheHerosFirstSkill()
 	{
 		login();
-		// A king of level 5 holds Iron Fist; the tables' draw holds it and Royal Cloak.
+		// A king of level 5 holds Iron Fist as his first skill; the tables' draw holds it and Royal Cloak.
 		kingOfLevelFive();
 		UIDataUtil.goToSelfView();
 		Assert.True(until(() => king() != null && king().lvl == 5 && NPanelManager.topPanel == UIPMyAnchor.self && !UIPCloud.self.gameObject.activeSelf, 15));
@@ -211,10 +211,14 @@ public class ArmyTests : Play
 		run("click UI Root/UIRootCameraScroll/listOffsetObj/UITableView/00000\nwait 0.3\nclick UI Root/UIPHero/clickSkill2\nwait 0.3\nclick UI Root/UIPHeroSkillRandom/clickBtnToRandom\n");
 		Assert.True(until(() => king().skill2 != null && NPanelManager.topPanel == UIPHero.self));
 		Assert.Equal("Royal Cloak", king().skill2.heroSkill.Name);
-		// Holding both, there is nothing left to draw: the draw is refused and costs nothing.
+		// Drawn again, the second slot's skill may come again, offered in the skill's view to take or leave, for the draw's gems.
 		int gems = StorageStruct.my.diamond;
-		run("click UI Root/UIPHero/clickSkill2\nwait 0.3\nclick UI Root/UIPHeroAlert/clickNewSkillBtn\nwait 0.3\nclick UI Root/UIPHeroSkillRandom/clickBtnToRandom\nwait 2\n");
-		Assert.Equal(gems, StorageStruct.my.diamond);
+		run("click UI Root/UIPHero/clickSkill2\nwait 0.3\nclick UI Root/UIPHeroAlert/clickNewSkillBtn\nwait 0.3\nclick UI Root/UIPHeroSkillRandom/clickBtnToRandom\n");
+		Assert.True(until(() => NPanelManager.topPanel == UIPHeroAlert.self));
+		string screen = run("screen UI Root/UIPHeroAlert/heroSkillObj/reSkillObj\n");
+		Assert.Contains("reSkillName \"Royal Cloak\"", screen);
+		Assert.Contains("btnReplaceLab \"Replace\"", screen);
+		Assert.True(StorageStruct.my.diamond < gems);
 	}
 
 	[Fact]

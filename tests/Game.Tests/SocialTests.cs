@@ -166,15 +166,17 @@ public class RankTests : Play
 		Net.Client().top();
 		Assert.True(until(() => StorageStruct.my.playerTops.Count == 1));
 
-		string players = run("click UI Root/UIPMyAnchor/clickTops\nwait 0.5\nclick " + rank + "OnActivatePlayer\nwait 0.3\nscreen " + rank + "gridPlayer");
+		string players = run("click UI Root/UIPMyAnchor/clickTops\nwait 0.5\nclick " + rank + "OnActivatePlayer\nwait 0.3\nscreen " + rank + "panel_Player/gridPlayer");
 		Assert.Contains("labelName \"" + StorageStruct.my.name + "\"", players);
 		Assert.Contains("labelTopNum \"1\"", players);
-		string clans = run("click " + rank + "OnActivateClan\nwait 1\nscreen " + rank + "gridClan");
+		// Each tab shows only its own list; the players' rows come back with their tab.
+		string clans = run("click " + rank + "OnActivateClan\nwait 1\nscreen UI Root/UIPRank");
 		Assert.Contains("labelName \"Warriors\"", clans);
 		Assert.Contains("clanIcon [ACastle_lianmeng_004]", clans);
+		Assert.DoesNotContain("gridPlayer", clans);
 
 		// A player's line offers his visit and his clan's view.
-		Assert.Contains("btn2Lab \"View clan\"", run("click " + rank + "OnActivatePlayer\nwait 0.3\nclick " + rank + "gridPlayer/00000\nwait 0.3\nscreen UI Root/UIPVisit"));
+		Assert.Contains("btn2Lab \"View clan\"", run("click " + rank + "OnActivatePlayer\nwait 0.3\nclick " + rank + "panel_Player/gridPlayer/00000\nwait 0.3\nscreen UI Root/UIPVisit"));
 		string clan = run("click UI Root/UIPVisit/clickBtn2\nwait 1\nscreen " + rank + "boxWrapObj/Panel_OneClan");
 		Assert.Contains("descLab \"We fight\"", clan);
 		Assert.Contains("nameLab \"" + StorageStruct.my.name + "\"", clan);
@@ -185,6 +187,6 @@ public class RankTests : Play
 	{
 		login();
 		Assert.True(until(() => StorageStruct.my.playerTops != null && StorageStruct.my.playerTops.Count == 1));
-		Assert.Contains("labelName \"" + StorageStruct.my.name + "\"", run("click UI Root/UIPMyAnchor/clickTops\nwait 0.5\nscreen " + rank + "gridPlayer"));
+		Assert.Contains("labelName \"" + StorageStruct.my.name + "\"", run("click UI Root/UIPMyAnchor/clickTops\nwait 0.5\nscreen " + rank + "panel_Player/gridPlayer"));
 	}
 }
