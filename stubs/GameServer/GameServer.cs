@@ -768,9 +768,9 @@ static class GameServer
 			// A skill drawn from the Renovate rows, other than the hero's first skill, which the draw does not
 			// replace (-2 when none is left); updateHeroSkill then puts it in the second slot, at level 1.
 			NHero hero;
-			List<int> held = user.heroes.TryGetValue(intArg(0), out hero) ? hero.skills.Cast<NHeroSkill>().Where(x => x.isFirst).Select(x => x.skillId).ToList() : new List<int>();
+			List<int> first = user.heroes.TryGetValue(intArg(0), out hero) ? hero.skills.Cast<NHeroSkill>().Where(x => x.isFirst).Select(x => x.skillId).ToList() : new List<int>();
 			List<Database.HeroSkill> skills = Table("hero_skill").Cast<Database.HeroSkill>().ToList();
-			List<Database.Renovate> draw = Table("Renovate").Cast<Database.Renovate>().Where(x => !skills.Any(k => k.ID == x.skillID && held.Contains(k.GID))).ToList();
+			List<Database.Renovate> draw = Table("Renovate").Cast<Database.Renovate>().Where(x => !skills.Any(k => k.ID == x.skillID && first.Contains(k.GID))).ToList();
 			if (draw.Count == 0) {
 				st.succ = -2;
 				break;
