@@ -234,6 +234,14 @@ public static class Scene
 		}
 		ha.btnReplaceLab.transform.parent = ha.btnReplaceObj.transform;
 		ha.hasSkillObj.transform.parent = ha.reSkillObj.transform.parent = ha.heroSkillObj.transform;
+		// Its effect sprites fade in and out after a level-up, the fade's end drawing the view anew (resetHeroEffect).
+		foreach (UISprite effect in new[] { ha.ata_effict_spr, ha.bld_effect_spr, ha.exp_effect_spr }) {
+			TweenAlpha fade = effect.gameObject.AddComponent<TweenAlpha>();
+			fade.from = 0f;
+			fade.eventReceiver = ha.gameObject;
+			fade.enabled = false;
+			effect.gameObject.SetActive(false);
+		}
 		// The hero popup's upgrade labels sit on their buttons, which it hides through the label's parent.
 		foreach (UILabel l in new[] { UIPHeroAlert.self.upBtnLab, UIPHeroAlert.self.btnUpSkillLab }) {
 			GameObject btn = new GameObject(l.name + "Btn");

@@ -155,6 +155,7 @@ public class ArmyTests : Play
 		run("click " + cells + "00000\nwait 0.3\nclick UI Root/UIPHero/clickToAddLvl\nwait 0.3\nclick UI Root/UIPHeroAlert/clickUpHeroBtn\nwait 0.3\nclick UI Root/UIPAlert/clickCostDiaBuyResBtn\n");
 		Assert.True(until(() => king().lvl == 2));
 		Assert.Equal(1600, king().life);
+		Assert.Contains("titLab \"Upgrade to level 3\"", run("wait 2\nscreen UI Root/UIPHeroAlert/titLab\n"));
 		run("click UI Root/UIPHeroAlert/clickCloseView\nclick UI Root/UIPHero/clickSkill2\nwait 0.3\nclick UI Root/UIPHeroSkillRandom/clickBtnToRandom\n");
 		Assert.True(until(() => king().skill2 != null && NPanelManager.topPanel == UIPHero.self));
 		Assert.Equal(389, StorageStruct.my.diamond);
