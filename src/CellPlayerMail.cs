@@ -239,8 +239,8 @@ public class CellPlayerMail : UIEventListener {
     }
 
     void clickToDelMail() {
-        //only gm && has meterial ==> harvest mail
-        if (this.is_gm_mail && this._is_attach && !this.CSNM.isReceive) {
+        //has meterial not yet received ==> harvest mail
+        if (this._is_attach && !this.CSNM.isReceive) {
             clickToHarvest();
             return;
         }
