@@ -42,6 +42,7 @@ public class CellShop2 : UIEventListener {
     private bool isShoInfo = false;
     private bool isGray = false;
     private long shieldCoolDownCD;
+    private Color? viewBotBGColor = null;
 
     private CallbackWithParam callBack;
     private System.Object backO;
@@ -317,6 +318,9 @@ public class CellShop2 : UIEventListener {
 
     //跟设置大Panel背景是一样的
     private void showView(){
+        if(viewBotBGColor == null){
+            viewBotBGColor = viewBotBG.color;
+        }
         if(isGray){
             mainBG.spriteName = grayBGName;
             viewBotBG.spriteName = "shangcheng_danjiak_grap";
@@ -324,6 +328,7 @@ public class CellShop2 : UIEventListener {
         }else{
             mainBG.spriteName = BGName;
             viewBotBG.spriteName = "shangcheng_danjiak";
+            viewBotBG.color = viewBotBGColor.Value;
         }
     }
 
