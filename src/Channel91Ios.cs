@@ -35,6 +35,7 @@ public class Channel91Ios : MonoBehaviour
 	#region 基本属性
 	public void init (CallbackNoneParam initcall)
 	{
+		this.initcall = initcall;
 	}
 
 	public void pause ()
@@ -51,6 +52,7 @@ public class Channel91Ios : MonoBehaviour
 
 	public void login (CallbackNoneParam logincall)
 	{
+		this.logincall = logincall;
 	}
 
 	public void debugMode ()
