@@ -207,16 +207,25 @@ class HttpClient
 			_ns.Write(_ba, 0, _ba.Length);
 			_ns.Flush();
 			int _len = 0;
+			bool _hasLen = false;
 
 			for(int _i = 0; _i < 100; _i++)
 			{
 				String _line = readLine(_ns); // 模拟读一行
+
+				if (_i == 0)
+				{
+					string[] _status = _line.Split(' ');
+					if (_status.Length < 2 || _status[1] != "200")
+						throw (new Exception ("status " + _line));
+				}
 
 				bool _con = _line.StartsWith("Content-Length");
 				if (_con)
 				{
 					String _too = _line.Substring(_line.IndexOf(":") +1);
 					_len = int.Parse(_too);
+					_hasLen = true;
 				}
 
 				if (_line == null || _line.Equals(String.Empty))
@@ -225,6 +234,8 @@ class HttpClient
 				}
 			}
 
+			if (!_hasLen)
+				throw (new Exception ("no Content-Length"));
 			byte[] _rb = new byte[_len];
 			int _len2 = readFully (_ns, _rb, 0, _len); // 模拟读len个字节
 			if (_len != _len2)
