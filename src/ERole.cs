@@ -106,11 +106,14 @@ public class ERole : MonoBehaviour
         Start();
         this.transform.localPosition = m_pos;
         this.lev = lev;
+        if (mc != null)
+        {
+            mc.removeEventListener(CEvent.ENTER_FRAME, this.enterFarme);
+        }
         mc = movieclip.movieClip;
         this.eachFrameCallback = frameCallback;
         this.finishGridAnCallback = finishGridAnCallback;
-        // Each init call adds another listener to mc, so calling init twice fires both callbacks
-        // twice per frame.
+        // Any listener from an earlier init is removed above, so only one listener stays on mc.
         mc.addEventListener(CEvent.ENTER_FRAME, this.enterFarme);
     }
 
