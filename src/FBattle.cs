@@ -48,12 +48,8 @@ public partial class FBattle : MonoBehaviour
 		{
 			return false;
 		}
-		// Finished only when neither side is still alive.
-		if (this.offense.isLived())
-		{
-			return false;
-		}
-		if (this.defense.isLived())
+		// Finished once either side is no longer alive.
+		if (this.offense.isLived() && this.defense.isLived())
 		{
 			return false;
 		}
