@@ -51,10 +51,11 @@ public class NetworkPackage
                 , mw.ToArray()      //提交方法下的參數 array
                 , 5);     //超時時間
 
-            // A null or empty reply returns quietly without calling onError, and in that case the
+            // A null or empty reply is reported through onError, and in that case the
             // timing stats are not updated.
             if (r == null || r.Length == 0)
             {
+                _service.onError(new IOException("empty reply from server"));
                 return;
             }
             this.recvBytes += r.Length;
