@@ -647,7 +647,7 @@ public abstract class SFCharacter : SFUnit
                         }
                         if (inAttackRange(getTargetArrivePoint(m_currNearestUnit), diff))
                         {
-                            target = m_NearestUnit;
+                            _target = m_currNearestUnit;
                             OnArriveTarget(null);
                         }
                     }
