@@ -327,6 +327,9 @@ public class SFHero : SFCharacter {
 						return;
 					}
 				}
+				if (skillTarget == null) {
+					return;
+				}
 				skillTargetPos = skillTarget.transform.position;
 				CancelInvoke("attackDirec");
 				// The skill lands after AttackSpeed milliseconds, e.g. 500 gives 0.5 s.
@@ -390,7 +393,7 @@ public class SFHero : SFCharacter {
 		}
 		float totalDamage = currPlaySkill.heroSkill.Damage;
 		// A positive DamageRadius hits every unit around the skill target with full Damage;
-		// otherwise only target is hit.
+		// otherwise only the skill target is hit.
 		if (currPlaySkill.heroSkill.DamageRadius > 0) {
 			ArrayList @uList = FPublic.getUnitsInRadius(this, skillTarget, currPlaySkill.heroSkill.DamageRadius / GLVar.ratioOfDis);
 			foreach (SFUnit @unit in uList) {
@@ -400,7 +403,7 @@ public class SFHero : SFCharacter {
 			}
 		} else {
 			totalDamage = currPlaySkill.heroSkill.Damage;
-			target.onHurt(this, totalDamage);
+			skillTarget.onHurt(this, totalDamage);
 		}
 	}
 	
