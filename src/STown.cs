@@ -784,10 +784,10 @@ public class STown : MonoBehaviour {
                 GameObject go = null;
                 if (name == "TombStone")
                 {
-                    // In a raid, the first tombstone ends the whole loop with return, so every
-                    // obstacle after it is left out as well.
+                    // In a raid, tombstones are skipped and the remaining obstacles are still
+                    // placed.
                     if (GLVar.currMode == GLVar.Mode.fight)
-                        return ;
+                        continue;
                     go = SCfg.self.tombstonePool.borrowObject().gameObject;
                 }
                 else
@@ -2240,11 +2240,11 @@ public class STown : MonoBehaviour {
                     object key  = null;
                     foreach (DictionaryEntry key2 in troop_Housing.countIDs)
                     {
-                        key = key2.Key;
                         ArrayList bbb = (ArrayList)key2.Value;
                         if (bbb != null && bbb.Count > aaa.Count)
                         {
                             aaa = bbb;
+                            key = key2.Key;
                         }
                     }
                     mmm = Toolkit.NumEx.NextInt(aaa.Count);
@@ -3005,7 +3005,7 @@ public class STown : MonoBehaviour {
                 WallScript wallScript = _unit.wallScript;
                 if (wallScript != null)
                 {
-                    unit.wallScript.init(_unit, WallScript.Type.empty);
+                    wallScript.init(_unit, WallScript.Type.empty);
                     wallScript.updateShow(WallScript.Type.bottomLeft, false);
                     wallScript.updateShow(WallScript.Type.bottomRight, false);
                 }
