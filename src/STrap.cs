@@ -37,7 +37,7 @@ public class STrap : SMapUnit {
 				// Always true after the line above, so the trap is always added to the defence
 				// list.
 				if(!IsUp){
-					defense.decos.Add(this);
+					defense.traps.Add(this);
 				}
 				StorageStruct.my.traps.Add(stTrap);
 				putDown();
