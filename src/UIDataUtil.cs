@@ -3601,12 +3601,12 @@ public class UIDataUtil
 		{
 			_oftenFontMap = new Hashtable();
 			string mystr = SCfg.self.hz6k.text;
-			// Hashtable.Add throws on a duplicate line, including repeated empty entries from CRLF
-			// splitting.
+			// A duplicate line, including repeated empty entries from CRLF splitting, overwrites
+			// the same key.
 			string[] valLst = mystr.Split("\r\n".ToCharArray());
 			foreach (string sval in valLst)
 			{
-				_oftenFontMap.Add(sval, sval);
+				_oftenFontMap[sval] = sval;
 			}
 		}
 		return _oftenFontMap;
