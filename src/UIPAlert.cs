@@ -282,10 +282,11 @@ public class UIPAlert : UIPBase {
 		if(callBack_OK != null) {
 			callBack_OK(obj_OK);
 		}
+		var curUide = uide;
 		closeUIPAlertView();
 		// Opens the shop on tab 2 and passes on the current building.
 		UIPShop.self.VW_Type = 2;
-		UIPShop.self.uide = uide;
+		UIPShop.self.uide = curUide;
 		NPanelManager.showTopPanel(UIPShop.self,true,true);
 	}
 	//给游戏玩家发联盟系统邮件

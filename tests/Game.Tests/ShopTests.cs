@@ -112,6 +112,8 @@ public class ShopTests : Play
 		run("click UI Root/UIPAlert/clickDiaNotEnoughView\nwait 0.5\n");
 		Assert.Same(UIPShop.self, NPanelManager.topPanel);
 		Assert.Contains("viewDiaTit \"Pile of Gems\"", run("screen " + cells + "00000\n"));
+		// Closing the shop gives back the stone's own buttons.
+		Assert.Contains("titLab \"Remove\"", run("click UI Root/UIPShop/clickCloseView\nwait 0.5\nscreen UI Root/UIMainBotAnchor/botOffsetObj/Btn_Box\n"));
 	}
 
 	[Fact]
