@@ -640,7 +640,10 @@ public class UIPLoading : NAbsPanel
 		}
         if (!need_reset)
         {
-            UIPLoading.lastServer2 = UIPLoading.lastServer1;
+            UIPLoading.lastServer2 = new KocServer();
+            UIPLoading.lastServer2.id = UIPLoading.lastServer1.id;
+            UIPLoading.lastServer2.name = UIPLoading.lastServer1.name;
+            UIPLoading.lastServer2.state = UIPLoading.lastServer1.state;
         }
     }
     #endregion
@@ -650,6 +653,10 @@ public class UIPLoading : NAbsPanel
     private void ShowLoginButton()
     {
         NGUITools.SetActive(this.PanelLogin, true);
+        if (UIPLoading.selecetedServer == null)
+        {
+            return;
+        }
         string state_str = data.DTexts.getStrByID(UIPLoading.selecetedServer.state);
         this.LabelServerName.text = Toolkit.PStr.begin()
             .a(UIPLoading.selecetedServer.name)
