@@ -57,6 +57,7 @@ public class UIPReplayAttack : UIPBase
         this.btnReturnHomeLab.text = data.DTexts.getStrByTid("TID_BUTTON_HOME");
         this.topReplay.text = data.DTexts.getStrByTid("TID_BUTTON_REPLAY");
            
+        this.starNum = 0;
         setLeftStarViewByNum();
         refreshTopLeftView(0, 0);
         
