@@ -1717,8 +1717,8 @@ public class STown : MonoBehaviour {
                 // forever.
                 if (gold >= count)
                 {
-                    int xxx = (int)(userGold + sGold_Storage.resources);
-                    if (__gold <= xxx)
+                    int filled = (int)(userGold + sGold_Storage.resources);
+                    if (__gold <= filled)
                     {
                         gold = gold - (__gold - sGold_Storage.resources);
                         sGold_Storage.isFull = true;
@@ -1731,13 +1731,13 @@ public class STown : MonoBehaviour {
                     {
                         gold = gold - (int)userGold;
                         sGold_Storage.isFull = false;
-                        sGold_Storage.resources = xxx;
+                        sGold_Storage.resources = filled;
                     }
                 }
                 else
                 {
-                    int xxx = (int)(gold + sGold_Storage.resources);
-                    if (__gold <= xxx)
+                    int filled = (int)(gold + sGold_Storage.resources);
+                    if (__gold <= filled)
                     {
                         gold = gold - (__gold - sGold_Storage.resources);
                         sGold_Storage.isFull = true;
@@ -1748,7 +1748,7 @@ public class STown : MonoBehaviour {
                     {
                         gold = 0;
                         sGold_Storage.isFull = false;
-                        sGold_Storage.resources = xxx;
+                        sGold_Storage.resources = filled;
                     }
                 }
                 sGold_Storage.nowResources = sGold_Storage.resources;
@@ -1777,8 +1777,8 @@ public class STown : MonoBehaviour {
                 int __elixir = sb.stBuilding.building().MaxStoredElixir;
                 if (elixir >= count)
                 {
-                    int xxx = (int)(userElixir + sElixir_Storage.resources);
-                    if (__elixir <= xxx)
+                    int filled = (int)(userElixir + sElixir_Storage.resources);
+                    if (__elixir <= filled)
                     {
                         elixir = elixir - ( __elixir - sElixir_Storage.resources);
                         sElixir_Storage.isFull = true;
@@ -1789,13 +1789,13 @@ public class STown : MonoBehaviour {
                     {
                         elixir = elixir - (int)userElixir;
                         sElixir_Storage.isFull = false;
-                        sElixir_Storage.resources = xxx;
+                        sElixir_Storage.resources = filled;
                     }
                 }
                 else
                 {
-                    int xxx = (int)(elixir + sElixir_Storage.resources);
-                    if (__elixir <= xxx)
+                    int filled = (int)(elixir + sElixir_Storage.resources);
+                    if (__elixir <= filled)
                     {
                         elixir = elixir - (__elixir - sElixir_Storage.resources);
                         sElixir_Storage.isFull = true;
@@ -1806,7 +1806,7 @@ public class STown : MonoBehaviour {
                     {
                         elixir = 0;
                         sElixir_Storage.isFull = false;
-                        sElixir_Storage.resources = xxx;
+                        sElixir_Storage.resources = filled;
                     }
                 }
                 sElixir_Storage.nowResources = sElixir_Storage.resources;
@@ -2224,40 +2224,40 @@ public class STown : MonoBehaviour {
                 {
                     return;
                 }
-                object xxx = troop_Housing.countIDs[sc.characterId];
+                object stored = troop_Housing.countIDs[sc.characterId];
                 ArrayList list = new ArrayList();
-                if (xxx != null)
+                if (stored != null)
                 {
-                    list = (ArrayList)xxx;
+                    list = (ArrayList)stored;
                 }
-                int mmm = 0;
+                int index = 0;
                 // When a housing already shows GLVar.troopHousingMaxCount figures, a random figure
                 // of the most numerous troop type is recycled to make room. Capacity is still
                 // counted, but the number of drawn figures stays capped.
                 if (GLVar.troopHousingMaxCount <= troop_Housing.count)
                 {
-                    ArrayList aaa = new ArrayList();
+                    ArrayList largest = new ArrayList();
                     object key  = null;
-                    foreach (DictionaryEntry key2 in troop_Housing.countIDs)
+                    foreach (DictionaryEntry entry in troop_Housing.countIDs)
                     {
-                        ArrayList bbb = (ArrayList)key2.Value;
-                        if (bbb != null && bbb.Count > aaa.Count)
+                        ArrayList ids = (ArrayList)entry.Value;
+                        if (ids != null && ids.Count > largest.Count)
                         {
-                            aaa = bbb;
-                            key = key2.Key;
+                            largest = ids;
+                            key = entry.Key;
                         }
                     }
-                    mmm = Toolkit.NumEx.NextInt(aaa.Count);
+                    index = Toolkit.NumEx.NextInt(largest.Count);
                     // The lists in countIDs hold indexes into STown.characters, which is why
                     // ArrayList.Add's return value is stored below.
-                    mmm = (int)aaa[mmm];
-                    SFCharacter sFCharacter = (SFCharacter)characters[mmm];
+                    index = (int)largest[index];
+                    SFCharacter sFCharacter = (SFCharacter)characters[index];
                     if (sFCharacter != null)
                     {
                         if (key != null)
                         {
-                            aaa.Remove(mmm);
-                            troop_Housing.countIDs[key] = aaa;
+                            largest.Remove(index);
+                            troop_Housing.countIDs[key] = largest;
                         }
                         CharacterPool.returnObj(sFCharacter);
                         NGUITools.SetActive(sFCharacter.gameObject, false);
@@ -2265,8 +2265,8 @@ public class STown : MonoBehaviour {
                 }
                 // deployCharacter is given the housing, so the figure idles at that housing's
                 // point.
-                mmm = STown.characters.Add(FPublic.deployCharacter(sc.character().Name,sc.getLvl(), troop_Housing.point.position, null, null, -1, troop_Housing));
-                list.Add(mmm);
+                index = STown.characters.Add(FPublic.deployCharacter(sc.character().Name,sc.getLvl(), troop_Housing.point.position, null, null, -1, troop_Housing));
+                list.Add(index);
                 troop_Housing.countIDs[sc.characterId] = list;
                 if (troop_Housing.count < GLVar.troopHousingMaxCount )
                 {
