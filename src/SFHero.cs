@@ -321,14 +321,14 @@ public class SFHero : SFCharacter {
 			if (attackNum >= skillData.heroSkill.ReleaseProbability || isFoce) {
 				currPlaySkill = skillData;
 				skillTarget = FPublic.getNearestUnit(this);
-				if (!isFoce) {
-					// Range is AttackRange scaled by ratioOfDis plus 30 units of slack.
-					if (skillTarget == null || skillTarget.isDead || !inAttackRange(this as SFUnit, skillTarget, skillData.heroSkill.AttackRange / GLVar.ratioOfDis + 30f)) {
-						return;
-					}
-				}
 				if (skillTarget == null) {
 					return;
+				}
+				if (!isFoce) {
+					// Range is AttackRange scaled by ratioOfDis plus 30 units of slack.
+					if (skillTarget.isDead || !inAttackRange(this as SFUnit, skillTarget, skillData.heroSkill.AttackRange / GLVar.ratioOfDis + 30f)) {
+						return;
+					}
 				}
 				skillTargetPos = skillTarget.transform.position;
 				CancelInvoke("attackDirec");
