@@ -55,8 +55,7 @@ public class NetworkPackage
             // timing stats are not updated.
             if (r == null || r.Length == 0)
             {
-                _service.onError(new IOException("empty reply from server"));
-                return;
+                throw new IOException("empty reply from server");
             }
             this.recvBytes += r.Length;
             long tm1 = DateTime.Now.ToFileTime();
