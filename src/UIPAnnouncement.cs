@@ -128,11 +128,11 @@ public class UIPAnnouncement : UIPBase
             case V_T.CMLogin:
                 idLab.text = DTexts.getStrByTid("TID_帐号") + ": ";
                 pwdLab.text = DTexts.getStrByTid("TID_mima") + ": ";
-                // Account login fills the fields from the values stored in PlayerPrefs under
-                // "cm_login_id" and "cm_login_pwd", with empty text when nothing is stored.
-                // Registration clears both fields instead.
+                // Account login fills the id from the value stored in PlayerPrefs under
+                // "cm_login_id", with empty text when nothing is stored; the password is not
+                // stored and is typed each time. Registration clears both fields instead.
                 inp_ID.text = PlayerPrefs.GetString("cm_login_id", string.Empty);
-                inp_PWD.text = PlayerPrefs.GetString("cm_login_pwd", string.Empty);
+                inp_PWD.text = string.Empty;
                 break;
             case V_T.CMRegist:
                 idLab.text = DTexts.getStrByTid("TID_帐号") + ": ";

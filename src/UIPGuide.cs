@@ -1066,7 +1066,7 @@ public class UIPGuide : UIPBase
                 return;
             }
             PlayerPrefsEx.SetValue("u_p_name", sName);
-            PlayerPrefsEx.SetValue("u_p_pwd", sPwd);
+            PlayerPrefs.DeleteKey("u_p_pwd");
             PlayerPrefsEx.changeUUID(UIPLoading.self().PlayerUid);
         }
 

@@ -244,7 +244,7 @@ public class UIPLoading : NAbsPanel
                     GLVar.uid = hasedUid;
                     PlayerPrefsEx.changeUUID(GLVar.uid);
                     PlayerPrefsEx.SetValue("u_p_name", this.login_nmstr);
-                    PlayerPrefsEx.SetValue("u_p_pwd", this.login_pwdstr);
+                    PlayerPrefs.DeleteKey("u_p_pwd");
                     this.initPlayerLoginGameView();
                 }
                 else
@@ -1441,7 +1441,7 @@ public class UIPLoading : NAbsPanel
             return;
         }
         PlayerPrefsEx.SetValue("cm_login_id",id_str);
-        PlayerPrefsEx.SetValue("cm_login_pwd",pwd);
+        PlayerPrefs.DeleteKey("cm_login_pwd");
     }
     //点击登陆按钮
     void clickCMToLogin()

@@ -67,7 +67,7 @@ public class UIPSet : UIPBase
 				GLVar.uid = (string)netData.obj;
 				PlayerPrefsEx.changeUUID(GLVar.uid);
 				PlayerPrefsEx.SetValue("u_p_name", login_nmstr);
-				PlayerPrefsEx.SetValue("u_p_pwd", login_pwdstr);
+				PlayerPrefs.DeleteKey("u_p_pwd");
 				NPanelManager.showTopPanel(UIPLoading.self());
 			}
 			else

@@ -106,6 +106,7 @@ public class AccountTests
 				Assert.Contains("The password must be 4 to 16 characters.", hud());
 				p.run("type " + Guide + "passLabel \b\bsecret1\nclick " + Guide + "okbtn\n");
 				Assert.True(p.until(() => StorageStruct.my.name == "Bob"));
+				Assert.Equal("", PlayerPrefs.GetString("u_p_pwd", ""));
 
 				SCfg.channel = "app";
 				p.restart(true);
@@ -150,7 +151,11 @@ public class AccountTests
 				p.restart(true);
 				p.run("wait 2\nclick UI Root/PanelLoading/clickCMToLogin\ntype " + Form + "inp_ID bob\ntype " + Form + "inp_PWD pw12\nclick UI Root/UIPAnnouncement/clickSureBtn\n");
 				Assert.True(p.until(() => UIPAlert.self.conLab.text == "此账号在本服务器没有村庄。"));
-				p.run("click UI Root/UIPAlert/clickSureBtn\nclick UI Root/PanelLoading/clickCMToLogin\ntype " + Form + "inp_PWD 34\nclick UI Root/UIPAnnouncement/clickSureBtn\n");
+				// The id is kept for the next login, the password is neither stored nor filled in.
+				p.run("click UI Root/UIPAlert/clickSureBtn\nclick UI Root/PanelLoading/clickCMToLogin\n");
+				Assert.Equal(new[] { "bob", "" }, new[] { UIPAnnouncement.self.inp_ID.text, UIPAnnouncement.self.inp_PWD.text });
+				Assert.Equal("", PlayerPrefs.GetString("cm_login_pwd", ""));
+				p.run("type " + Form + "inp_PWD pw1234\nclick UI Root/UIPAnnouncement/clickSureBtn\n");
 				Assert.True(p.until(() => UIPLoading.self().UPlayerUG.transform.childCount == 2));
 				p.run("click UI Root/PanelLoading/UPlayerUG/00001\n");
 				Assert.True(p.until(() => GLVar.isLogined && StorageStruct.my.id == 10003));
