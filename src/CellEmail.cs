@@ -136,6 +136,7 @@ public class CellEmail : UIEventListener {
 			}else{
 				//有
 				tgo = ctf.gameObject;
+				tgo.SetActive(true);
 			}
 			// This position is set every time because reused cells can be left at an earlier
 			// offset.

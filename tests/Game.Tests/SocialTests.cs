@@ -44,13 +44,24 @@ public class SocialTests : Play
 	}
 
 	[Fact]
-	public void ALostBattleInTheAttackLogShowsTheSameTrophiesEachTimeItIsDrawn()
+	public void ALostBattleInTheAttackLogShowsTheSameTrophiesAndEveryTroopEachTimeItIsDrawn()
 	{
 		login();
-		StorageStruct.my.attackMails = new ArrayList { new StAttackMail { enemyUserName = "Chief9", robPoint = 10, starNum = 1, createTime = DateEx.newDateLong(), attackMailCharacters = new ArrayList() } };
+		StAttackMailCharacter barbarians = new StAttackMailCharacter { objType = 1, gid = 1, lvl = 1, num = 5 };
+		StAttackMailCharacter archers = new StAttackMailCharacter { objType = 1, gid = 2, lvl = 1, num = 3 };
+		StAttackMail lost = new StAttackMail { enemyUserName = "Chief9", robPoint = 10, starNum = 1, createTime = DateEx.newDateLong(), attackMailCharacters = new ArrayList { barbarians, archers } };
+		StorageStruct.my.attackMails = new ArrayList { lost };
 		const string log = "click " + mail + "OnActivateAttLog\nwait 0.1\nscreen " + mail + "mailWrap/00000\n";
-		Assert.Contains("resultPoint \"-10\"", run("click UI Root/UIPMyAnchor/clickMail\n" + log));
-		Assert.Contains("resultPoint \"-10\"", run("click " + mail + "OnActivateInbox\n" + log));
+		string first = run("click UI Root/UIPMyAnchor/clickMail\n" + log);
+		Assert.Contains("resultPoint \"-10\"", first);
+		Assert.Contains("numLab \"x3\"", first);
+		// The cell drawn again for fewer troops, then for more, shows each of them.
+		lost.attackMailCharacters = new ArrayList { barbarians };
+		string again = run("click " + mail + "OnActivateInbox\n" + log);
+		Assert.Contains("resultPoint \"-10\"", again);
+		Assert.DoesNotContain("numLab \"x3\"", again);
+		lost.attackMailCharacters = new ArrayList { barbarians, archers };
+		Assert.Contains("numLab \"x3\"", run("click " + mail + "OnActivateInbox\n" + log));
 	}
 }
 
