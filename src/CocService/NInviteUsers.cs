@@ -23,9 +23,7 @@ namespace CocService
 
 		public override void readObject(B2Input _in)
 		{
-			// Passes this class's own _G as the element template, unlike the other containers,
-			// which pass their element type.
-			inviteUsers = readList(_in, _G);
+			inviteUsers = readList(_in, NInviteUser._G);
 		}
 
 		public static NInviteUsers readInstance(byte[] _in)

@@ -120,6 +120,12 @@ public class DataLayerTests : IDisposable
 		Assert.Empty(B2Serial.readList(i, 0));
 		Assert.Null(B2Serial.readList(i, 0));
 		Assert.Throws<ArgumentException>(() => B2Serial.readList(new B2Input(new byte[] { 0, 0, 0, 1 }), 1.0));
+
+		// A container reads its entries with the template of its element type.
+		ms = new MemoryStream();
+		new NInviteUsers { inviteUsers = new ArrayList { new NInviteUser { uid = 4, name = "Ann", lvl = 2, points = 9 } } }.writeObject(new B2Output(ms));
+		NInviteUser ann = (NInviteUser)NInviteUsers.readInstance(ms.ToArray()).inviteUsers[0];
+		Assert.Equal(new object[] { 4, "Ann", 2, 9 }, new object[] { ann.uid, ann.name, ann.lvl, ann.points });
 	}
 
 	/// <summary>Hands out at most two bytes a read, as a socket may.</summary>
