@@ -151,7 +151,7 @@ public class Tcp
         {
             if (count-- <= 0) break;
             int count1 = ns.Read(b, off + n, len - n);
-            if (count1 == 0) continue;
+            if (count1 == 0) throw new EndOfStreamException();
             if (count1 < 0)
                 return;
 

@@ -139,7 +139,7 @@ public class DataLayerTests : IDisposable
 	}
 
 	[Fact]
-	public void B2InputWaitsOutShortReadsAndNeverReadsAhead()
+	public void RepliesAreReadAcrossShortReadsNeverAheadAndFailWhenTheStreamEnds()
 	{
 		MemoryStream ms = new MemoryStream();
 		B2Output o = new B2Output(ms);
@@ -154,6 +154,12 @@ public class DataLayerTests : IDisposable
 		Assert.Equal(13, s.Position);
 		Assert.Throws<EndOfStreamException>(() => i.readInt());
 		Assert.Throws<ArgumentNullException>(() => new B2Input((byte[])null));
+
+		// A reply's body is read in full across short reads; a connection that closes before its end fails.
+		byte[] body = new byte[4];
+		Tcp.readFully(new TrickleStream(new byte[] { 1, 2, 3, 4 }), body, 0, 4);
+		Assert.Equal(new byte[] { 1, 2, 3, 4 }, body);
+		Assert.Throws<EndOfStreamException>(() => Tcp.readFully(new TrickleStream(new byte[] { 1, 2, 3 }), body, 0, 4));
 	}
 
 	[Fact]
