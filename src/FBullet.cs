@@ -209,9 +209,10 @@ public class FBullet : MonoBehaviour
 				Vector3 vector = this.mDistance;
 				vector.z = 0f;
 				Vector3 zero = Vector3.zero;
-				// Progress per frame falls with distance: lerps between 10 and 30 over distance,
-				// scaled by mSpeed and playback speed; z is dropped so depth does not slow it.
-				this.time += Mathf.Lerp(10f * (1f / vector.magnitude) * this.mSpeed, 30f * (1f / vector.magnitude) * this.mSpeed, Time.deltaTime * this.mSpeed * 1f / vector.sqrMagnitude) * SCfg.self.battle.playSpeed;
+				// Progress falls with distance: lerps between 10 and 30 over distance per frame of a
+				// 30 frames per second run, scaled by the frame's time, mSpeed and playback speed;
+				// z is dropped so depth does not slow it.
+				this.time += Mathf.Lerp(10f * (1f / vector.magnitude) * this.mSpeed, 30f * (1f / vector.magnitude) * this.mSpeed, Time.deltaTime * this.mSpeed * 1f / vector.sqrMagnitude) * SCfg.self.battle.playSpeed * Time.deltaTime * 30f;
                 zero = this.mFromPos + this.mDistance * speedCurve.Evaluate(this.time);
 				switch (this.type)
 				{

@@ -224,6 +224,25 @@ public class BattleTests : Play
 	}
 
 	[Fact]
+	public void AShotTakesAsLongAtAnyFrameRate()
+	{
+		login();
+		SFUnit from = GLVar.town_Hall, to = STown.buildings.OfType<STroop_Housing>().Single();
+		try {
+			float[] flights = new[] { 0.05f, 0.025f }.Select(step => {
+				EngineHost.frameStep = step;
+				float start = Time.time, end = -1;
+				SCfg.self.bulletPool.borrowObject().fire(FBullet.Type.Cannonball, from, to, 0f, false, o => end = Time.time, Vector2.zero, Vector2.zero);
+				Assert.True(until(() => end >= 0));
+				return end - start;
+			}).ToArray();
+			Assert.InRange(flights[1], flights[0] * 0.8f, flights[0] * 1.2f);
+		} finally {
+			EngineHost.frameStep = 0.05f;
+		}
+	}
+
+	[Fact]
 	public void AKingOfLevelFiveSpendsAUseOfHisSkillInBattle()
 	{
 		login();
