@@ -116,13 +116,12 @@ public class SBarrack : SBuilding {
 			if (tHousing.count >= GLVar.troopHousingMaxCount) {
 				ArrayList tempList = new ArrayList();
 				System.Object tKey = null;
-				// tKey keeps the key of the last entry iterated, not necessarily the key of the
-				// list chosen in tempList.
+				// tKey keeps the key of the list chosen in tempList.
 				foreach (DictionaryEntry de in tHousing.countIDs)
 				{
-					tKey = de.Key;
 					ArrayList tList = (ArrayList)de.Value;
 					if (tList != null && tList.Count > tempList.Count) {
+						tKey = de.Key;
 						tempList = tList;
 					}
 				}

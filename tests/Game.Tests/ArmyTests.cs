@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -70,6 +71,25 @@ public class ArmyTests : Play
 		Assert.Contains("full1Lbl \"The army camps are full\"", screen);
 		// The waiting archer shows no time: it trains only once the camps have room.
 		Assert.False(UIBarrackTrain.self.trainTopGrid.GetComponentsInChildren<CellTrainingArmy>().Single().timeLab.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void AFullCampMakesRoomByTakingAFigureOfItsLargestTroop()
+	{
+		login();
+		press("Barrack", "clickTrainBtn");
+		run(string.Concat(Enumerable.Repeat("click UI Root/UIBarrackTrain/createGrid/00000\n", 4)) + "click UI Root/UIBarrackTrain/createGrid/00001\nclick UI Root/UIBarrackTrain/clickTrainTopFinishBtn\nwait 0.5\n"
+			+ "click UI Root/UIBarrackTrain/createGrid/00000\nclick UI Root/UIBarrackTrain/clickTrainTopFinishBtn\nwait 0.5\n");
+		Assert.Equal(5, StorageStruct.my.getCharacterNumBygid(1));
+		// The camp shows five figures at most; each troop's list holds figures of that troop only.
+		STroop_Housing camp = STown.buildings.OfType<STroop_Housing>().Single();
+		Assert.Equal(5, camp.count);
+		foreach (DictionaryEntry entry in camp.countIDs) {
+			foreach (int index in (ArrayList)entry.Value) {
+				Assert.Equal(entry.Key, ((SFCharacter)STown.characters[index]).mAttr.data.ID);
+			}
+		}
+		Assert.Single((ArrayList)camp.countIDs[data.DCharacters.getByGidAndLvl(2, 1).ID]);
 	}
 
 	/// <summary>On the home village a queue left training goes on when the game starts again.</summary>
