@@ -321,11 +321,11 @@ public class UIPMyAnchor : UIPBase
         // global value 146. After confirming, preExceFightFun runs as the alert callback.
         if (!StorageStruct.my.isTipLostBing)
         {
-            StorageStruct.my.isTipLostBing = true;
             int tlHallLvl = StorageStruct.my.getTownHallLvl();
             int tgTHLLevel =  UIDataUtil.getGlobalNumValById ( 146 );
             if (tlHallLvl >= tgTHLLevel)
             {
+                StorageStruct.my.isTipLostBing = true;
                 stl = false;
                 UIPAlert.self.initView("TID_kaishisunbing", preExceFightFun, null);
             }
